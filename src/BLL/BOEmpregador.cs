@@ -5,7 +5,7 @@ using IXTEREN.Clientes;
 using IXTEREN.Calculos;
 using IXTEREN.Consig.DAL;
 using IXTEREN.Consig.DML;
-using IXTEREN.Consig.DML.TiposConsig;
+using static IXTEREN.Consig.DML.TiposConsig;
 using IXTEREN.Padrao.Interfaces;
 using IXTEREN.Padrao.Tipos;
 

@@ -5,7 +5,7 @@ using IXTEREN.Back.BLL;
 using IXTEREN.Back.DML;
 using IXTEREN.Consig.DAL;
 using IXTEREN.Consig.DML;
-using IXTEREN.Consig.DML.TiposConsig;
+using static IXTEREN.Consig.DML.TiposConsig;
 using IXTEREN.Padrao.Tipos;
 using ExceptionsPrevisibilidade = IXTEREN.Padrao.Exceptions;
 

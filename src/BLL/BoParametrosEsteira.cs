@@ -4,7 +4,7 @@ using System.Data;
 
 using IXTEREN.Consig.DML;
 using IXTEREN.Consig.DAL;
-using IXTEREN.Consig.DML.TiposConsig;
+using static IXTEREN.Consig.DML.TiposConsig;
 
 namespace IXTEREN.Consig.BLL
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IXTEREN.Acesso.BLL;
-using IXTEREN.Acesso.DML.TiposAcesso;
+using static IXTEREN.Acesso.DML.TiposAcesso;
 using IXTEREN.Padrao.Interfaces;
 
 namespace IXTEREN.Consig.BLL

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using IXTEREN.Back.DML.TiposBack;
+using static IXTEREN.Back.DML.TiposBack;
 using IXTEREN.Consig.DML;
 using IXTEREN.Consig.DAL;
 

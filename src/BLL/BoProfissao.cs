@@ -1,5 +1,5 @@
 using IXTEREN.Consig.DAL;
-using IXTEREN.Consig.DML.TiposConsig;
+using static IXTEREN.Consig.DML.TiposConsig;
 using IXTEREN.Consig.Interfaces.Models;
 using IXTEREN.Consig.Interfaces.Services;
 using IXTEREN.Padrao.Exceptions;

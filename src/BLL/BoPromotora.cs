@@ -1,6 +1,6 @@
 using IXTEREN.Consig.DAL;
 using IXTEREN.Consig.DML;
-using IXTEREN.Consig.DML.TiposConsig;
+using static IXTEREN.Consig.DML.TiposConsig;
 using IXTEREN.Padrao.Exceptions;
 using IXTEREN.Padrao.Interfaces;
 using IXTEREN.Util.BLL;

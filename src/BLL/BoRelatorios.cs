@@ -1,5 +1,4 @@
 using IXTEREN.Acesso.DML;
-using IXTEREN.Clientes.Sigla;
 using IXTEREN.Consig.DAL;
 using IXTEREN.Consig.DML;
 using System;
@@ -7,6 +6,7 @@ using System.Data;
 
 namespace IXTEREN.Consig.BLL
 {
+    using Clientes = IXTEREN.Clientes.Sigla.Clientes;
     /// <summary>
     /// Each report method creates its own dispatcher and passes its arguments on unchanged. Any
     /// validation, access check by login, or date handling happens only below this layer.

@@ -1,7 +1,7 @@
 using System;
 using IXTEREN.Consig.DML;
 using IXTEREN.Consig.DAL;
-using IXTEREN.Consig.DML.TiposConsig;
+using static IXTEREN.Consig.DML.TiposConsig;
 using IXTEREN.Util;
 
 namespace IXTEREN.Consig.BLL

@@ -1,5 +1,5 @@
 using IXTEREN.Consig.DML;
-using IXTEREN.Consig.DML.TiposConsig;
+using static IXTEREN.Consig.DML.TiposConsig;
 using IXTEREN.Padrao.Exceptions;
 using System;
 

@@ -1,5 +1,5 @@
 using IXTEREN.Consig.DML;
-using IXTEREN.Consig.DML.TiposConsig;
+using static IXTEREN.Consig.DML.TiposConsig;
 using IXTEREN.Consig.DAL;
 
 namespace IXTEREN.Consig.BLL

@@ -1,6 +1,6 @@
 using System;
 using IXTEREN.Consig.DML;
-using IXTEREN.Consig.DML.TiposConsig;
+using static IXTEREN.Consig.DML.TiposConsig;
 
 namespace IXTEREN.Consig.BLL
 {

@@ -2,7 +2,7 @@ using IXTEREN.Back.BLL;
 using IXTEREN.Back.DML;
 using IXTEREN.Clientes;
 using IXTEREN.Consig.DML;
-using IXTEREN.Consig.DML.TiposConsig;
+using static IXTEREN.Consig.DML.TiposConsig;
 using IXTEREN.Padrao.Tipos;
 using IXTEREN.Util;
 using IXTEREN.Util.DAL;

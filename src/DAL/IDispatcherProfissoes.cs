@@ -1,4 +1,4 @@
-using IXTEREN.Consig.DML.TiposConsig;
+using static IXTEREN.Consig.DML.TiposConsig;
 using IXTEREN.Consig.Interfaces.Models;
 
 namespace IXTEREN.Consig.DAL

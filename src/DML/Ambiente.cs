@@ -1,4 +1,4 @@
-using IXTEREN.Clientes.Sigla;
+using IXTEREN.Clientes;
 
 namespace IXTEREN.Consig.DML
 {
@@ -7,13 +7,13 @@ namespace IXTEREN.Consig.DML
     /// </summary>
     public static class Ambiente
     {
-        public static Clientes SiglaCliente { get; internal set; }
+        public static Sigla.Clientes SiglaCliente { get; internal set; }
 
         /// <summary>
         /// Must be called before the caption is read; until then SiglaCliente holds the enum's
         /// default value.
         /// </summary>
-        public static void DefineSiglaCliente(Clientes pSiglaCliente)
+        public static void DefineSiglaCliente(Sigla.Clientes pSiglaCliente)
         {
             SiglaCliente = pSiglaCliente;
         }
@@ -23,7 +23,7 @@ namespace IXTEREN.Consig.DML
             get
             {
                 // Only GARMERO uses the "suggested" wording.
-                if (SiglaCliente == Clientes.GARMERO)
+                if (SiglaCliente == Sigla.Clientes.GARMERO)
                 {
                     return "Valor Sugerido";
                 }

@@ -448,7 +448,7 @@ namespace IXTEREN.Consig.DML
                 // own data, so every Produto read under the same value returns the same time. The
                 // values 42 and 0 take the earlier cut-off, and any other value takes the end of
                 // the day.
-                if ((int)Clientes.Sigla.Cliente == 42 || (int)Clientes.Sigla.Cliente == 0)
+                if ((int)IXTEREN.Clientes.Sigla.Cliente == 42 || (int)IXTEREN.Clientes.Sigla.Cliente == 0)
                 {
                     return "14:00:00";
                 } // if
@@ -1089,7 +1089,7 @@ namespace IXTEREN.Consig.DML
         /// <summary>
         /// TPPESSOA
         /// </summary>
-        public Tipos.TipoPessoa TipoPessoa
+        public Padrao.DML.Tipos.TipoPessoa TipoPessoa
         {
             get; set;
         }

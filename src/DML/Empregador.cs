@@ -1,4 +1,5 @@
 using IXTEREN.Acesso.DML;
+using static IXTEREN.Acesso.DML.TiposAcesso;
 using IXTEREN.Padrao.Interfaces;
 using IXTEREN.Padrao.Tipos;
 using IXTEREN.Util;

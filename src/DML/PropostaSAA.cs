@@ -11,7 +11,7 @@ namespace IXTEREN.Consig.DML
         public int NumeroProposta { get; set; }
         public int Sequencial { get; set; }
         public string Login { get; set; }
-        public IXTEREN.Consig.TiposConsig.SAASituacaoAverbacao SituacaoAverbacao { get; set; }
+        public IXTEREN.Consig.DML.TiposConsig.SAASituacaoAverbacao SituacaoAverbacao { get; set; }
         public double ValorAverbado { get; set; }
         public string Mensagem { get; set; }
         /// <summary>

@@ -125,7 +125,7 @@ namespace IXTEREN.Consig.DML
         /// </summary>
         public string JSONConsulta { get; set; }
 
-        public IXTEREN.Consig.TiposConsig.TipoProposta TipoProposta { get; set; }
+        public IXTEREN.Consig.DML.TiposConsig.TipoProposta TipoProposta { get; set; }
 
         /// <summary>
         ///  Lista de Parcelas Refin Compra.

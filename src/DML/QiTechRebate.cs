@@ -13,7 +13,7 @@ namespace IXTEREN.Consig.DML
 
         public string NomeRebate { get; set; }
 
-        public IXTEREN.Consig.TiposConsig.QiTechRebateStatus Status { get; set; }
+        public IXTEREN.Consig.DML.TiposConsig.QiTechRebateStatus Status { get; set; }
 
         /// <summary>
         /// Not initialized; stays null until it is assigned.

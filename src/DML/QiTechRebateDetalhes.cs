@@ -11,13 +11,13 @@ namespace IXTEREN.Consig.DML
     {
         public int NumeroSequencial { get; set; }
 
-        public IXTEREN.Consig.TiposConsig.QiTechRebateFeeType FeeType { get; set; }
+        public IXTEREN.Consig.DML.TiposConsig.QiTechRebateFeeType FeeType { get; set; }
 
-        public IXTEREN.Consig.TiposConsig.QiTechRebateAmountType AmountType { get; set; }
+        public IXTEREN.Consig.DML.TiposConsig.QiTechRebateAmountType AmountType { get; set; }
 
         public double Amount { get; set; }
 
-        public IXTEREN.Consig.TiposConsig.QiTechRebateDestination Destinatario { get; set; }
+        public IXTEREN.Consig.DML.TiposConsig.QiTechRebateDestination Destinatario { get; set; }
 
         public double ValorMinimoProposta { get; set; }
 

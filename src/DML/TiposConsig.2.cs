@@ -794,7 +794,7 @@ namespace IXTEREN.Consig.DML
                     // The label for RefinTransferPos depends on the configured client, which is
                     // read on every call. The same enum value can show different text in different
                     // deployments, and only the LANRIRIXCard client sees "Transfer Especial".
-                    if (IXTEREN.Clientes.Sigla.Cliente == Clientes.Sigla.Clientes.LANRIRIXCard)
+                    if (IXTEREN.Clientes.Sigla.Cliente == IXTEREN.Clientes.Sigla.Clientes.LANRIRIXCard)
                     {
                         return "Transfer Especial";
                     }

@@ -436,7 +436,10 @@ namespace IXTEREN.Consig.DML
             CPConjunta = 5,
             ContaInvestimento = 6,
             CCIndividual_TED = 7,
-            CPIndividual_TED = 8
+            CPIndividual_TED = 8,
+            ContaCorrenteSimples = 9,
+            ContaCupom = 10,
+            ContaDeposito = 11
         }
 
         public enum TipoCalculoRegrasSaldoValorParcela

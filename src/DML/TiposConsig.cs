@@ -944,7 +944,7 @@ namespace IXTEREN.Consig.DML
                 // Clientes.Sigla.Cliente. When it is MV they carry a " - PIX" suffix, so the same
                 // enum value yields different text per installation. Code that compares or parses
                 // these descriptions must accept both forms.
-                if (Clientes.Sigla.Cliente == Clientes.Sigla.Clientes.MV)
+                if (IXTEREN.Clientes.Sigla.Cliente == IXTEREN.Clientes.Sigla.Clientes.MV)
                 {
                     aRetorno = "CC Individual - PIX";
                 }
@@ -955,7 +955,7 @@ namespace IXTEREN.Consig.DML
             }
             else if (pTipoConta == TiposConsig.TipoConta.CPIndividual)
             {
-                if (Clientes.Sigla.Cliente == Clientes.Sigla.Clientes.MV)
+                if (IXTEREN.Clientes.Sigla.Cliente == IXTEREN.Clientes.Sigla.Clientes.MV)
                 {
                     aRetorno = "CP Individual - PIX";
                 }

@@ -1,7 +1,7 @@
 using IXTEREN.Consig.Services;
 
 using IXTEREN.Acesso.DML;
-using IXTEREN.Acesso.DML.TiposAcesso;
+using static IXTEREN.Acesso.DML.TiposAcesso;
 using IXTEREN.Padrao.DTOs;
 using IXTEREN.Padrao.Exceptions;
 

@@ -1,7 +1,7 @@
 namespace IXTEREN.Consig.Services
 {
     using IXTEREN.Consig.DML;
-    using IXTEREN.Consig.DML.TiposConsig;
+    using static IXTEREN.Consig.DML.TiposConsig;
     using IXTEREN.Consig.Interfaces.Services;
     using IXTEREN.Padrao.Tipos;
     using System;

@@ -1,6 +1,6 @@
 using System;
 
-namespace IXTEREN.Consig.DML.Exceptions
+namespace IXTEREN.Padrao.Exceptions
 {
     public class MsgWarningException: Exception
     {

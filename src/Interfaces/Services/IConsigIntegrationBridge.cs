@@ -1,7 +1,7 @@
 using IXTEREN.Calculos.DML;
 using IXTEREN.Consig.BLL;
 using IXTEREN.Consig.DML;
-using IXTEREN.Consig.DML.TiposConsig;
+using static IXTEREN.Consig.DML.TiposConsig;
 using IXTEREN.Padrao.Tipos;
 using System;
 using System.Collections.Generic;

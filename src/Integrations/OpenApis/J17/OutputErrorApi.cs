@@ -1,7 +1,7 @@
-using System = global::System;
-
 namespace IXTEREN.Consig.Integrations.OpenApis.J17
 {
+    using System = global::System;
+
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "13.18.2.0 (NJsonSchema v10.8.0.0 (Newtonsoft.Json v11.0.0.0))")]
     public class OutputErrorApi 
     {

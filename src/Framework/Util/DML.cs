@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using IXTEREN.Util.Tipos;
+
+namespace IXTEREN.Util.DML
+{
+    public static class EnumUtil
+    {
+        /// <summary>The member of pTipo whose DefaultValue is the text, or the type's default (0) when none is.</summary>
+        public static object GetEnumByDefaultValue(string pValor, Type pTipo)
+        {
+            foreach (Enum item in Enum.GetValues(pTipo))
+            {
+                if (string.Equals(item.ToDefaultValue(), pValor, StringComparison.OrdinalIgnoreCase))
+                    return item;
+            }
+            return Enum.ToObject(pTipo, 0);
+        }
+    }
+
+    public static class JDEnum
+    {
+        /// <summary>How an expense of a loan is calculated.</summary>
+        public enum TipoCalculoDespesa
+        {
+            None,
+            Fixo,
+            FixoFlexivel,
+            Seguro,
+            TCP,
+            PP_TCP,
+            TarifaCadastroFixa,
+            TarifaCadastroPercentual,
+            Tarifa_Cadastro_Cliente,
+            TACPercentual,
+            TCProvioneAdministracao,
+            OutrasTaxasFixas,
+            OutrasTaxasPercentuais,
+            PercentualLivreComSobreDespesa,
+            CESH
+        }
+    }
+
+    public class CmssPromotora
+    {
+        public int CodigoPromotora { get; set; }
+
+        public string NomePromotora { get; set; }
+
+        public string CNPJ { get; set; }
+    }
+
+    public class CmssPromotoras : List<CmssPromotora>
+    {
+    }
+}
+
+namespace IXTEREN.Util.BLL
+{
+    public interface IBoCmssPromotora
+    {
+        IXTEREN.Util.DML.CmssPromotoras ConsultarListaPromotoras();
+    }
+}
