@@ -352,6 +352,14 @@ namespace IXTEREN.Consig
         {
             return Clientes.Sigla.Any(Clientes.Sigla.Clientes.QiTech, Clientes.Sigla.Clientes.Default);
         }
+
+        /// <summary>
+        /// Verifica se valida a elegibilidade do CPF à cobrança de TC em tabelas QiTech
+        /// </summary>
+        public static bool PossuiValidacaoTCQiTech()
+        {
+            return Clientes.Sigla.Any(Clientes.Sigla.Clientes.QiTech, Clientes.Sigla.Clientes.Default);
+        }
         /// <summary>
         /// Only QiTech has configurable eligibility; Default is not included here.
         /// </summary>

@@ -2,12 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using IXTEREN.Clientes;
+using IXTEREN.Back.DML;
 using IXTEREN.Calculos;
 using IXTEREN.Consig.DAL;
 using IXTEREN.Consig.DML;
 using static IXTEREN.Consig.DML.TiposConsig;
 using IXTEREN.Padrao.Interfaces;
 using IXTEREN.Padrao.Tipos;
+using IXTEREN.Util;
 
 namespace IXTEREN.Consig.BLL
 {

@@ -128,12 +128,12 @@ namespace IXTEREN.Consig.BLL
                     erros.Add($"Erro na atividade {ativ.NumeroAtividade} pois não existe a atividade {ativ.AtividadeREP} na Esteira!");
                 }
 
-                if (ativ.PermiteProcessamentoEmLote && !ativ.ProcessoEsteira.GetPermiteAlterarProcessamentoEmLote() && ativ.ProcessoEsteira != TiposProcessoEsteira.Nenhum)
+                if (ativ.PermiteProcessamentoEmLote && !ativ.ProcessoEsteira.GetPermiteAlterarProcessamentoEmLote() && ativ.ProcessoEsteira != ProcessoEsteira.NaoDefinido)
                 {
                     erros.Add($"O processo vinculado não permite processamento em lote.");
                 }
 
-                if (ativ.PermiteRetornoFluxo && !ativ.ProcessoEsteira.GetPermiteAlterarRetornoDeFluxo() && ativ.ProcessoEsteira != TiposProcessoEsteira.Nenhum)
+                if (ativ.PermiteRetornoFluxo && !ativ.ProcessoEsteira.GetPermiteAlterarRetornoDeFluxo() && ativ.ProcessoEsteira != ProcessoEsteira.NaoDefinido)
                 {
                     erros.Add($"O processo vinculado não permite retorno de fluxo.");
                 }
@@ -504,9 +504,9 @@ namespace IXTEREN.Consig.BLL
             {
                 diagrama.AppendLine($":{atividadeAtual.NumeroAtividade} - {atividadeAtual.DescricaoAtividade};");
 
-                if (atividadeAtual.ProcessoEsteira != TiposProcessoEsteira.Nenhum)
+                if (atividadeAtual.ProcessoEsteira != ProcessoEsteira.NaoDefinido)
                 {
-                    diagrama.AppendLine("-> " + atividadeAtual.ProcessoEsteira.ConverterDescricaoProcessoEsteira() + ";");
+                    diagrama.AppendLine("-> " + ConverterDescricaoProcessoEsteira(atividadeAtual.ProcessoEsteira) + ";");
                 }
 
                 // Unlike the validation walk, this follows any action other than Nenhum, not just

@@ -85,7 +85,7 @@ namespace IXTEREN.Consig.BLL
                         // the gateway call then throws.
                         if (!string.IsNullOrEmpty(observacao))
                         {
-                            new BoProposta().IncluirObservacaoProposta(numeroProposta, observacao, usuario.CodigoUsuario);
+                            new BoProposta().IncluirObservacaoProposta(numeroProposta, observacao, usuario.CodigoUsuario, false);
                         }
                         _gateway.AprovarProposta(numeroProposta, atividadeEsteira.AtividadeAPR, atividadeEsteira.SituacaoAPR, atividadeEsteira.ProcessoEsteira, atividadeEsteira.AcaoProcessoEsteira, usuario, true, "CSG");
                     }
@@ -93,7 +93,7 @@ namespace IXTEREN.Consig.BLL
                     {
                         if (!string.IsNullOrEmpty(observacao))
                         {
-                            new BoProposta().IncluirObservacaoProposta(numeroProposta, observacao, usuario.CodigoUsuario);
+                            new BoProposta().IncluirObservacaoProposta(numeroProposta, observacao, usuario.CodigoUsuario, false);
                         }
                         _gateway.PendenciarProposta(numeroProposta, atividadeEsteira.CodigoEsteira, atividadeEsteira.AtividadePenDefault, atividadeEsteira.SituacaoPEN, 0, "", atividadeEsteira.ProcessoEsteira, atividadeEsteira.AcaoPenProcessoEsteira, usuario, false);
                     }
@@ -101,7 +101,7 @@ namespace IXTEREN.Consig.BLL
                     {
                         if (!string.IsNullOrEmpty(observacao))
                         {
-                            new BoProposta().IncluirObservacaoProposta(numeroProposta, observacao, usuario.CodigoUsuario);
+                            new BoProposta().IncluirObservacaoProposta(numeroProposta, observacao, usuario.CodigoUsuario, false);
                         }
                         // Unlike AcionarEsteira, a rejection here records the note and passes
                         // false as the last flag.
@@ -154,7 +154,7 @@ namespace IXTEREN.Consig.BLL
                 {
                     if (!string.IsNullOrEmpty(observacao))
                     {
-                        new BoProposta().IncluirObservacaoProposta(numeroProposta, observacao, usuario.CodigoUsuario);
+                        new BoProposta().IncluirObservacaoProposta(numeroProposta, observacao, usuario.CodigoUsuario, false);
                     }
                     _gateway.AprovarProposta(numeroProposta, atividadeEsteira.AtividadeAPR, atividadeEsteira.SituacaoAPR, atividadeEsteira.ProcessoEsteira, atividadeEsteira.AcaoProcessoEsteira, usuario, true, "CSG");
                 }
@@ -162,7 +162,7 @@ namespace IXTEREN.Consig.BLL
                 {
                     if (!string.IsNullOrEmpty(observacao))
                     {
-                        new BoProposta().IncluirObservacaoProposta(numeroProposta, observacao, usuario.CodigoUsuario);
+                        new BoProposta().IncluirObservacaoProposta(numeroProposta, observacao, usuario.CodigoUsuario, false);
                     }
                     _gateway.PendenciarProposta(numeroProposta, atividadeEsteira.CodigoEsteira, atividadeEsteira.AtividadePenDefault, atividadeEsteira.SituacaoPEN, 0, "", atividadeEsteira.ProcessoEsteira, atividadeEsteira.AcaoPenProcessoEsteira, usuario, false);
                 }
@@ -211,7 +211,7 @@ namespace IXTEREN.Consig.BLL
                 {
                     if (!string.IsNullOrEmpty(observacao))
                     {
-                        new BoProposta().IncluirObservacaoProposta(numeroProposta, observacao, usuario.CodigoUsuario);
+                        new BoProposta().IncluirObservacaoProposta(numeroProposta, observacao, usuario.CodigoUsuario, false);
                     }
                     _gateway.AprovarPropostaFalso(numeroProposta, usuario, true);
                 }
@@ -219,7 +219,7 @@ namespace IXTEREN.Consig.BLL
                 {
                     if (!string.IsNullOrEmpty(observacao))
                     {
-                        new BoProposta().IncluirObservacaoProposta(numeroProposta, observacao, usuario.CodigoUsuario);
+                        new BoProposta().IncluirObservacaoProposta(numeroProposta, observacao, usuario.CodigoUsuario, false);
                     }
                     _gateway.PendenciarProposta(numeroProposta, atividadeEsteira.CodigoEsteira, atividadeEsteira.AtividadePenDefault, atividadeEsteira.SituacaoPEN, 0, "", atividadeEsteira.ProcessoEsteira, atividadeEsteira.AcaoPenProcessoEsteira, usuario, false);
                 }
@@ -263,7 +263,7 @@ namespace IXTEREN.Consig.BLL
                 case TiposConsig.TipoAcaoEsteira.Aprovar:
                     if (!string.IsNullOrEmpty(observacao))
                     {
-                        new BoProposta().IncluirObservacaoProposta(numeroProposta, observacao, usuario.CodigoUsuario);
+                        new BoProposta().IncluirObservacaoProposta(numeroProposta, observacao, usuario.CodigoUsuario, false);
                     }
                     _gateway.AprovarProposta(numeroProposta, atividadeEsteira.AtividadeAPR, atividadeEsteira.SituacaoAPR, atividadeEsteira.ProcessoEsteira, atividadeEsteira.AcaoProcessoEsteira, usuario, true, "CSG");
                     break;

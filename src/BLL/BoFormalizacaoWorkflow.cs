@@ -94,7 +94,7 @@ namespace IXTEREN.Consig.BLL
                         }
                         if (!string.IsNullOrWhiteSpace(observacao))
                         {
-                            boProposta.IncluirObservacaoProposta(proposta.NumeroProposta, observacao, codigoUsuario);
+                            boProposta.IncluirObservacaoProposta(proposta.NumeroProposta, observacao, codigoUsuario, false);
                         }
                         // Entrada and any other status only attach files and the note, with no
                         // pipeline change.

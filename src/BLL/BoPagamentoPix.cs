@@ -185,8 +185,8 @@ namespace IXTEREN.Consig.BLL
             if (resultadoPagamentoPix == ResultadoPagamentoPix.Aprovar)
             {
                 _logger.Info("Atualizando data de desembolso da proposta {NumeroProposta} para a data atual.", _numeroProposta);
-                // forcar: true sets the disbursement date to now even if one already exists.
-                _boProposta.AtualizarPropostaDtDesembolso(_numeroProposta, DateTime.Now, forcar: true);
+                // pPropostaPaga: true records the proposal as paid, with the disbursement date set to now.
+                _boProposta.AtualizarPropostaDtDesembolso(_numeroProposta, DateTime.Now, pPropostaPaga: true);
             }
         }
 

@@ -20,7 +20,7 @@ namespace IXTEREN.Consig.BLL
         public BoParametrosLogLegados(IEnumerable<IRegraLogApi> declaradas)
         {
             _declaradas = Chaves(declaradas);
-            BoLogAPI vBo = new BoLogAPI(TipoProduto.Desktop);
+            IXTEREN.Acesso.BLL.BoLogAPI vBo = new IXTEREN.Acesso.BLL.BoLogAPI(TipoProduto.Desktop);
             _consultar = vBo.ConsultarRegras;
             _alterar = vBo.AlterarNivelRegra;
         }

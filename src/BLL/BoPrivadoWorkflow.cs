@@ -173,7 +173,6 @@ namespace IXTEREN.Consig.BLL
                     {
                         if (autorizadaCelcoin)
                         {
-                            _integracao.ValidarAutorizacaoCelcoin(cpf);
                             autorizadoEncontrado = true;
                             autEncontrada = aut;
                         }

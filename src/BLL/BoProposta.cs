@@ -964,7 +964,7 @@ namespace IXTEREN.Consig.BLL
 
                 // The rule's approval situation is converted to TipoSituacaoProposta, and the step
                 // is tagged with the automatic-approval process.
-                IncluirEsteiraProposta(pNumeroProposta, pRegra.SituacaoAPR.ConverterTipoSituacaoProposta(),
+                IncluirEsteiraProposta(pNumeroProposta, ConverterTipoSituacaoProposta(pRegra.SituacaoAPR),
                     0, pUsuario.CodigoUsuario, pRegra.AtividadeAPR, TipoAcaoEsteira.Aprovar, ProcessoEsteira.LanlaLorPropostaAprovaAutomatico);
             }
             catch (Exception e)

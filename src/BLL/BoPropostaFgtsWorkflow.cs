@@ -72,7 +72,7 @@ namespace IXTEREN.Consig.BLL
                 0,
                 0,
                 0,
-                out qtdSaldo);
+                ref qtdSaldo);
         }
 
         public List<PropostaSimulacaoResultado> SimularPropostaFgts(PropostaValidacaoDados validacao, Produto produto, string cpf, DateTime dataNascimento,
@@ -412,7 +412,7 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
                 // The balance lookup runs once, before any table is tried. Every table in the loop
                 // is simulated against this same list of withdrawal periods.
                 var saldoFgts = _margemGateway.ConsultarSaldoFgts(true, tipoConsultaSaldoFgts, cpf, dataNascimento,
-                    false, validacao.CodigoMatriz, codigoPromotora, 15, out qtdSaldo);
+                    false, validacao.CodigoMatriz, codigoPromotora, 15, ref qtdSaldo);
 
 
                 BoTabelaFinanciamento boTabFin = new BoTabelaFinanciamento();
@@ -629,7 +629,7 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
             if (Funcionalidades.PossuiValidacaoTCQiTech())
             {
                 // Consultar regra de cobrança no CPF do cliente para definição da cobrança ou não do TC em tabelas do tipo QiTech
-                if (!_qiTech.ConsultarElegibilidadeTC(new TabelasFinanciamento { tabela }, cpf) &&
+                if (!_qiTech.ConsultarElegibilidadeTC(cpf) &&
                     tabela.ValorTC > 0 && tabela.TipoCalculoSimulacao == TiposConsig.TipoCalculoSimulacao.QiTech)
                 {
                     throw new MsgErroException("Tabela de financiamento indisponível para este CPF devido à cobrança de TC!");
@@ -664,7 +664,7 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
 
             simulacao = _qiTech.SimularPropostaFGTSTotal(request);
 
-            LanlaLorSimulacao.ValidarSimulacaoProposta(tipoProposta, cpf, string.Empty, dataNascimento, empregador, produto, LanlaLorSimulacao.TipoValorMinimoOperacao.ValorFinanciado, simulacao, validTarget: tabela);
+            LanlaLorSimulacao.ValidarSimulacaoProposta(tipoProposta, cpf, string.Empty, dataNascimento, empregador, produto, LanlaLorSimulacao.TipoValorMinimoOperacao.ValorFinanciado, simulacao, pIDConsultaMargem: 0, pTabelaFinanciamento: tabela);
             // The table is looked up again using the term the partner returned, because the
             // partner may grant a different number of instalments than was requested.
             var tabs = new BoTabelaFinanciamento().ConsultarCodigoTabelaFinanciamentoConsignado(tabela.CodigoTabela, Convert.ToString(codigoPromotora), tabela.CodigoEmpregador, TiposConsig.ConverterTipoProposta(TiposConsig.TipoProposta.Nova), simulacao.QuantidadeParcelas);
@@ -675,7 +675,7 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
                 throw new MsgErroException(String.Format("não existe tabela disponível com prazo {0} para realização desta Operação!", request.financial.desired_installments.Count));
             }
             var retornoVerificaRebate = string.Empty;
-            request.financial.rebates = _rebateGateway.CalcularRebateFgts(produto, tabs[0], empregador, simulacao.ValorPrincipal, codigoPromotora, cpf, 0, out retornoVerificaRebate);
+            request.financial.rebates = _rebateGateway.CalcularRebateFgts(produto, tabs[0], simulacao.ValorPrincipal, codigoPromotora, empregador, cpf, ref retornoVerificaRebate);
 
             simulacao = _qiTech.SimularPropostaFGTSTotal(request);
 
@@ -686,7 +686,7 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
             {
                 tipoValorMinimo = LanlaLorSimulacao.TipoValorMinimoOperacao.ValorFinanciado;
             }
-            LanlaLorSimulacao.ValidarSimulacaoProposta(tipoProposta, cpf, string.Empty, dataNascimento, empregador, produto, tipoValorMinimo, simulacao, codigoUsuarioRestritivo: 0, validTarget: tabela);
+            LanlaLorSimulacao.ValidarSimulacaoProposta(tipoProposta, cpf, string.Empty, dataNascimento, empregador, produto, tipoValorMinimo, simulacao, pIDConsultaMargem: 0, pTabelaFinanciamento: tabela);
 
             // These dates stay at DateTime.MinValue when the partner returns no instalments. In
             // that case result.Parcelas is never created, and the Prazo assignment below fails.
@@ -740,8 +740,8 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
             {
                 for (var i = 0; i < simulacao.Despesas.Count; i++)
                 {
-                    if (simulacao.Despesas[i].TipoCalculo == Util.DML.JDEnum.TipoCalculoDespesa.TCProvioneAdministracao ||
-                       simulacao.Despesas[i].TipoCalculo == Util.DML.JDEnum.TipoCalculoDespesa.Tarifa_Cadastro_Cliente)
+                    if (simulacao.Despesas[i].TipoCalculo == IXTEREN.Util.DML.JDEnum.TipoCalculoDespesa.TCProvioneAdministracao ||
+                       simulacao.Despesas[i].TipoCalculo == IXTEREN.Util.DML.JDEnum.TipoCalculoDespesa.Tarifa_Cadastro_Cliente)
                     {
                         valorTC += Math.Round(simulacao.Despesas[i].Valor, 2);
                     }
@@ -889,14 +889,14 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
             }
 
             var retornoVerificaRebate = string.Empty;
-            var rebates = _rebateGateway.CalcularRebateFgts(boSimulacaoFGTS.Produto, tabs[0], boSimulacaoFGTS.Empregador, simResult.ValorPrincipal, codigoPromotora, cpf, 0, out retornoVerificaRebate);
+            var rebates = _rebateGateway.CalcularRebateFgts(boSimulacaoFGTS.Produto, tabs[0], simResult.ValorPrincipal, codigoPromotora, boSimulacaoFGTS.Empregador, cpf, ref retornoVerificaRebate);
             req = boSimulacaoFGTS.RetornaRequestCriarSimulacaoFGTS_J17(cpf, rebates);
 
             res = _j17.CriarSimulacaoFgts(validacao.CodigoMatriz, req);
             simResult = boSimulacaoFGTS.ToSimulacaoIXTEREN(res);
 
             LanlaLorSimulacao.ValidarSimulacaoProposta(TiposConsig.TipoProposta.Nova, cpf, string.Empty, dataNascimento, empregador, produto,
-                LanlaLorSimulacao.TipoValorMinimoOperacao.ValorFinanciado, simResult, validTarget: tabFin);
+                LanlaLorSimulacao.TipoValorMinimoOperacao.ValorFinanciado, simResult, pIDConsultaMargem: 0, pTabelaFinanciamento: tabFin);
 
             var dtaPrimeiroVenciemnto = DateTime.MinValue;
             var dtaUltimoVenciemnto = DateTime.MinValue;
@@ -947,8 +947,8 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
             {
                 for (var i = 0; i < simResult.Despesas.Count; i++)
                 {
-                    if (simResult.Despesas[i].TipoCalculo == Util.DML.JDEnum.TipoCalculoDespesa.TCProvioneAdministracao ||
-                       simResult.Despesas[i].TipoCalculo == Util.DML.JDEnum.TipoCalculoDespesa.Tarifa_Cadastro_Cliente)
+                    if (simResult.Despesas[i].TipoCalculo == IXTEREN.Util.DML.JDEnum.TipoCalculoDespesa.TCProvioneAdministracao ||
+                       simResult.Despesas[i].TipoCalculo == IXTEREN.Util.DML.JDEnum.TipoCalculoDespesa.Tarifa_Cadastro_Cliente)
                     {
                         valorTC += Math.Round(simResult.Despesas[i].Valor, 2);
                     }
@@ -1022,7 +1022,7 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
             // TC charging for this CPF is decided by the gateway before the local calculation
             // runs.
             var bkSim = boSimulacaoFGTS.SimularPropostaFGTS(tabFin.Taxa, valorFinanciado, 
-                _lanlaLorSimulacaoGateway.DefineConsultaCobrancaTC(new TabelasFinanciamento { tabFin }, cpf), Funcionalidades.RegraProdutoOuTabFin);
+                _lanlaLorSimulacaoGateway.DefineConsultaCobrancaTC(cpf), Funcionalidades.RegraProdutoOuTabFin);
             // A null result means the simulation failed.
             if (bkSim == null)
             {
@@ -1052,8 +1052,8 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
                 // entries are skipped.
                 if (sim.Despesas != null)
                 {
-                    simulacao.ValorTC = sim.Despesas.Where(d => d != null && (d.TipoCalculo == Util.DML.JDEnum.TipoCalculoDespesa.TCProvioneAdministracao || d.TipoCalculo == Util.DML.JDEnum.TipoCalculoDespesa.Tarifa_Cadastro_Cliente)).Sum(d => Math.Round(d.Valor, 2));
-                    simulacao.ValorSeguro = sim.Despesas.Where(d => d != null && d.TipoCalculo == Util.DML.JDEnum.TipoCalculoDespesa.CESH).Sum(d => Math.Round(d.Valor, 2));
+                    simulacao.ValorTC = sim.Despesas.Where(d => d != null && (d.TipoCalculo == IXTEREN.Util.DML.JDEnum.TipoCalculoDespesa.TCProvioneAdministracao || d.TipoCalculo == IXTEREN.Util.DML.JDEnum.TipoCalculoDespesa.Tarifa_Cadastro_Cliente)).Sum(d => Math.Round(d.Valor, 2));
+                    simulacao.ValorSeguro = sim.Despesas.Where(d => d != null && d.TipoCalculo == IXTEREN.Util.DML.JDEnum.TipoCalculoDespesa.CESH).Sum(d => Math.Round(d.Valor, 2));
                 }
                 if (sim.Parcelas != null && sim.Parcelas.Count > 0)
                 {
@@ -1077,7 +1077,7 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
 
                 // The validation runs only after the result has been filled in, so an exception
                 // here still leaves the mapped values on the shared result object.
-                LanlaLorSimulacao.ValidarSimulacaoProposta(tipoProposta, cpf, string.Empty, dataNascimento, empregador, produto, LanlaLorSimulacao.TipoValorMinimoOperacao.ValorFinanciado, sim, validTarget: tabFin);
+                LanlaLorSimulacao.ValidarSimulacaoProposta(tipoProposta, cpf, string.Empty, dataNascimento, empregador, produto, LanlaLorSimulacao.TipoValorMinimoOperacao.ValorFinanciado, sim, pIDConsultaMargem: 0, pTabelaFinanciamento: tabFin);
             }
         }
 

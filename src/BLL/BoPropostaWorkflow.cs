@@ -6,6 +6,7 @@ using IXTEREN.Consig.DML;
 using static IXTEREN.Consig.DML.TiposConsig;
 using IXTEREN.Calculos.DML;
 using IXTEREN.Padrao.Exceptions;
+using Cliente = IXTEREN.Consig.DML.Cliente;
 
 namespace IXTEREN.Consig.BLL
 {

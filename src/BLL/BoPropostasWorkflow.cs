@@ -10,6 +10,8 @@ using IXTEREN.Back.DML;
 using IXTEREN.Padrao.Exceptions;
 using IXTEREN.Util;
 using IXTEREN.Util.DML;
+using Cliente = IXTEREN.Consig.DML.Cliente;
+using Produto = IXTEREN.Consig.DML.Produto;
 
 namespace IXTEREN.Consig.BLL
 {
@@ -763,7 +765,7 @@ namespace IXTEREN.Consig.BLL
             var cpfNormalizado = string.IsNullOrWhiteSpace(cpf) ? string.Empty : CpfCNPJ.FormataCpfCNPJ(cpf, CpfCNPJ.TipoCPFCNPJ.PessoaFisica);
             object dadosConsulta = null;
 
-            return _margemGateway.ConsultarMargemConsignadoCompleta(
+            return new ConsultaMargem(_margemGateway.ConsultarMargemConsignado(
                 tipoProposta,
                 empregador.LayoutConsignacao,
                 codigoEmpregador,
@@ -779,7 +781,7 @@ namespace IXTEREN.Consig.BLL
                 codigoAverbacao ?? string.Empty,
                 ref dadosConsulta,
                 codigoPromotora,
-                minutosCache);
+                minutosCache));
         }
 
         /// <summary>
@@ -967,7 +969,7 @@ namespace IXTEREN.Consig.BLL
 
             var dataAdmissaoValida = NormalizarDataAdmissaoElegibilidade(dataAdmissao);
 
-            new BoRegraElegibilidade().FiltrarTabelasFinanciamentoPorPrazoPermitido(tabelasFinancimentoBase, dataAdmissaoValida);
+            new BoRegraElegibilidade().FiltrarTabelasFinanciamentoPorPrazoPermitido(tabelasFinancimentoBase, dataAdmissaoValida, null, null);
 
             // An empty list after the admission filter means the employee has not worked long
             // enough for any term.
@@ -1086,7 +1088,7 @@ namespace IXTEREN.Consig.BLL
             }
 
             var boRegraElegibilidade = new BoRegraElegibilidade();
-            var intervalos = boRegraElegibilidade.ObterIntervalosDePrazosPermitidos(dataAdmissao);
+            var intervalos = boRegraElegibilidade.ObterIntervalosDePrazosPermitidos(dataAdmissao, null);
 
             // No allowed intervals at all means the minimum time at the company is not met.
             if (intervalos.Count() == 0)

@@ -92,7 +92,7 @@ namespace IXTEREN.Consig.BLL
                     if (contador == 1)
                     {
                         if (valorLiquidoParcela < Empregador.ValorMinimoParcela &&
-                            Empregador.LayoutConsignacao == TipoLayoutConsignacao.MargemFGTS)
+                            Empregador.LayoutConsignacao == IXTEREN.Padrao.Tipos.LayoutConsignacao.MargemFGTS)
                         {
                             throw new AlertaSimulacaoException(
                                 "Valor da primeira parcela não pode ser menor do que R$ " +

@@ -386,7 +386,7 @@ namespace IXTEREN.Consig.DAL
                         PossuiReservaMargem = Convert.ToString(dr["EPRSVMARG"]) == "S",
                         CodigoGrid = (pTipoConsulta == TipoConsultaEmpregadorPromotora.Empregador ? Convert.ToInt32(dr["CODIGOPROMOTORA"]) : Convert.ToInt32(dr["CODIGOEMPREGADOR"])).ToString(),
                         DescricaoGrid = pTipoConsulta == TipoConsultaEmpregadorPromotora.Empregador ? Convert.ToString(dr["PRNOMEPROM"]) : Convert.ToString(dr["EMNOMEEMP"]),
-                        LayoutConsignacao = (Padrao.Tipos.LayoutConsignacao)Util.DML.EnumUtil.GetEnumByDefaultValue(Convert.ToString(dr["EMLAYOUT"]), typeof(Padrao.Tipos.LayoutConsignacao))
+                        LayoutConsignacao = (Padrao.Tipos.LayoutConsignacao)IXTEREN.Util.DML.EnumUtil.GetEnumByDefaultValue(Convert.ToString(dr["EMLAYOUT"]), typeof(Padrao.Tipos.LayoutConsignacao))
                     });
                 }
             }
@@ -415,7 +415,7 @@ namespace IXTEREN.Consig.DAL
             vEmpr.PossuiConsultaMargem = Convert.ToString(dr["EMCNSMARG"]) == Constantes.CondicaoSim;
             vEmpr.PossuiReservaMargem = Convert.ToString(dr["EMRSVMARG"]) == Constantes.CondicaoSim;
             vEmpr.DataCadastro = Convert.ToDateTime(dr["EMDTCAD"]);
-            vEmpr.LayoutConsignacao = (Padrao.Tipos.LayoutConsignacao)Util.DML.EnumUtil.GetEnumByDefaultValue(Convert.ToString(dr["EMLAYOUT"]), typeof(Padrao.Tipos.LayoutConsignacao));
+            vEmpr.LayoutConsignacao = (Padrao.Tipos.LayoutConsignacao)IXTEREN.Util.DML.EnumUtil.GetEnumByDefaultValue(Convert.ToString(dr["EMLAYOUT"]), typeof(Padrao.Tipos.LayoutConsignacao));
             vEmpr.DiaCorte = Convert.ToInt32(dr["EMDIACORTE"]);
             vEmpr.DiaVencimento = Convert.ToInt32(dr["EMDIAVCTO"]);
             vEmpr.FaixaDeCarencia = Convert.ToInt32(dr["EMFXCAR"]);

@@ -415,9 +415,9 @@ namespace IXTEREN.Consig.DAL
             return oPromo;
         }
 
-        public Util.DML.CmssPromotoras ConsultarListaPromotoras()
+        public IXTEREN.Util.DML.CmssPromotoras ConsultarListaPromotoras()
         {
-            Util.DML.CmssPromotoras lstPromotoras = new Util.DML.CmssPromotoras();
+            IXTEREN.Util.DML.CmssPromotoras lstPromotoras = new IXTEREN.Util.DML.CmssPromotoras();
             
             // Always lists only active promoters. Unlike the other list queries, this one returns
             // an empty list instead of null when nothing is found.
@@ -429,7 +429,7 @@ namespace IXTEREN.Consig.DAL
                 {
                     foreach (DataRow dr in dsPromotora.Tables[0].Rows)
                     {
-                        lstPromotoras.Add(new Util.DML.CmssPromotora
+                        lstPromotoras.Add(new IXTEREN.Util.DML.CmssPromotora
                                           {
                                               CodigoPromotora = Convert.ToInt32(dr["PRCODPROM"])
                                              ,NomePromotora = Convert.ToString(dr["PRNOMEPROM"])

@@ -2454,7 +2454,7 @@ namespace IXTEREN.Consig.DAL
         {
             string[] sNomepar = { "@NRPROP", "@CODMOTORAPROVADOR", "@IDCCB", "@NRCESS" };
             object[] eInputs = { pNumeroProposta,
-                                 pMotorAprovador,
+                                 (int)pMotorAprovador,
                                  pIdCCB,
                                  pNumeroCessao};
 

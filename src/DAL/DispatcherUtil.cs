@@ -52,7 +52,7 @@ namespace IXTEREN.Consig.DAL
             {
                 var mensagemErro = String.Empty;
 
-                var objParametroJson = new BoParametrosJson(TipoProduto.Consignado_Privado);
+                var objParametroJson = new BoParametrosJson(IXTEREN.Acesso.DML.TiposAcesso.TipoProduto.Consignado_Privado);
 
                 var resultado = objParametroJson.ConsultarParametroJson<TParametro>(pNomeParametro);
 

@@ -37,5 +37,13 @@ namespace IXTEREN.Consig.DML
                 return string.Format("{0:D2} - {1}", this.CodMotor, this.Nome);
             }
         }
+
+        /// <summary>
+        /// The proposal records the engine by its code, as the callers that treat it as a value
+        /// write it: (int)motor or motor.ToDefaultValue().
+        /// </summary>
+        public static explicit operator int(MotorCredito pMotorCredito) => pMotorCredito.CodMotor;
+
+        public string ToDefaultValue() => Convert.ToString(this.CodMotor);
     }
 }

@@ -80,7 +80,9 @@ namespace IXTEREN.Consig.DML
             /// CLT.
             /// </summary>
             [DefaultValue(7)]
-            CLT = 7
+            CLT = 7,
+            [DefaultValue(1)]
+            Novo = EmprestimoConsignado
         }
 
         /// <summary>
@@ -362,7 +364,8 @@ namespace IXTEREN.Consig.DML
             NaoDefinido = 0,
             Aprovada = 1,
             ComPendencia = 2,
-            Reprovada = 3
+            Reprovada = 3,
+            Entrada = 4
         }
 
         public enum TipoAcaoEsteira
@@ -623,7 +626,10 @@ namespace IXTEREN.Consig.DML
             /// <summary>
             /// VALORES DEFINIDOS EM PERCENTUAIS.
             /// </summary>
-            Percentual = 2
+            Percentual = 2,
+            [Description("Não Definido")]
+            [DefaultValue("N")]
+            Nenhum = NaoDefinido
         }
 
         /// <summary>

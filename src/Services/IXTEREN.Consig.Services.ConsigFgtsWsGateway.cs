@@ -15,7 +15,7 @@ namespace IXTEREN.Consig.Services
             _bridge = bridge ?? throw new ArgumentNullException(nameof(bridge));
         }
 
-        public BLL.FgtsWsSimulacaoResultado SimularPropostaWsFgts(string cpf, DateTime dataNascimento, string codigoTabela, int codigoProduto, int quantidadeParcelas)
+        public DML.FgtsWsSimulacaoResultado SimularPropostaWsFgts(string cpf, DateTime dataNascimento, string codigoTabela, int codigoProduto, int quantidadeParcelas)
         {
             return _bridge.SimularPropostaWsFgts(cpf, dataNascimento, codigoTabela, codigoProduto, quantidadeParcelas);
         }

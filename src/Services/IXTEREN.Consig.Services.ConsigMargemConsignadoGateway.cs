@@ -39,7 +39,7 @@ namespace IXTEREN.Consig.Services
             string codigoAverbacao,
             ref object dadosAdicionais,
             int codigoPromotora,
-            double minutosCache)
+            double minutosCache = 0)
         {
             return _bridge.ConsultarMargemConsignado(
                 tipoProposta,

@@ -97,7 +97,7 @@ namespace IXTEREN.Consig.Services
             ClienteAutorizacao autorizacao,
             int codigoPromotora,
             int codigoEmpregador,
-            double minutosCache)
+            double minutosCache = 0)
         {
             return _bridge.ConsultarEmpresasPrivado(autorizacao, codigoPromotora, codigoEmpregador, minutosCache);
         }

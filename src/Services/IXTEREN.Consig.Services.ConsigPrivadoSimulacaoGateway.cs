@@ -25,7 +25,7 @@ namespace IXTEREN.Consig.Services
             double valorParcela,
             int quantidadeParcelas,
             double taxaCliente,
-            DateTime dataDesembolso)
+            DateTime dataDesembolso, DML.Produto produto, TabelaFinanciamento tabelaFinanciamento, int codigoPromotora, string cpfCliente)
         {
             return _bridge.SimularQiTech(empregador, codigoEmpregador, valorSolicitado, valorParcela, quantidadeParcelas, taxaCliente, dataDesembolso);
         }

@@ -1,9 +1,8 @@
 using IXTEREN.Consig.DML;
 using IXTEREN.Consig.DML.Tipos;
 using IXTEREN.Clientes;
-using IXTEREN.Util.Atributos;
-using IXTEREN.Util.DML;
 using IXTEREN.Util.Tipos;
+using IXTEREN.Util.DML;
 using Xunit;
 using static IXTEREN.Consig.DML.TiposConsig;
 

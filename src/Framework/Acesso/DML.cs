@@ -35,9 +35,16 @@ namespace IXTEREN.Acesso.DML
 
         public TiposAcesso.TipoUsuario TipoUsuario { get; set; }
 
-        public int AlcadaUsuario { get; set; }
+        public AlcadaUsuario AlcadaUsuario { get; set; }
 
         public TiposAcesso.TipoAcessoUsuario TipoAcessoUsuario { get; set; }
+    }
+
+    /// <summary>What a user may approve: the pipeline phases ("01", "02", ...) it acts on.</summary>
+    [Serializable]
+    public class AlcadaUsuario
+    {
+        public string[] Fases { get; set; }
     }
 
     public static class TiposAcesso

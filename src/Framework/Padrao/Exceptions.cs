@@ -13,6 +13,9 @@ namespace IXTEREN.Padrao.Exceptions
         {
         }
 
+        /// <summary>The partner API that failed, when the error came from one.</summary>
+        public string ApiParceiro { get; set; }
+
         public string MensagemParceiroApi { get; set; }
     }
 
@@ -41,6 +44,25 @@ namespace IXTEREN.Padrao.Exceptions
     {
         public ApiParceiroException(string mensagem) : base(mensagem)
         {
+        }
+    }
+
+    /// <summary>Builds a library exception and names the partner and its message, fluently.</summary>
+    public static class ExceptionFactory
+    {
+        public static T Create<T>(string pMensagem) where T : BaseIxterenException
+            => (T)Activator.CreateInstance(typeof(T), pMensagem);
+
+        public static T AddApiParceiro<T>(this T pExcecao, string pApiParceiro) where T : BaseIxterenException
+        {
+            pExcecao.ApiParceiro = pApiParceiro;
+            return pExcecao;
+        }
+
+        public static T AddMensagemParceiro<T>(this T pExcecao, string pMensagem) where T : BaseIxterenException
+        {
+            pExcecao.MensagemParceiroApi = pMensagem;
+            return pExcecao;
         }
     }
 

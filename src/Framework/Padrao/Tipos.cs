@@ -35,20 +35,15 @@ namespace IXTEREN.Padrao.Tipos
         [DefaultValue("CaixaNova")] CaixaNova,
         [DefaultValue("CaixaNovaImportacaoGarterex")] CaixaNovaImportacaoGarterex,
         [DefaultValue("CaixaTermoBSB")] CaixaTermoBSB,
-        [DefaultValue("CelCoin")] CelCoin,
         [DefaultValue("CelCoinConsigPrivado")] CelCoinConsigPrivado,
         [DefaultValue("CelCoinCreditoPessoal")] CelCoinCreditoPessoal,
         [DefaultValue("CelCoin_J17_ConsignadoPrivado")] CelCoin_J17_ConsignadoPrivado,
-        [DefaultValue("ConsCelCoinPrivado")] ConsCelCoinPrivado,
-        [DefaultValue("ConsQiTechPrivado")] ConsQiTechPrivado,
         [DefaultValue("CooperadoCentralVboLANRIRIX")] CooperadoCentralVboLANRIRIX,
         [DefaultValue("CourierSecuritizadoraConsignadoPrivado")] CourierSecuritizadoraConsignadoPrivado,
         [DefaultValue("DataPrev_v152")] DataPrev_v152,
         [DefaultValue("DataPrev_v154")] DataPrev_v154,
         [DefaultValue("DataPrev_v38")] DataPrev_v38,
         [DefaultValue("DrataVikSecuritizadoraConsignadoPrivado")] DrataVikSecuritizadoraConsignadoPrivado,
-        [DefaultValue("DrataVikSecuritizadoraConsignadoPrivadoCelcoin")] DrataVikSecuritizadoraConsignadoPrivadoCelcoin,
-        [DefaultValue("DrataVikSecuritizadoraConsignadoPrivadoQiTech")] DrataVikSecuritizadoraConsignadoPrivadoQiTech,
         [DefaultValue("Exercito")] Exercito,
         [DefaultValue("ExercitoQiTech")] ExercitoQiTech,
         [DefaultValue("ExercitoUY3")] ExercitoUY3,
@@ -59,6 +54,7 @@ namespace IXTEREN.Padrao.Tipos
         [DefaultValue("IXTEREN")] IXTEREN,
         [DefaultValue("IXTEREN_Federal")] IXTEREN_Federal,
         [DefaultValue("J17ConsigPrivado")] J17ConsigPrivado,
+        [DefaultValue("MargemFGTS")] MargemFGTS,
         [DefaultValue("Outro0")] Outro0,
         [DefaultValue("Outro1")] Outro1,
         [DefaultValue("PostBanco")] PostBanco,
@@ -68,10 +64,18 @@ namespace IXTEREN.Padrao.Tipos
         [DefaultValue("QiTechConsigPrivado")] QiTechConsigPrivado,
         [DefaultValue("QiTech_EB")] QiTech_EB,
         [DefaultValue("QiTech_INSS")] QiTech_INSS,
-        [DefaultValue("QiTech_Privado")] QiTech_Privado,
         [DefaultValue("Seg_Criptografada")] Seg_Criptografada,
         [DefaultValue("Seg_Criptografada_V2")] Seg_Criptografada_V2,
-        [DefaultValue("Siape")] Siape
+        [DefaultValue("Siape")] Siape,
+
+        // The private-payroll layouts of QiTech and CelCoin go by four names in the code (bridge,
+        // helper, gateway, private workflow): each set is one layout with one stored code.
+        [DefaultValue("QiTechConsigPrivado")] QiTech_Privado = QiTechConsigPrivado,
+        [DefaultValue("QiTechConsigPrivado")] ConsQiTechPrivado = QiTechConsigPrivado,
+        [DefaultValue("QiTechConsigPrivado")] DrataVikSecuritizadoraConsignadoPrivadoQiTech = QiTechConsigPrivado,
+        [DefaultValue("CelCoinConsigPrivado")] CelCoin = CelCoinConsigPrivado,
+        [DefaultValue("CelCoinConsigPrivado")] ConsCelCoinPrivado = CelCoinConsigPrivado,
+        [DefaultValue("CelCoinConsigPrivado")] DrataVikSecuritizadoraConsignadoPrivadoCelcoin = CelCoinConsigPrivado
     }
 
     public enum TipoConsignataria : byte
@@ -133,11 +137,6 @@ namespace IXTEREN.Padrao.Tipos
     public enum TipoTelefone
     {
         Residencial, Comercial, Celular, Recado, Referencia
-    }
-
-    public enum TiposProcessoEsteira
-    {
-        Nenhum
     }
 }
 

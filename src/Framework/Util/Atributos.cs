@@ -29,14 +29,4 @@ namespace IXTEREN.Util.Atributos
 
         public string[] Paginas { get; }
     }
-
-    public static class AtributosExtensions
-    {
-        public static bool GetPermiteAlterarProcessamentoEmLote(this Enum pValor) => Possui<PermiteAlterarProcessamentoEmLoteAttribute>(pValor);
-
-        public static bool GetPermiteAlterarRetornoDeFluxo(this Enum pValor) => Possui<PermiteAlterarRetornoDeFluxoAttribute>(pValor);
-
-        private static bool Possui<T>(Enum pValor) where T : Attribute
-            => pValor.GetType().GetField(pValor.ToString())?.IsDefined(typeof(T), false) ?? false;
-    }
 }

@@ -16,6 +16,17 @@ namespace IXTEREN.Util.DML
             }
             return Enum.ToObject(pTipo, 0);
         }
+
+        /// <summary>The member of pTipo whose DefaultValue is the text, or pPadrao when none is.</summary>
+        public static object GetEnumByDefaultValue(this string pValor, Type pTipo, object pPadrao)
+        {
+            foreach (Enum item in Enum.GetValues(pTipo))
+            {
+                if (string.Equals(item.ToDefaultValue(), pValor, StringComparison.OrdinalIgnoreCase))
+                    return item;
+            }
+            return pPadrao;
+        }
     }
 
     public static class JDEnum

@@ -1,3 +1,4 @@
+using IXTEREN.Util.Atributos;
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -56,6 +57,23 @@ namespace IXTEREN.Util.Tipos
 
         private static T Atributo<T>(Enum pValor) where T : Attribute
             => pValor.GetType().GetField(pValor.ToString())?.GetCustomAttributes(typeof(T), false).FirstOrDefault() as T;
+    }
+
+    /// <summary>Reads the pipeline-step attributes of an enum member.</summary>
+    public static class AtributosExtensions
+    {
+        public static bool GetPermiteAlterarProcessamentoEmLote(this Enum pValor) => Possui<PermiteAlterarProcessamentoEmLoteAttribute>(pValor);
+
+        public static bool GetPermiteAlterarRetornoDeFluxo(this Enum pValor) => Possui<PermiteAlterarRetornoDeFluxoAttribute>(pValor);
+
+        private static bool Possui<T>(Enum pValor) where T : Attribute
+            => pValor.GetType().GetField(pValor.ToString())?.IsDefined(typeof(T), false) ?? false;
+    }
+
+    public static class TextoExtensions
+    {
+        /// <summary>Only the digits of the text.</summary>
+        public static string OnlyNumber(this string pTexto) => Caracter.OnlyNr(pTexto);
     }
 
     /// <summary>A value computed on first read and kept.</summary>

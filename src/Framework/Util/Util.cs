@@ -53,7 +53,9 @@ namespace IXTEREN.Util
         public enum TipoCPFCNPJ
         {
             CPF,
-            CNPJ
+            CNPJ,
+            TpCPF = CPF,
+            PessoaFisica = CPF
         }
 
         /// <summary>Formats the digits as 000.000.000-00 or 00.000.000/0000-00.</summary>
@@ -112,8 +114,6 @@ namespace IXTEREN.Util
         public static string StrZ(this string pTexto, int pTamanho) => Caracter.StrZ(pTexto, pTamanho);
 
         public static string OnlyNr(this string pTexto) => Caracter.OnlyNr(pTexto);
-
-        public static string OnlyNumber(this string pTexto) => Caracter.OnlyNr(pTexto);
 
         public static string NullToString(this string pTexto) => pTexto ?? string.Empty;
 

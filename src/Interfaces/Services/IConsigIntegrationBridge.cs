@@ -3,6 +3,7 @@ using IXTEREN.Consig.BLL;
 using IXTEREN.Consig.DML;
 using static IXTEREN.Consig.DML.TiposConsig;
 using IXTEREN.Padrao.Tipos;
+using Produto = IXTEREN.Consig.DML.Produto;
 using System;
 using System.Collections.Generic;
 
