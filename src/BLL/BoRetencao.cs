@@ -140,8 +140,8 @@ namespace IXTEREN.Consig.BLL
         }
 
         /// <summary>
-        /// Loads the proposal and operation, then adds the first client found. The meaning of the
-        /// 99 argument is not shown here.
+        /// Loads the proposal and operation, then adds the first client found (sequential 0 = every
+        /// client of the proposal).
         /// </summary>
         public PropostaRetencao ConsultarPropostaRetencao(Int32 pNumeroProposta)
         {
@@ -152,7 +152,7 @@ namespace IXTEREN.Consig.BLL
             PropostaRetencao retorno = myDispatcherRetencao.ConsultarPropostaRetencao(pNumeroProposta);
 
             // Consulta os dados do Cliente
-            ClientesRetencao lstClientes = myDispatcherClienteRetencao.ConsultarClienteRetencao(pNumeroProposta, 99);
+            ClientesRetencao lstClientes = myDispatcherClienteRetencao.ConsultarClienteRetencao(pNumeroProposta, 0);
 
             // With no client rows the proposal is returned without client data. This line assumes
             // the proposal lookup returned an object.
@@ -180,7 +180,7 @@ namespace IXTEREN.Consig.BLL
             for (int i = 0; i < retorno.Count; i++)
             {
                 // Consulta os dados do Cliente
-                ClientesRetencao lstClientes = myDispatcherClienteRetencao.ConsultarClienteRetencao(retorno[i].NumeroPropostaRetencao, 99);
+                ClientesRetencao lstClientes = myDispatcherClienteRetencao.ConsultarClienteRetencao(retorno[i].NumeroPropostaRetencao, 0);
 
                 // A proposal with no client row is still returned, just without DadosCliente.
                 if (lstClientes != null && lstClientes.Count > 0)

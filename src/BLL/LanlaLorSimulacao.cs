@@ -127,7 +127,7 @@ namespace IXTEREN.Consig.BLL
             DateTime pDataBase,
             LiberacaoCliente pLibCliente)
         {
-            DateTime lData1Vcto = RetornaData1Vcto(pCodigoEmpregador, IXTEREN.Back.DML.DiaUtil.ProximoDiaUtil(DateTime.Now.Date));
+            DateTime lData1Vcto = RetornaData1Vcto(pCodigoEmpregador, pDataBase);
 
             return SimularPropostaBPO(pTipoProposta, pCodigoEmpregador, pCodigoOrgao, pCodigoPromotora, pCodigoProduto, pTabelaFinanciamento, pCodigoTabela, pValorFinanciado, pValorParcela, pQuantidadeParcelas, pTaxaCliente, pDataBase, lData1Vcto, pLibCliente);
         }

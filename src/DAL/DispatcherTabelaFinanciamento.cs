@@ -274,7 +274,7 @@ namespace IXTEREN.Consig.DAL
                 pCodigoClubeBeneficios,
                 pExibirTabelaSimulacao ? "S" : "N",
                 pLoginUsuario,
-                pValorMinOper, TiposConsig.ConverterTipoValor(pTipoVlrTc)
+                pValorMinOper, pTipoVlrTc
             };
 
             AcessoTabelasJD.ExecutarRequisicao(PROC_TABFIN_INCLUIR, ref proc);
@@ -303,7 +303,7 @@ namespace IXTEREN.Consig.DAL
                 pExibirTabelaSimulacao ? "S" : "N",
                 pLoginUsuario,
                 pValorMinOper,
-                TiposConsig.ConverterTipoValor(pTipoVlrTc)
+                pTipoVlrTc
             };
 
             AcessoTabelasJD.ExecutarRequisicao(PROC_TABFIN_ALTERAR, ref proc);

@@ -50,9 +50,10 @@ namespace IXTEREN.Consig.DAL.Dispatchers
                                         bool pStatusReq,
                                         string pStatusMargem)
         {
-            // DateTime.Now is sent as the request date; the trailing 0 is an output slot that
+            // DateTime.Now is sent as the request date; processor and service type go as their
+            // descriptions, as they are stored and read back; the trailing 0 is an output slot that
             // receives the new record id.
-            object[] paramValues = { DateTime.Now, pLoginUsuario, pIP, pCPF, pServMatri, pGestora, pTipoServico, pMargem, pTipoMargem, pCodigoPromotora, pCodEmpr, pStatusErro, pStatusReq, pStatusMargem, 0 };
+            object[] paramValues = { DateTime.Now, pLoginUsuario, pIP, pCPF, pServMatri, pGestora.ToDescription(), pTipoServico.ToDescription(), pMargem, pTipoMargem, pCodigoPromotora, pCodEmpr, pStatusErro, pStatusReq, pStatusMargem, 0 };
             this.AcessoTabelasJD.ExecutarRequisicao(PROC_GESTORA_MARGEM_INCLUIR, ref paramValues);
             if (paramValues.Length == 0)
             {
@@ -69,7 +70,7 @@ namespace IXTEREN.Consig.DAL.Dispatchers
             #region [Busca consulta]
 
             // pTipoServico is accepted but not sent; only these five values go to the procedure.
-            object[] paramValues = { pCPF, pServMatri, pGestora, pCodEmpr, pTipoMargem };
+            object[] paramValues = { pCPF, pServMatri, pGestora.ToDescription(), pCodEmpr, pTipoMargem };
 
             return ExecutarConsultaGestoraMargem(PROC_GESTORA_MARGEM_CONSULTAR_CPF, paramValues);
             #endregion [Busca consulta]

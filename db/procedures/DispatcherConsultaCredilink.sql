@@ -1,0 +1,33 @@
+-- IXTEREN.Consig.DAL.DispatcherConsultaCredilink (database bpoconsig); table CONSULTA_CREDILINK in db/schema.sql.
+DELIMITER //
+
+-- BoConsultaCredilink.ConsultaCPF: the newest look-up kept for the CPF.
+CREATE OR REPLACE PROCEDURE IXTEREN_CONSIG_CREDILINK_CONSULTAR_CPF_V2(IN pCPF VARCHAR(20))
+BEGIN
+    SELECT CKCPF, CKDTCNS, CKDTNASC, CKCIDNATAL, CKEMAIL, CKENDBAI, CKENDCEP, CKENDCID, CKENDCMP, CKENDLOG, CKENDNUM,
+           CKENDUF, CKESTCIVIL, CKOBITO, CKPEP, CKNOME, CKNOMEMAE, CKNOMEPAI, CKRGNUM, CKSTSRECEITA, CKUFNASC, CKUSUCNS,
+           CKSEXO, CKRENDA
+      FROM CONSULTA_CREDILINK
+     WHERE CKCPF = pCPF
+     ORDER BY CKDTCNS DESC, CKID DESC
+     LIMIT 1;
+END //
+
+-- BoConsultaCredilink.InserirConsulta. pObito / pPEP 'S'/'N'.
+CREATE OR REPLACE PROCEDURE IXTEREN_CONSIG_CREDILINK_INSERIR_CPF_V2(
+    IN pCPF VARCHAR(20), IN pDataConsulta DATETIME, IN pDataNascimento DATETIME, IN pCidadeNatal VARCHAR(100),
+    IN pEmail VARCHAR(200), IN pBairro VARCHAR(100), IN pCEP VARCHAR(10), IN pCidade VARCHAR(100),
+    IN pComplemento VARCHAR(100), IN pLogradouro VARCHAR(200), IN pNumero VARCHAR(20), IN pUF VARCHAR(2),
+    IN pEstadoCivil VARCHAR(30), IN pObito CHAR(1), IN pPEP CHAR(1), IN pNome VARCHAR(200), IN pNomeMae VARCHAR(200),
+    IN pNomePai VARCHAR(200), IN pRG VARCHAR(30), IN pStatusReceita VARCHAR(50), IN pUFNatal VARCHAR(2),
+    IN pUsuario VARCHAR(100), IN pSexo VARCHAR(10), IN pRenda DOUBLE)
+BEGIN
+    INSERT INTO CONSULTA_CREDILINK (CKCPF, CKDTCNS, CKDTNASC, CKCIDNATAL, CKEMAIL, CKENDBAI, CKENDCEP, CKENDCID, CKENDCMP,
+                                    CKENDLOG, CKENDNUM, CKENDUF, CKESTCIVIL, CKOBITO, CKPEP, CKNOME, CKNOMEMAE, CKNOMEPAI,
+                                    CKRGNUM, CKSTSRECEITA, CKUFNASC, CKUSUCNS, CKSEXO, CKRENDA)
+    VALUES (pCPF, pDataConsulta, pDataNascimento, pCidadeNatal, pEmail, pBairro, pCEP, pCidade, pComplemento,
+            pLogradouro, pNumero, pUF, pEstadoCivil, pObito, pPEP, pNome, pNomeMae, pNomePai,
+            pRG, pStatusReceita, pUFNatal, pUsuario, pSexo, pRenda);
+END //
+
+DELIMITER ;

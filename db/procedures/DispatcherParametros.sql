@@ -1,0 +1,41 @@
+-- IXTEREN.Consig.DAL.DispatcherParametros (database bpoconsig): key/value system parameters (PARAMETROS) and
+-- the maximum-risk brackets (PARAMETROS_RISCO_MAXIMO).
+DELIMITER //
+
+-- ConsultarParametros / ConsultarParametrosGerais: every key.
+CREATE OR REPLACE PROCEDURE IXTEREN_SP_PARAMETROS_CONSULTAR_V1()
+BEGIN
+    SELECT PACHAVE, PAVALOR FROM PARAMETROS ORDER BY PACHAVE;
+END //
+
+-- AtualizarParametrosTI: one key, inserted or replaced.
+CREATE OR REPLACE PROCEDURE IXTEREN_SP_PARAMETROS_ATUALIZAR_V1(
+    IN pChave VARCHAR(100),
+    IN pValor VARCHAR(2000),
+    IN pDataHora DATETIME)
+BEGIN
+    INSERT INTO PARAMETROS (PACHAVE, PAVALOR, PADTALT) VALUES (pChave, pValor, pDataHora)
+        ON DUPLICATE KEY UPDATE PAVALOR = pValor, PADTALT = pDataHora;
+END //
+
+-- ConsultarParametrosGerais: brackets by ascending maximum age.
+CREATE OR REPLACE PROCEDURE IXTEREN_SP_PARAMETROS_RISCO_MAXIMO_CONSULTAR_V1()
+BEGIN
+    SELECT IDADEMAX, VAMAXOPR FROM PARAMETROS_RISCO_MAXIMO ORDER BY IDADEMAX;
+END //
+
+-- AtualizarParametrosGerais: removes every bracket, then inserts each one given.
+CREATE OR REPLACE PROCEDURE IXTEREN_SP_PARAMETROS_RISCO_MAXIMO_EXCLUIR_V1()
+BEGIN
+    DELETE FROM PARAMETROS_RISCO_MAXIMO;
+END //
+
+CREATE OR REPLACE PROCEDURE IXTEREN_SP_PARAMETROS_RISCO_MAXIMO_INCLUIR_V1(
+    IN pIdadeMaxima INT,
+    IN pValorMaximoOperacao DECIMAL(15,2),
+    IN pDataHora DATETIME)
+BEGIN
+    INSERT INTO PARAMETROS_RISCO_MAXIMO (IDADEMAX, VAMAXOPR, DTCAD) VALUES (pIdadeMaxima, pValorMaximoOperacao, pDataHora);
+END //
+
+DELIMITER ;
