@@ -22,7 +22,7 @@ BEGIN
     UPDATE GESTORA_MARGEM SET GMMARGEM = pMargem, GMSTATUSMARGEM = pStatusMargem WHERE GMID = pId;
 END //
 
--- ConsultaGestoraMargem: the successful queries of the CPF at the processor for the employer, latest first; a NULL
+-- ConsultaGestoraMargem: the queries of the CPF at the processor for the employer, latest first; a NULL
 -- enrolment or a blank margin type matches any.
 CREATE OR REPLACE PROCEDURE IXTEREN_SP_GESTORA_MARGEM_CONSULTAR_CPF_V2(
     IN pCPF VARCHAR(14), IN pMatricula VARCHAR(50), IN pGestora VARCHAR(30), IN pCodigoEmpregador INT, IN pTipoMargem VARCHAR(30))
@@ -34,7 +34,6 @@ BEGIN
        AND GMGESTORA = pGestora
        AND GMCODEMPR = pCodigoEmpregador
        AND (COALESCE(pTipoMargem, '') = '' OR GMTIPOMARGEM = pTipoMargem)
-       AND GMSTATUSREQ = 1
      ORDER BY GMDTREQ DESC, GMID DESC;
 END //
 

@@ -1,17 +1,28 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using IXTEREN.Acesso.DML;
 using IXTEREN.Consig.BLL;
 using IXTEREN.Consig.DML;
 using IXTEREN.Consig.DML.Exceptions;
+using IXTEREN.Consig.Interfaces.Services;
+using IXTEREN.Consig.Services;
 using IXTEREN.Padrao.Exceptions;
+using IXTEREN.Dados;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 using static IXTEREN.Consig.DML.TiposConsig;
+using Cliente = IXTEREN.Consig.DML.Cliente;
 using Despesa = IXTEREN.Calculos.DML.Despesa;
 using LayoutConsignacao = IXTEREN.Padrao.Tipos.LayoutConsignacao;
 using Produto = IXTEREN.Consig.DML.Produto;
 using Sigla = IXTEREN.Clientes.Sigla;
+using TipoAcaoProcessoEsteira = IXTEREN.Padrao.Tipos.TipoAcaoProcessoEsteira;
 using TipoCalculoDespesa = IXTEREN.Util.DML.JDEnum.TipoCalculoDespesa;
+using TipoDocumento = IXTEREN.Consig.DML.TiposConsig.TipoDocumento;
+using TipoPessoa = IXTEREN.Padrao.DML.Tipos.TipoPessoa;
+using TipoProposta = IXTEREN.Consig.DML.TiposConsig.TipoProposta;
 
 namespace IXTEREN.Consig.Tests
 {
@@ -20,11 +31,65 @@ namespace IXTEREN.Consig.Tests
     /// payloads and replies (J50, J51), the bridge's FGTS paths and the gateways forwarding to them (J67), and
     /// BoPropostaFgtsWorkflow (J23-J26) against the running stubs/PartnerApis.
     /// </summary>
-    public class FgtsTests
+    public class FgtsTests : IClassFixture<StubFixture>
     {
-        private static readonly Random Aleatorio = new Random();
+        // Workers of stubs/PartnerApis/data/trabalhadores.json.
+        private const string CpfMaria = "52601815906";   // FGTS 9350.00, withdrawals every 1 April from 2520.00; TC eligible
+        private const string CpfJoao = "08301661305";    // FGTS 23800.00; two earlier FGTS operations (TC not eligible)
+        private const string CpfAna = "18609139034";     // no anniversary withdrawal
+        private const string CpfRoberto = "99603082430"; // FGTS 480.00: withdrawals every 1 January from 240.00, halving
+        private static readonly DateTime NascimentoMaria = new DateTime(1986, 4, 17);
+        private static readonly DateTime NascimentoJoao = new DateTime(1979, 11, 2);
+        private static readonly DateTime NascimentoRoberto = new DateTime(1968, 1, 30);
+
+        /// <summary>The library's start in real mode against the stub (StubFixture's settings), built once.</summary>
+        private static readonly Lazy<IServiceProvider> Provedor = new Lazy<IServiceProvider>(() =>
+        {
+            var servicos = new ServiceCollection();
+            ConfigurationService.ConfigureDI(servicos, new ConfigurationBuilder().AddInMemoryCollection(StubFixture.Configuracao()).Build());
+            return servicos.BuildServiceProvider();
+        });
+
+        private static T Servico<T>() => Provedor.Value.GetRequiredService<T>();
+
+        private static BoPropostaFgtsWorkflow Workflow() => Servico<BoPropostaFgtsWorkflow>();
 
         private static string Unico(string prefixo) => prefixo + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        private static void Sql(string sistema, string sql) => FactoryDados.CreateDALDados(sistema).GetDataSet("", sql);
+
+        private static string NovoCpf()
+        {
+            int[] d = Enumerable.Range(0, 9).Select(_ => Aleatorio.Next(10)).ToArray();
+            int Dv(IEnumerable<int> n, int peso) { int soma = n.Select((x, i) => x * (peso - i)).Sum() % 11; return soma < 2 ? 0 : 11 - soma; }
+            int dv1 = Dv(d, 10);
+            return string.Concat(d) + dv1 + Dv(d.Concat(new[] { dv1 }), 11);
+        }
+
+        /// <summary>
+        /// FGTS pipeline: 1 awaits approval (phase 1; client data may change): approve to 2, reject to 4; 2 takes the bank
+        /// data (phase 2): approve to 3, reject to 4; 3 and 4 end it.
+        /// </summary>
+        private static int NovaEsteira()
+        {
+            var bo = new BoEsteira();
+            int codigo = bo.IncluirEsteira(new Esteira { NomeEsteira = Unico("Esteira FGTS") });
+            AtividadeEsteira Atividade(int numero, string descricao, ProcessoEsteira processo) => new AtividadeEsteira
+            {
+                NumeroAtividade = numero, DescricaoAtividade = descricao, NumeroFase = numero, ProcessoEsteira = processo, ValidaFase = true,
+                AcaoProcessoEsteira = TipoAcaoProcessoEsteira.Aprovar, AtividadeAPR = numero + 1, AtividadeAPRF = numero + 1, SituacaoAPR = "APR",
+                AcaoRepProcessoEsteira = TipoAcaoProcessoEsteira.Aprovar, AtividadeREP = 4, SituacaoREP = "REP",
+                HoraMaximaAprovacao = "23:59", PermiteAprovacaoConsecutiva = true, DescricaoVisualizacaoExterna = descricao
+            };
+            bo.AtualizarAtividadesEsteira(codigo, "teste", new AtividadesEsteira
+            {
+                Atividade(1, "Aguarda aprovacao", ProcessoEsteira.LanlaLorAguardaAprovacaoExterna),
+                Atividade(2, "Dados bancarios", ProcessoEsteira.LanlaLorAtualizarDadosBancarios),
+                new AtividadeEsteira { NumeroAtividade = 3, DescricaoAtividade = "Aprovada", NumeroFase = 3 },
+                new AtividadeEsteira { NumeroAtividade = 4, DescricaoAtividade = "Reprovada", NumeroFase = 3 }
+            });
+            return codigo;
+        }
 
         /// <summary>An employer, promoter, product and financing table registered for one test.</summary>
         private sealed class Cenario
@@ -33,10 +98,13 @@ namespace IXTEREN.Consig.Tests
             public int Promotora;
             public Produto Produto;
             public TabelaFinanciamento Tabela;
+            public int Esteira;
+            public readonly int CodigoUsuario = Aleatorio.Next(100000000, 999999999);
+            public readonly string Login = "fgts" + Guid.NewGuid().ToString("N").Substring(0, 10);
 
             public Cenario(TipoCalculoSimulacao motor = TipoCalculoSimulacao.LanlaLor, double valorTCProduto = 0, double valorTCTabela = 0,
                 double parcelaMinima = 100, double parcelaMaxima = 0, LayoutConsignacao layout = LayoutConsignacao.MargemFGTS, int prazo = 10,
-                TipoIOC tipoIoc = TipoIOC.Isento, double valorMinimoOperacao = 100)
+                TipoIOC tipoIoc = TipoIOC.Isento, double valorMinimoOperacao = 100, bool esteira = false)
             {
                 Empregador = new BoEmpregador().IncluirEmpregador(new Empregador
                 {
@@ -47,10 +115,17 @@ namespace IXTEREN.Consig.Tests
                 Promotora = new BoPromotora().IncluirPromotora("0", Unico("Promotora FGTS"), "11222333000181", "01001000", "Rua A", "10", "", "Centro",
                     "Sao Paulo", "SP", "11", "33334444", "11", "999998888", new List<string> { "fgts@x.com" }, 0, Unico("PROM"), "", false, false,
                     "341", "1234", "56789", "0", "teste", "Gerente", "", "", "", "", null);
+                if (esteira)
+                {
+                    // The login works for the promoter (origin 'P' of product Consignado) and has a user record.
+                    Sql("BPOACECONSIG", $"INSERT INTO ORIGEM_USUARIO (OUPRODUTO, OULOGIN, OUTPORIG, OUCODORIG) VALUES (1, '{Login}', 'P', '{Promotora}')");
+                    Sql("BPOCONSIG", $"INSERT INTO USUARIO (USCODUSU, USLOGIN, USNOMEUSU) VALUES ({CodigoUsuario}, '{Login}', 'Usuario {Login}')");
+                    Esteira = NovaEsteira();
+                }
                 var bo = new BoProduto();
                 int codigo = bo.IncluirProduto(new Produto
                 {
-                    NomeProduto = Unico("FGTS"), TipoProduto = TipoProduto.FGTS, TipoCalculoSimulacao = motor, TipoIOC = tipoIoc,
+                    NomeProduto = Unico("FGTS"), TipoProduto = TipoProduto.FGTS, CodigoEsteira = Esteira, TipoCalculoSimulacao = motor, TipoIOC = tipoIoc,
                     FinanciaIOC = true, IdadeMinima = 18, IdadeMaxima = 80, ValorMinimoOperacao = valorMinimoOperacao, ValorMaximoOperacao = 50000,
                     TipoValorTC = TipoValor.Fixo, ValorTC = valorTCProduto, TipoValorSeguro = TipoValor.Fixo, PrefixoOperacao = string.Empty,
                     MascaraOperacao = string.Empty, IDTemplateCCB = string.Empty
@@ -65,6 +140,10 @@ namespace IXTEREN.Consig.Tests
                 });
                 Tabela = boTabela.ConsultarTabelasFinanciamento((int)TipoProposta.Nova, Promotora.ToString(), Empregador).Single();
             }
+
+            /// <summary>A user of this login working in the given pipeline phases ("01").</summary>
+            public Usuario Usuario(params string[] fases) =>
+                new Usuario { Login = Login, CodigoUsuario = CodigoUsuario, AlcadaUsuario = new AlcadaUsuario { Fases = fases } };
 
             public BoSimulacaoFGTS Simulacao(double valorSolicitado = 0, int prazo = 0) =>
                 new BoSimulacaoFGTS(Produto.CodigoProduto, Tabela.ID, Tabela.CodigoTabela, TipoProposta.Nova, Empregador, valorSolicitado, prazo);
@@ -82,6 +161,15 @@ namespace IXTEREN.Consig.Tests
         {
             DateTime dataBase = IXTEREN.Back.DML.DiaUtil.ProximoDiaUtil(DateTime.Today);
             return Math.Round(parcelas.Sum(p => p.Valor / Math.Pow(1 + taxaMensal / 100, (p.Vencimento - dataBase).TotalDays / 30.0)), 2);
+        }
+
+        /// <summary>The values, in order, to the cent (a schedule's last instalment settles the rounded principal).</summary>
+        private static void Proximos(double[] esperados, IEnumerable<double> valores)
+        {
+            var lista = valores.ToList();
+            Assert.Equal(esperados.Length, lista.Count);
+            for (int i = 0; i < esperados.Length; i++)
+                Assert.InRange(lista[i], esperados[i] - 0.011, esperados[i] + 0.011);
         }
 
         // J49
@@ -104,7 +192,7 @@ namespace IXTEREN.Consig.Tests
             // Every withdrawal advanced: the instalments are the withdrawals (the last one settles the rounded
             // principal), the principal their present value.
             var total = bo.SimularPropostaFGTS(1.8, 0, false, false);
-            Assert.Equal(new[] { 1800.0, 1500.0, 2000.0 }, total.Parcelas.Select(p => Math.Round(p.ValorParcela, 1)));
+            Proximos(new[] { 1800.0, 1500.0, 2000.0 }, total.Parcelas.Select(p => p.ValorParcela));
             Assert.Equal(ValorPresente(bo.ParcelasFGTS.Select(p => (p.DataVencimento, p.ValorParcela)), 1.8), total.ValorPrincipal, 1);
             Assert.Equal(total.ValorPrincipal, total.ValorLiquido);
             Assert.Equal(0, total.ValorIOC);
@@ -343,6 +431,352 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(2600.0, resposta.ToSimulacaoIXTEREN().ValorLiquido);
             var vazia = new QiTechResponseSimulacao { data = new QiTechResponseSimulacaoData() }.ToSimulacaoIXTEREN();
             Assert.Equal((0.0, 0, (string)null), (vazia.ValorFinanciado, vazia.QuantidadeParcelas, vazia.CodigoAutorizacao));
+        }
+            // J67: the bridge's FGTS paths, reached through the gateways the workflow is built with.
+        [Fact]
+        public void Bridge_FgtsPelosGateways()
+        {
+            var c = new Cenario();
+
+            // The balance overload without a system asks QiTech; at most 7 withdrawals are kept.
+            int idConsulta = 0;
+            var periodos = Servico<IMargemConsignadoGateway>().ConsultarSaldoFgts(true, CpfRoberto, NascimentoRoberto, false, 0, c.Promotora, 0, ref idConsulta);
+            Assert.Equal(new[] { 240.0, 120.0, 60.0, 30.0, 15.0, 7.5, 3.75 }, periodos.Select(p => p.Valor));
+            Assert.All(periodos, p => Assert.EndsWith("-01-01", p.DataRepasse));
+            Assert.True(idConsulta > 0);
+            int idJ17 = 0;
+            var periodosJ17 = Servico<IMargemConsignadoGateway>().ConsultarSaldoFgts(true, TipoCalculoSimulacao.J17, CpfRoberto, NascimentoRoberto, false, 0, c.Promotora, 0, ref idJ17);
+            Assert.Equal(periodos.Select(p => (p.DataRepasse, p.Valor)), periodosJ17.Select(p => (p.DataRepasse, p.Valor)));
+            Assert.True(idJ17 > idConsulta);
+
+            // QiTech: TC eligibility, then the partial simulation of the first withdrawals.
+            var qiTech = Servico<IQiTechFgtsGateway>();
+            Assert.True(qiTech.ConsultarElegibilidadeTC(CpfRoberto));
+            Assert.False(qiTech.ConsultarElegibilidadeTC(CpfJoao));
+            var parcelas = new PropostaParcelas();
+            foreach (var p in periodos)
+                parcelas.Add(new PropostaParcela { NumeroParcela = int.Parse(p.NumeroParcela), DataVencimento = DateTime.Parse(p.DataRepasse), ValorParcela = p.Valor });
+            var pedido = qiTech.BaseToQiTechFGTSSimulacao(parcelas, 2);
+            Assert.Equal((2, IXTEREN.Back.DML.DiaUtil.ProximoDiaUtil(DateTime.Today).ToString("yyyy-MM-dd")), (pedido.financial.number_of_installments, pedido.financial.disbursement_date));
+            var simulacao = qiTech.SimularPropostaFGTSTotal(pedido);
+            Assert.Equal(new[] { 240.0, 120.0 }, simulacao.Parcelas.Select(p => p.ValorParcela));
+            Assert.Equal(simulacao.ValorPrincipal - simulacao.ValorIOC, simulacao.ValorLiquido, 2);
+
+            // No TC decision and no rebate in the bridge: the cession number is left as it was.
+            Assert.False(Servico<ILanlaLorSimulacaoGateway>().DefineConsultaCobrancaTC(CpfRoberto));
+            string cessao = "CESS-1";
+            Assert.Empty(Servico<IFgtsRebateGateway>().CalcularRebateFgts(c.Produto, c.Tabela, simulacao.ValorPrincipal, c.Promotora,
+                new BoEmpregador().ConsultarEmpregador(c.Empregador), CpfRoberto, ref cessao));
+            Assert.Equal("CESS-1", cessao);
+
+            // Função: with the withdrawals sent, those are advanced; the WS form (the table's origins) queries its own.
+            var funcao = Servico<IFuncaoFgtsGateway>().SimularPropostaFgts(true, CpfRoberto, NascimentoRoberto, c.Empregador, 0, c.Promotora, 0,
+                c.Tabela.ID, c.Tabela.CodigoTabela, 0, true, 2, periodos);
+            Assert.Equal(new[] { 240.0, 120.0 }, funcao.CondicoesCredito.ListaCondicaoCredito[0].Parcelas.ListaParcela.Select(p => p.ValorParcela));
+            var ws = Servico<IFgtsWsGateway>().SimularPropostaWsFgts(CpfMaria, NascimentoMaria, c.Tabela.CodigoTabela, c.Produto.CodigoProduto, 3);
+            Assert.Equal(new[] { 2520.0, 2016.0, 1594.2 }, ws.Parcelas.Select(p => p.ValorParcela));
+            Assert.Equal(ws.ValorLiquidoCliente, ws.Liberacoes.Single().Valor);
+
+            // J17: the request built from the withdrawals.
+            var boJ17 = new BoSimulacaoFGTS(c.Produto, c.Empregador, 2);
+            boJ17.CarregarParametros();
+            boJ17.DefinirSaldoFGTS(periodos);
+            boJ17.DefinirParcelasFGTS();
+            var j17 = boJ17.ToSimulacaoIXTEREN(Servico<IJ17FgtsGateway>().CriarSimulacaoFgts(0, boJ17.RetornaRequestCriarSimulacaoFGTS_J17(CpfRoberto, new List<object>())));
+            Assert.Equal(new[] { 240.0, 120.0 }, j17.Parcelas.Select(p => p.ValorParcela));
+        }
+
+        // J67: what the bridge itself refuses or answers without a partner.
+        [Fact]
+        public void Bridge_FgtsSemParceiroESemConfiguracao()
+        {
+            int id = 0;
+            // Stub mode: no withdrawals, and a made-up WS simulation of 120.00 a period.
+            var stub = StubFixture.Bridge(s => s.Mode = "stub");
+            Assert.Empty(stub.ConsultarSaldoFgts(true, TipoCalculoSimulacao.QiTech, CpfMaria, NascimentoMaria, false, 0, 0, 0, ref id));
+            var ws = stub.SimularPropostaWsFgts(CpfMaria, NascimentoMaria, "", 0, 3);
+            Assert.Equal((3, 360.0, 342.0), (ws.Parcelas.Count, ws.ValorFinanciado, ws.ValorLiquidoCliente));
+
+            var bridge = StubFixture.Bridge();
+            Assert.Contains("Peak", Assert.Throws<MsgWarningException>(() =>
+                bridge.ConsultarSaldoFgts(true, TipoCalculoSimulacao.Peak, CpfMaria, NascimentoMaria, false, 0, 0, 0, ref id)).Message);
+            // The caller's timeout is the number of polls: one short poll ends before the partner's answer.
+            var rapido = StubFixture.Bridge(s => s.Real.QiTech.PollIntervalMilliseconds = 1);
+            Assert.Contains("tempo esperado", Assert.Throws<MsgWarningException>(() =>
+                rapido.ConsultarSaldoFgts(true, TipoCalculoSimulacao.QiTech, CpfMaria, NascimentoMaria, false, 0, 0, 1, ref id)).Message);
+
+            var semChave = StubFixture.Bridge(s => s.Real.QiTech.ApiKey = "");
+            Assert.Contains("QiTech:ApiKey", Assert.Throws<MsgWarningException>(() => semChave.ConsultarElegibilidadeTC(CpfMaria)).Message);
+            var semCallback = StubFixture.Bridge(s => s.Real.J17.CallbackBaseUrl = "");
+            Assert.Contains("CallbackBaseUrl", Assert.Throws<MsgWarningException>(() =>
+                semCallback.ConsultarSaldoFgts(true, TipoCalculoSimulacao.J17, CpfMaria, NascimentoMaria, false, 0, 0, 0, ref id)).Message);
+            var semFuncao = StubFixture.Bridge(s => s.Real.Fgts.BaseUrl = "");
+            Assert.Contains("Fgts:BaseUrl", Assert.Throws<MsgWarningException>(() => semFuncao.SimularPropostaWsFgts(CpfMaria, NascimentoMaria, "", 0, 3)).Message);
+        }
+
+        private static PropostaValidacaoDados Validacao(Cenario c) => new PropostaValidacaoDados
+        {
+            IDTabela = c.Tabela.ID, CodigoTabela = c.Tabela.CodigoTabela, CodigoProduto = c.Produto.CodigoProduto, CodigoMatriz = 7,
+            CodigoPromotora = c.Promotora, CodigoGerente = 8, CodigoOperador = 9, CodigoLoja = 10, CodigoEmpregador = c.Empregador, TaxaCliente_AM = 1.8
+        };
+
+        private static List<PropostaSimulacaoResultado> Simular(Cenario c, string cpf, DateTime nascimento, double valor = 0, int prazo = 5,
+            TipoCalculoSimulacao sistemaSaldo = TipoCalculoSimulacao.QiTech, string codigoTabela = null, int codigoProduto = 0, bool lote = false) =>
+            Workflow().SimularPropostaFgts(Validacao(c), c.Produto, cpf, nascimento, TipoProposta.Nova, c.Empregador, 0, c.Promotora, 10,
+                codigoTabela ?? c.Tabela.CodigoTabela, codigoProduto, valor, prazo, lote, sistemaSaldo);
+
+        // J23
+        [Fact]
+        public void Workflow_ConsultaSaldoTabelasESimulacaoLocal()
+        {
+            var c = new Cenario(prazo: 5);
+            Workflow().SolicitarConsultaSaldoFgts("526.018.159-06", NascimentoMaria);
+            Assert.Equal(c.Tabela.CodigoTabela, Workflow().ConsultarTabelasFinanciamento(c.Promotora, c.Empregador, TipoProposta.Nova, 5).Single().CodigoTabela);
+
+            // The table's 5 terms of Maria's withdrawals, advanced locally at its rate.
+            var resultado = Assert.Single(Simular(c, CpfMaria, NascimentoMaria));
+            Assert.True(resultado.Sucesso, resultado.MensagemErro);
+            Assert.Equal((c.Tabela.ID, c.Tabela.CodigoTabela, c.Produto.CodigoProduto, c.Empregador, c.Promotora, 7, 10),
+                (resultado.IDTabela, resultado.CodigoTabela, resultado.CodigoProduto, resultado.CodigoEmpregador, resultado.CodigoPromotora, resultado.CodigoMatriz, resultado.CodigoLoja));
+            Proximos(new[] { 2520.0, 2016.0, 1594.2, 1115.94, 781.16 }, resultado.Parcelas.Select(p => p.ValorParcela));
+            Assert.Equal(5, resultado.Prazo);
+            Assert.Equal(1.8, resultado.TaxaCliente_AM);
+            Assert.Equal(resultado.Parcelas[0].DataVencimento, resultado.DataPrimeiroVencimento);
+            Assert.Equal(resultado.ValorFinanciado, resultado.ValorLiquidoCliente);
+        }
+            // J23: the partner engines, chosen by the product of the table.
+        [Fact]
+        public void Workflow_SimulacaoNosMotoresDosParceiros()
+        {
+            foreach (var motor in new[] { TipoCalculoSimulacao.QiTech, TipoCalculoSimulacao.J17, TipoCalculoSimulacao.WSFuncaoSistemas, TipoCalculoSimulacao.WsLanlaLorFGTS })
+            {
+                var c = new Cenario(motor, prazo: 3);
+
+                var resultado = Assert.Single(Simular(c, CpfMaria, NascimentoMaria, prazo: 3, sistemaSaldo: TipoCalculoSimulacao.J17));
+
+                Assert.True(resultado.Sucesso, motor + ": " + resultado.MensagemErro);
+                Proximos(new[] { 2520.0, 2016.0, 1594.2 }, resultado.Parcelas.Select(p => p.ValorParcela));
+                Assert.Equal(3, resultado.Prazo);
+                Assert.Equal((new DateTime(resultado.DataPrimeiroVencimento.Year, 4, 1), resultado.DataPrimeiroVencimento.AddYears(2)),
+                    (resultado.DataPrimeiroVencimento, resultado.DataUltimoVencimento));
+                Assert.InRange(resultado.ValorLiquidoCliente, 1000, 6130.2);
+                Assert.Equal(resultado.ValorLiquidoCliente, resultado.Liberacoes.Single().Valor);
+            }
+        }
+
+        // J23: what the workflow refuses, per call or per table.
+        [Fact]
+        public void Workflow_SimulacaoRecusada()
+        {
+            var wf = Workflow();
+            Assert.Equal("CPF inválido!", Assert.Throws<MsgErroException>(() => wf.SolicitarConsultaSaldoFgts("123.456.789-00", NascimentoMaria)).Message);
+            Assert.Contains("adesao", Assert.Throws<MsgWarningException>(() => wf.SolicitarConsultaSaldoFgts(CpfAna, new DateTime(1995, 7, 23))).Message);
+
+            var c = new Cenario(prazo: 5);
+            Assert.Throws<NotFoundException>(() => wf.ConsultarTabelasFinanciamento(c.Promotora, c.Empregador, TipoProposta.Nova, 6));
+
+            // Errors before the tables: one failed result.
+            Assert.Equal("CPF inválido!", Assert.Single(Simular(c, "12345678900", NascimentoMaria)).MensagemErro);
+            Assert.Contains("adesao", Assert.Single(Simular(c, CpfAna, new DateTime(1995, 7, 23))).MensagemErro);
+
+            // Per table: another table code is not simulated unless in batch; a product the table does not have fails it.
+            Assert.Empty(Simular(c, CpfMaria, NascimentoMaria, codigoTabela: "OUTRA"));
+            Assert.True(Assert.Single(Simular(c, CpfMaria, NascimentoMaria, codigoTabela: "OUTRA", lote: true)).Sucesso);
+            var produto = Assert.Single(Simular(c, CpfMaria, NascimentoMaria, codigoProduto: c.Produto.CodigoProduto + 1));
+            Assert.Equal((false, $"Código do Produto {c.Produto.CodigoProduto + 1} não vinculado na tabela {c.Tabela.CodigoTabela}!"), (produto.Sucesso, produto.MensagemErro));
+            Assert.Contains("não pode ser maior que Valor Disponível", Assert.Single(Simular(c, CpfRoberto, NascimentoRoberto, valor: 5000)).MensagemErro);
+            Assert.Contains("Modelo de cálculo não parametrizado", Assert.Single(Simular(new Cenario(TipoCalculoSimulacao.Cartos, prazo: 5), CpfMaria, NascimentoMaria)).MensagemErro);
+
+            // QiTech: only withdrawals above the employer's minimum; the requested amount within them.
+            var qiTech = new Cenario(TipoCalculoSimulacao.QiTech, parcelaMinima: 300, prazo: 3);
+            Assert.Equal("Cliente não possui parcelas disponíveis para contratação!", Assert.Single(Simular(qiTech, CpfRoberto, NascimentoRoberto, prazo: 3)).MensagemErro);
+            Assert.Equal("Valor Solicitado não pode ser maior que Valor Disponível!", Assert.Single(Simular(qiTech, CpfMaria, NascimentoMaria, valor: 9000, prazo: 3)).MensagemErro);
+
+            // A QiTech table charging TC, for a CPF the partner does not allow it: refused while the customer validates it.
+            var comTC = new Cenario(TipoCalculoSimulacao.QiTech, valorTCTabela: 25, prazo: 3);
+            Assert.Equal("Tabela de financiamento indisponível para este CPF devido à cobrança de TC!", Assert.Single(Simular(comTC, CpfJoao, NascimentoJoao, prazo: 3)).MensagemErro);
+            Assert.True(Assert.Single(Simular(comTC, CpfMaria, NascimentoMaria, prazo: 3)).Sucesso);
+            var anterior = Sigla.Cliente;
+            Sigla.Cliente = Sigla.Clientes.Orbital;
+            try
+            {
+                var semValidacao = Assert.Single(Simular(comTC, CpfJoao, NascimentoJoao, prazo: 3));
+                Assert.True(semValidacao.Sucesso, semValidacao.MensagemErro);
+            }
+            finally
+            {
+                Sigla.Cliente = anterior;
+            }
+        }
+            private static Cliente NovoCliente() => new Cliente
+        {
+            DadosCliente =
+            {
+                NomeCliente = Unico("Cliente FGTS"), TipoPessoa = TipoPessoa.Fisica, CPF = NovoCpf(), DataNascimento = NascimentoMaria,
+                Email = "cliente@fgts.com", DadosEmpresa = { Cargo = "ANALISTA" }
+            }
+        };
+
+        /// <summary>J24: Maria's simulation on the scenario's table, recorded as a proposal of a new client.</summary>
+        private static (int Numero, PropostaSimulacaoResultado Simulacao, Cliente Cliente) NovaProposta(Cenario c)
+        {
+            var simulacao = Assert.Single(Simular(c, CpfMaria, NascimentoMaria, prazo: 3));
+            Assert.True(simulacao.Sucesso, simulacao.MensagemErro);
+            var cliente = NovoCliente();
+            int numero = Workflow().IncluirPropostaFgts(cliente, TipoProposta.Nova, simulacao, "CESS-FGTS", "ORIG" + Guid.NewGuid().ToString("N").Substring(0, 8),
+                c.CodigoUsuario, c.Login, simulacao.Parcelas, "operador.fgts");
+            return (numero, simulacao, cliente);
+        }
+
+        // J24
+        [Fact]
+        public void Workflow_IncluiPropostaFgtsEConsultaOCliente()
+        {
+            var c = new Cenario(prazo: 3, esteira: true);
+            var (numero, simulacao, cliente) = NovaProposta(c);
+
+            var bo = new BoProposta();
+            Proposta p = bo.ConsultarProposta(numero);
+            Assert.Equal((OrigemProposta.WsPropostaFGTS, TipoProposta.Nova, cliente.DadosCliente.CPF, c.Tabela.ID, c.Promotora, c.Empregador, 7, 10),
+                (p.OrigemProposta, p.TipoProposta, p.CPFCliente, p.IDTabelaFinanciamento, p.CodigoPromotora, p.CodigoEmpregador, p.CodigoMatriz, p.CodigoLoja));
+            Assert.Equal((simulacao.ValorSolicitado, simulacao.ValorFinanciado, simulacao.ValorLiquidoCliente, 3, "CESS-FGTS"),
+                (p.ValorSolicitado, p.ValorFinanciado, p.ValorLiquidoCliente, p.Prazo, p.NumeroCessao));
+            Assert.Equal(TipoSituacaoProposta.Simulacao, bo.ConsultarSituacaoProposta(numero).Single().SituacaoProposta);
+            // Each instalment twice: the schedule (principal and interest) and the FGTS withdrawal.
+            Assert.Equal(simulacao.Parcelas.Select(x => (x.NumeroParcela, x.ValorPrincipal, x.ValorJuros)),
+                bo.ConsultarParcelas(numero).Select(x => (x.NumeroParcela, x.ValorPrincipal, x.ValorJuros)));
+            Assert.Equal(simulacao.Parcelas.Select(x => (x.NumeroParcela, x.DataVencimento, x.ValorParcela)),
+                bo.ConsultarFGTSParcelas(numero).Select(x => (x.NumeroParcela, x.DataVencimento, x.ValorParcela)));
+            // The automatic approval is queued for the proposal.
+            var servico = FactoryDados.CreateDALDados("BPOCONSIG").GetDataSet("", $"SELECT SVTPSERV, SVCODACAO, SVSITUACAO, SVLOGIN FROM BACK_SERVICO WHERE SVNRPROP = {numero}").Tables[0].Rows[0];
+            Assert.Equal(((int)IXTEREN.Back.DML.TiposBack.TipoServico.Aprovacao_Automatica, "APR", "F", "operador.fgts"),
+                (Convert.ToInt32(servico[0]), (string)servico[1], (string)servico[2], (string)servico[3]));
+
+            Cliente lido = Workflow().ConsultarClientePorCpf(cliente.DadosCliente.CPF);
+            Assert.Equal((p.CodigoCliente, cliente.DadosCliente.NomeCliente.ToUpperInvariant()), (lido.CodigoCliente, lido.DadosCliente.NomeCliente));
+        }
+
+        // J24: the CPF rules of the client look-up.
+        [Fact]
+        public void Workflow_ConsultaClienteRecusaCpf()
+        {
+            var wf = Workflow();
+            Assert.Equal("CPF é obrigatório!", Assert.Throws<MsgErroException>(() => wf.ConsultarClientePorCpf(" ")).Message);
+            Assert.Equal("CPF inválido!", Assert.Throws<MsgErroException>(() => wf.ConsultarClientePorCpf("111.222.333-44")).Message);
+
+            string restrito = NovoCpf();
+            Sql("BPOCONSIG", $"INSERT INTO BACK_LISTA_RESTRITIVA (LRCPF, LRMOTIVO) VALUES ('{restrito}', 'teste FGTS')");
+            Assert.Equal("não foi possível seguir com a Proposta! Politica Interna!", Assert.Throws<MsgErroException>(() => wf.ConsultarClientePorCpf(restrito)).Message);
+            var anterior = Sigla.Cliente;
+            Sigla.Cliente = Sigla.Clientes.JallaVoCCB;
+            try
+            {
+                Assert.Contains("Contate seu gerente comercial", Assert.Throws<MsgErroException>(() => wf.ConsultarClientePorCpf(restrito)).Message);
+            }
+            finally
+            {
+                Sigla.Cliente = anterior;
+            }
+        }
+
+        // J25
+        [Fact]
+        public void Workflow_AcompanhaPropostaFgts()
+        {
+            var c = new Cenario(prazo: 3, esteira: true);
+            var (numero, simulacao, cliente) = NovaProposta(c);
+            var bo = new BoProposta();
+            bo.IncluirObservacaoProposta(numero, "Aguardando documentos", c.CodigoUsuario, false);
+            bo.IncluirObservacaoProposta(numero, "Nota interna", c.CodigoUsuario, true);
+
+            var wf = Workflow();
+            var consulta = wf.ConsultarPropostaFgts(numero, c.Login, c.CodigoUsuario);
+            Assert.Equal((numero, 1, "Aguardando documentos"), (consulta.Proposta.NumeroProposta, consulta.SituacaoAtual.NumeroAtividade, consulta.UltimaObservacao));
+
+            var detalhe = wf.ConsultarPropostaFgtsDetalhe(numero, c.Login, c.CodigoUsuario);
+            Assert.Equal((numero, cliente.DadosCliente.CPF, c.Tabela.CodigoTabela, c.Tabela.NomeTabela, c.Login),
+                (detalhe.NumeroProposta, detalhe.CPF, detalhe.CodigoTabelaFinanciamento, detalhe.NomeTabelaFinanciamento, detalhe.UsuarioDigitador));
+            Assert.Equal((simulacao.ValorSolicitado, simulacao.ValorLiquidoCliente, 1, "Aguarda aprovacao", "Aguardando documentos"),
+                (detalhe.ValorSolicitado, detalhe.ValorLiquido, detalhe.NumeroAtividade, detalhe.DescricaoAtividade, detalhe.UltimaObservacao));
+            Assert.Equal(StatusEsteira(TipoSituacaoProposta.Simulacao), detalhe.StatusEsteira);
+
+            // Receipts: none yet, then each payment receipt attached to the proposal (other documents are not).
+            var usuario = c.Usuario();
+            Assert.Empty(wf.ConsultarComprovantePagamento(numero, usuario));
+            var arquivos = Servico<IArquivoPropostaGateway>();
+            arquivos.AnexarDocumentoProposta(numero, new byte[] { 1, 2, 3 }, "comprovante.pdf", TipoDocumento.Comprovante_Pagamento, "pdf", false, c.CodigoUsuario);
+            arquivos.AnexarDocumentoProposta(numero, new byte[] { 9 }, "rg.pdf", TipoDocumento.RG, "pdf", false, c.CodigoUsuario);
+            Assert.Equal(new[] { Convert.ToBase64String(new byte[] { 1, 2, 3 }) }, wf.ConsultarComprovantePagamento(numero, usuario));
+
+            // A proposal the login does not see.
+            var outro = new Usuario { Login = "outro" + c.Login, CodigoUsuario = c.CodigoUsuario };
+            Assert.Null(wf.ConsultarPropostaFgts(numero, outro.Login, c.CodigoUsuario).Proposta);
+            Assert.Equal("Proposta não localizada!", Assert.Throws<MsgErroException>(() => wf.ConsultarPropostaFgtsDetalhe(numero, outro.Login, c.CodigoUsuario)).Message);
+            Assert.Equal("Proposta não localizada!", Assert.Throws<MsgErroException>(() => wf.ConsultarComprovantePagamento(numero, outro)).Message);
+        }
+
+        private static string StatusEsteira(TipoSituacaoProposta situacao) => TiposConsig.ConverterTipoSituacaoProposta(situacao);
+
+        private static int AtividadeAtual(int numero) => new BoEsteira().ConsultarAtividadeEsteiraProposta(numero).NumeroAtividade;
+
+        // J26
+        [Fact]
+        public void Workflow_AtualizaDadosAprovaEReprovaPropostaFgts()
+        {
+            var c = new Cenario(prazo: 3, esteira: true);
+            var wf = Workflow();
+            var (numero, _, _) = NovaProposta(c);
+            Proposta p = new BoProposta().ConsultarProposta(numero);
+
+            // Activity 1: the client's mobile and e-mail, then the approval.
+            wf.AtualizarDadosCliente(c.Login, numero, "11", "987654321", "novo@fgts.com", c.Usuario("01"));
+            Cliente cliente = new BoCliente().ConsultarCliente_Codigo(p.CodigoCliente);
+            Assert.Equal("novo@fgts.com", cliente.DadosCliente.Email.ToLowerInvariant());
+            Assert.Contains(cliente.DadosCliente.Telefones, t => t.DDD == "11" && t.NumeroTelefone == "987654321" && t.TipoTelefone == IXTEREN.Padrao.Tipos.TipoTelefone.Celular);
+            wf.AprovarPropostaFgts(numero, c.Usuario("01"));
+            Assert.Equal(2, AtividadeAtual(numero));
+
+            // Activity 2: the bank data go to the beneficiary and the client, and approve it.
+            wf.AtualizarDadosBancarios(numero, TipoConta.CCIndividual, "341", "1234", "567890", "1", c.Usuario("02"));
+            var beneficiario = new BoProposta().ConsultarBeneficiarioProposta(numero);
+            Assert.Equal((TipoBeneficiarioProposta.Cliente, TipoConta.CCIndividual, "341", "1234", "567890", "1"),
+                (beneficiario.TipoBeneficiario, beneficiario.TipoConta, beneficiario.NumeroBanco, beneficiario.NumeroAgencia, beneficiario.NumeroConta, beneficiario.NumeroDVConta));
+            var banco = new BoCliente().ConsultarCliente_Codigo(p.CodigoCliente).ReferenciaBancaria;
+            Assert.Equal(("341", "1234", "567890", "1"), (banco.NumeroBanco, banco.Agencia, banco.Conta, banco.DVConta));
+            Assert.Equal(3, AtividadeAtual(numero));
+            Assert.Equal(TipoSituacaoProposta.Aprovado, new BoProposta().ConsultarSituacaoProposta(numero, true).First().SituacaoProposta);
+
+            var (reprovada, _, _) = NovaProposta(c);
+            wf.ReprovarProposta(reprovada, c.Usuario("01"));
+            Assert.Equal(4, AtividadeAtual(reprovada));
+        }
+
+        // J26: the phase of the user, the activity of the proposal, its visibility to the login.
+        [Fact]
+        public void Workflow_AcoesRecusadasPelaEtapa()
+        {
+            var c = new Cenario(prazo: 3, esteira: true);
+            var wf = Workflow();
+            var (numero, _, _) = NovaProposta(c);
+
+            const string fase = "Usuário não pode atuar nesta Fase da Proposta!";
+            Assert.Equal(fase, Assert.Throws<UnauthorizedException>(() => wf.AtualizarDadosCliente(c.Login, numero, "11", "9", "a@b.com", c.Usuario("02"))).Message);
+            Assert.Equal(fase, Assert.Throws<UnauthorizedException>(() => wf.AprovarPropostaFgts(numero, c.Usuario("02"))).Message);
+            Assert.Equal(fase, Assert.Throws<UnauthorizedException>(() => wf.ReprovarProposta(numero, c.Usuario())).Message);
+            // Bank data only in the stages that take them.
+            const string etapa = "Proposta não está disponível para Atualização de Dados Bancários!";
+            Assert.Equal(etapa, Assert.Throws<MsgErroException>(() => wf.AtualizarDadosBancarios(numero, TipoConta.CCIndividual, "341", "1", "2", "3", c.Usuario("01"))).Message);
+
+            var outro = new Usuario { Login = "outro" + c.Login, CodigoUsuario = c.CodigoUsuario, AlcadaUsuario = new AlcadaUsuario { Fases = new[] { "01" } } };
+            Assert.Equal("Proposta não localizada!", Assert.Throws<MsgErroException>(() => wf.AprovarPropostaFgts(numero, outro)).Message);
+            Assert.Equal("Proposta não localizada!", Assert.Throws<MsgErroException>(() => wf.ReprovarProposta(numero, outro)).Message);
+
+            // Approved to activity 2: no longer approved here, nor the client data changed.
+            wf.AprovarPropostaFgts(numero, c.Usuario("01"));
+            Assert.Equal(etapa, Assert.Throws<MsgErroException>(() => wf.AprovarPropostaFgts(numero, c.Usuario("02"))).Message);
+            Assert.Contains("não se encontra em atividade que permite alteração", Assert.Throws<ArgumentException>(() =>
+                wf.AtualizarDadosCliente(c.Login, numero, "11", "9", "a@b.com", c.Usuario("02"))).Message);
+            Assert.Equal(2, AtividadeAtual(numero));
         }
     }
 }
