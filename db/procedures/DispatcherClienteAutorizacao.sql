@@ -15,10 +15,12 @@ BEGIN
     SET pID = LAST_INSERT_ID();
 END //
 
--- BoClienteAutorizacao.IncluirAutorizacaoResponse: the partner's JSON answer for consent pID.
+-- BoClienteAutorizacao.IncluirAutorizacaoResponse: the partner's JSON answer for consent pID; a later answer (a new
+-- status of the same consent) replaces the earlier one.
 CREATE OR REPLACE PROCEDURE IXTEREN_SP_CLIENTE_AUTORIZACAO_RESPONSE_INCLUIR(IN pID INT, IN pJSON LONGTEXT)
 BEGIN
-    INSERT INTO IXTEREN_TAB_CLIENTE_AUTORIZACAO_RESPONSE (CRCAID, CRJSON) VALUES (pID, pJSON);
+    INSERT INTO IXTEREN_TAB_CLIENTE_AUTORIZACAO_RESPONSE (CRCAID, CRJSON) VALUES (pID, pJSON)
+        ON DUPLICATE KEY UPDATE CRJSON = pJSON;
 END //
 
 -- The consents of a CPF under one layout, newest first.

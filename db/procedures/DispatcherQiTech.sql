@@ -112,7 +112,8 @@ BEGIN
 END //
 
 -- QiTechConsultarMargemCPF: the answered queries of a CPF from one origin, newest first (BoSolvera reads the
--- stored answers in this order).
+-- stored answers in this order). The bridge stores the CPF's digits and some callers pass it formatted
+-- (000.000.000-00): compared by its digits.
 CREATE OR REPLACE PROCEDURE IXTEREN_SP_QI_CONSULTA_MARGEM_CPF_V12(
     IN pCPF VARCHAR(14),
     IN pOrigem VARCHAR(30))
@@ -121,7 +122,7 @@ BEGIN
            P.PRNOMEPROM AS QIPROMOTORA, Q.QIIDERRO, Q.QISTATUS, Q.QINRPROP
       FROM QI_CONSULTA_MARGEM Q
       LEFT JOIN PROMOTORA P ON P.PRCODPROM = Q.QICODPROM
-     WHERE Q.QICPF = pCPF
+     WHERE Q.QICPF = REGEXP_REPLACE(pCPF, '[^0-9]', '')
        AND Q.QIORIGEM = pOrigem
        AND Q.QIRESPONSE IS NOT NULL
      ORDER BY Q.QIID DESC;

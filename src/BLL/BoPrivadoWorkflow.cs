@@ -548,7 +548,7 @@ namespace IXTEREN.Consig.BLL
                 return _simulacao.SimularJ17(empregador, codigoEmpregador, valorSolicitado, valorParcela, quantidadeParcelas, taxaCliente, dataDesembolso, tabelaFinanciamento, cpfCliente, nomeCliente, emailCliente, celularCliente);
             }
 
-            return LanlaLorSimulacao.SimularPropostaBPO(TiposConsig.TipoProposta.Nova, codigoEmpregador, 0, produto.CodigoProduto, tabelaFinanciamento.CodigoTabela, tabelaFinanciamento, tabelaFinanciamento.CodigoTabela, valorSolicitado, valorParcela, quantidadeParcelas, taxaCliente, dataDesembolso.Date, (LiberacaoCliente)null);
+            return LanlaLorSimulacao.SimularPropostaBPO(TiposConsig.TipoProposta.Nova, codigoEmpregador, 0, codPromotora, Convert.ToString(produto.CodigoProduto), tabelaFinanciamento, tabelaFinanciamento.CodigoTabela, valorSolicitado, valorParcela, quantidadeParcelas, taxaCliente, dataDesembolso.Date, (LiberacaoCliente)null);
         }
 
         private Calculos.DML.Simulacao SimularCelcoinComSeguro(

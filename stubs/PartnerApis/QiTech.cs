@@ -120,7 +120,7 @@ namespace PartnerApis
 
             string matricula = corpo.P("registration_number").S();
             string cnpj = Api.Digitos(corpo.P("employer_document_number").S());
-            var vinculo = trabalhador.vinculos.FirstOrDefault(v => (matricula == "" || v.matricula == matricula) && (cnpj == "" || v.cnpjEmpregador == cnpj));
+            var vinculo = trabalhador.vinculos.FirstOrDefault(v => (matricula == "" || v.matricula == matricula) && (cnpj == "" || v.cnpjEmpregador == cnpj || (cnpj.Length == 8 && v.cnpjEmpregador.StartsWith(cnpj))));
             if (vinculo == null)
                 return Api.Erro(404, "employment_not_found", "Vinculo empregaticio nao encontrado para a matricula/empregador informados.");
 
@@ -181,7 +181,8 @@ namespace PartnerApis
                     ["eligible"] = v.Ativo && v.Margem > 0,
                     ["document_number"] = trabalhador.cpf,
                     ["registration_number"] = v.matricula,
-                    ["employer_document_number"] = v.cnpjEmpregador
+                    // The employments carry the employer's CNPJ root (8 digits), as the library reads them.
+                    ["employer_document_number"] = v.cnpjEmpregador.Substring(0, 8)
                 });
             }
 

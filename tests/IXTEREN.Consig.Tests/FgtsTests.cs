@@ -7,8 +7,9 @@ using IXTEREN.Consig.DML;
 using IXTEREN.Consig.DML.Exceptions;
 using IXTEREN.Consig.Interfaces.Services;
 using IXTEREN.Consig.Services;
-using IXTEREN.Padrao.Exceptions;
 using IXTEREN.Dados;
+using IXTEREN.Padrao.Exceptions;
+using IXTEREN.Util;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
@@ -41,6 +42,8 @@ namespace IXTEREN.Consig.Tests
         private static readonly DateTime NascimentoMaria = new DateTime(1986, 4, 17);
         private static readonly DateTime NascimentoJoao = new DateTime(1979, 11, 2);
         private static readonly DateTime NascimentoRoberto = new DateTime(1968, 1, 30);
+
+        private static readonly Random Aleatorio = new Random();
 
         /// <summary>The library's start in real mode against the stub (StubFixture's settings), built once.</summary>
         private static readonly Lazy<IServiceProvider> Provedor = new Lazy<IServiceProvider>(() =>
@@ -103,12 +106,11 @@ namespace IXTEREN.Consig.Tests
             public readonly string Login = "fgts" + Guid.NewGuid().ToString("N").Substring(0, 10);
 
             public Cenario(TipoCalculoSimulacao motor = TipoCalculoSimulacao.LanlaLor, double valorTCProduto = 0, double valorTCTabela = 0,
-                double parcelaMinima = 100, double parcelaMaxima = 0, LayoutConsignacao layout = LayoutConsignacao.MargemFGTS, int prazo = 10,
-                TipoIOC tipoIoc = TipoIOC.Isento, double valorMinimoOperacao = 100, bool esteira = false)
+                double parcelaMinima = 100, double parcelaMaxima = 0, int prazo = 10, TipoIOC tipoIoc = TipoIOC.Isento, bool esteira = false)
             {
                 Empregador = new BoEmpregador().IncluirEmpregador(new Empregador
                 {
-                    LayoutConsignacao = layout, NomeEmpregador = Unico("EMPREGADOR FGTS"), CNPJ = string.Empty, PercentualMargem = 100,
+                    LayoutConsignacao = LayoutConsignacao.MargemFGTS, NomeEmpregador = Unico("EMPREGADOR FGTS"), CNPJ = string.Empty, PercentualMargem = 100,
                     ValorMinimoParcela = parcelaMinima, ValorMaximoParcela = parcelaMaxima, DiaCorte = 15, DiaVencimento = 10,
                     QuantidadeDeContratos = 5, PrazoMaximo = 0, CodigoExterno = Unico("EMPR")
                 });
@@ -126,7 +128,7 @@ namespace IXTEREN.Consig.Tests
                 int codigo = bo.IncluirProduto(new Produto
                 {
                     NomeProduto = Unico("FGTS"), TipoProduto = TipoProduto.FGTS, CodigoEsteira = Esteira, TipoCalculoSimulacao = motor, TipoIOC = tipoIoc,
-                    FinanciaIOC = true, IdadeMinima = 18, IdadeMaxima = 80, ValorMinimoOperacao = valorMinimoOperacao, ValorMaximoOperacao = 50000,
+                    FinanciaIOC = true, IdadeMinima = 18, IdadeMaxima = 80, ValorMinimoOperacao = 100, ValorMaximoOperacao = 50000,
                     TipoValorTC = TipoValor.Fixo, ValorTC = valorTCProduto, TipoValorSeguro = TipoValor.Fixo, PrefixoOperacao = string.Empty,
                     MascaraOperacao = string.Empty, IDTemplateCCB = string.Empty
                 });
@@ -182,9 +184,9 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal((c.Produto.CodigoProduto, c.Empregador.ToString(), c.Tabela.CodigoTabela), (bo.Produto.CodigoProduto, bo.Empregador.Codigo, bo.TabelaDeFinanciamento.CodigoTabela));
 
             // 80.00 is under the minimum and skipped; 2600.00 is capped at 2000.00; the term becomes the count kept.
-            bo.DefinirSaldoFGTS(Periodos(1800, 80, 1500, 2600));
-            bo.DefinirParcelasFGTS();
             var periodos = Periodos(1800, 80, 1500, 2600);
+            bo.DefinirSaldoFGTS(periodos);
+            bo.DefinirParcelasFGTS();
             Assert.Equal(new[] { (1, 1800.0), (2, 1500.0), (3, 2000.0) }, bo.ParcelasFGTS.Select(p => (p.Numero, p.ValorParcela)));
             Assert.Equal(new[] { periodos[0], periodos[2], periodos[3] }.Select(p => DateTime.Parse(p.DataRepasse)), bo.ParcelasFGTS.Select(p => p.DataVencimento));
             Assert.Equal(3, bo.Prazo);
@@ -252,9 +254,9 @@ namespace IXTEREN.Consig.Tests
             }
         }
 
-        // J49: the TC and minimum operation value of the table against the product's.
+        // J49: the TC and minimum operation value of the table against the product's; the product's IOF.
         [Fact]
-        public void SimulacaoFGTS_TCDaTabelaOuDoProduto()
+        public void SimulacaoFGTS_TCDaTabelaOuDoProdutoEIOF()
         {
             var produto = new Produto { ValorTC = 30, TipoValorTC = TipoValor.Fixo, ValorMinimoOperacao = 500 };
 
@@ -280,8 +282,19 @@ namespace IXTEREN.Consig.Tests
             }
             Assert.Equal(30.0, Tc(false).Valor);
             Assert.Equal(45.0, Tc(true).Valor);
+
+            // IOF only for a product under decree 2219, financed: the amount released is the principal less it.
+            var comIof = new Cenario(tipoIoc: TipoIOC.Decreto2219).Simulacao();
+            comIof.CarregarParametros();
+            comIof.DefinirSaldoFGTS(Periodos(1000, 1000));
+            comIof.DefinirParcelasFGTS();
+            var simulacao = comIof.SimularPropostaFGTS(1.8, 0, false, false);
+            Assert.InRange(simulacao.ValorIOC, 1, 100);
+            Assert.Equal(simulacao.ValorPrincipal - simulacao.ValorIOC, simulacao.ValorFinanciado, 2);
+            Assert.Equal(simulacao.ValorFinanciado, simulacao.ValorLiquido, 2);
         }
-            // J50
+
+        // J50
         [Fact]
         public void SimulacaoFGTS_PedidoJ17RebateTCEPeak()
         {
@@ -311,8 +324,8 @@ namespace IXTEREN.Consig.Tests
             Assert.Null(bo.RetornaRebateTCJ17(rebates.Skip(1).Take(1).ToList()));
             var comRebate = bo.RetornaRequestCriarSimulacaoFGTS_J17("52601815906", rebates);
             Assert.Equal(("monetary", 1250), (comRebate.Tc.Type, comRebate.Tc.Value));
-            Assert.Equal(("percent", 150), (bo.RetornaRequestCriarSimulacaoFGTS_J17("52601815906", rebates.Take(1).ToList()).Tc.Type,
-                bo.RetornaRequestCriarSimulacaoFGTS_J17("52601815906", rebates.Take(1).ToList()).Tc.Value));
+            var percentual = bo.RetornaRequestCriarSimulacaoFGTS_J17("52601815906", rebates.Take(1).ToList());
+            Assert.Equal(("percent", 150), (percentual.Tc.Type, percentual.Tc.Value));
 
             var peak = bo.RetornarRequestConsultaSaldoFgtsPeak("52601815906", 5, 1.79);
             Assert.Equal(("52601815906", 5, 2500, 1.79), (peak.cpf, peak.periodQuantity, peak.tac, peak.taxa));
@@ -432,7 +445,8 @@ namespace IXTEREN.Consig.Tests
             var vazia = new QiTechResponseSimulacao { data = new QiTechResponseSimulacaoData() }.ToSimulacaoIXTEREN();
             Assert.Equal((0.0, 0, (string)null), (vazia.ValorFinanciado, vazia.QuantidadeParcelas, vazia.CodigoAutorizacao));
         }
-            // J67: the bridge's FGTS paths, reached through the gateways the workflow is built with.
+
+        // J67: the bridge's FGTS paths, reached through the gateways the workflow is built with.
         [Fact]
         public void Bridge_FgtsPelosGateways()
         {
@@ -544,7 +558,8 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(resultado.Parcelas[0].DataVencimento, resultado.DataPrimeiroVencimento);
             Assert.Equal(resultado.ValorFinanciado, resultado.ValorLiquidoCliente);
         }
-            // J23: the partner engines, chosen by the product of the table.
+
+        // J23: the partner engines, chosen by the product of the table.
         [Fact]
         public void Workflow_SimulacaoNosMotoresDosParceiros()
         {
@@ -608,11 +623,13 @@ namespace IXTEREN.Consig.Tests
                 Sigla.Cliente = anterior;
             }
         }
-            private static Cliente NovoCliente() => new Cliente
+            /// <summary>A new client, its CPF formatted as the workflow looks clients up.</summary>
+        private static Cliente NovoCliente() => new Cliente
         {
             DadosCliente =
             {
-                NomeCliente = Unico("Cliente FGTS"), TipoPessoa = TipoPessoa.Fisica, CPF = NovoCpf(), DataNascimento = NascimentoMaria,
+                NomeCliente = "Cliente " + new string(Enumerable.Range(0, 10).Select(_ => (char)('A' + Aleatorio.Next(26))).ToArray()), TipoPessoa = TipoPessoa.Fisica, CPF = CpfCNPJ.FormataCpfCNPJ(NovoCpf(), CpfCNPJ.TipoCPFCNPJ.CPF),
+                DataNascimento = NascimentoMaria,
                 Email = "cliente@fgts.com", DadosEmpresa = { Cargo = "ANALISTA" }
             }
         };
@@ -698,7 +715,7 @@ namespace IXTEREN.Consig.Tests
                 (detalhe.NumeroProposta, detalhe.CPF, detalhe.CodigoTabelaFinanciamento, detalhe.NomeTabelaFinanciamento, detalhe.UsuarioDigitador));
             Assert.Equal((simulacao.ValorSolicitado, simulacao.ValorLiquidoCliente, 1, "Aguarda aprovacao", "Aguardando documentos"),
                 (detalhe.ValorSolicitado, detalhe.ValorLiquido, detalhe.NumeroAtividade, detalhe.DescricaoAtividade, detalhe.UltimaObservacao));
-            Assert.Equal(StatusEsteira(TipoSituacaoProposta.Simulacao), detalhe.StatusEsteira);
+            Assert.Equal(ConverterTipoSituacaoProposta(TipoSituacaoProposta.Simulacao), detalhe.StatusEsteira);
 
             // Receipts: none yet, then each payment receipt attached to the proposal (other documents are not).
             var usuario = c.Usuario();
@@ -714,8 +731,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal("Proposta não localizada!", Assert.Throws<MsgErroException>(() => wf.ConsultarPropostaFgtsDetalhe(numero, outro.Login, c.CodigoUsuario)).Message);
             Assert.Equal("Proposta não localizada!", Assert.Throws<MsgErroException>(() => wf.ConsultarComprovantePagamento(numero, outro)).Message);
         }
-
-        private static string StatusEsteira(TipoSituacaoProposta situacao) => TiposConsig.ConverterTipoSituacaoProposta(situacao);
 
         private static int AtividadeAtual(int numero) => new BoEsteira().ConsultarAtividadeEsteiraProposta(numero).NumeroAtividade;
 
@@ -763,20 +778,20 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(fase, Assert.Throws<UnauthorizedException>(() => wf.AtualizarDadosCliente(c.Login, numero, "11", "9", "a@b.com", c.Usuario("02"))).Message);
             Assert.Equal(fase, Assert.Throws<UnauthorizedException>(() => wf.AprovarPropostaFgts(numero, c.Usuario("02"))).Message);
             Assert.Equal(fase, Assert.Throws<UnauthorizedException>(() => wf.ReprovarProposta(numero, c.Usuario())).Message);
-            // Bank data only in the stages that take them.
-            const string etapa = "Proposta não está disponível para Atualização de Dados Bancários!";
-            Assert.Equal(etapa, Assert.Throws<MsgErroException>(() => wf.AtualizarDadosBancarios(numero, TipoConta.CCIndividual, "341", "1", "2", "3", c.Usuario("01"))).Message);
-
             var outro = new Usuario { Login = "outro" + c.Login, CodigoUsuario = c.CodigoUsuario, AlcadaUsuario = new AlcadaUsuario { Fases = new[] { "01" } } };
             Assert.Equal("Proposta não localizada!", Assert.Throws<MsgErroException>(() => wf.AprovarPropostaFgts(numero, outro)).Message);
             Assert.Equal("Proposta não localizada!", Assert.Throws<MsgErroException>(() => wf.ReprovarProposta(numero, outro)).Message);
 
-            // Approved to activity 2: no longer approved here, nor the client data changed.
+            // Approved to activity 2 (bank data): not approved here, nor the client data changed.
             wf.AprovarPropostaFgts(numero, c.Usuario("01"));
+            const string etapa = "Proposta não está disponível para Atualização de Dados Bancários!";
             Assert.Equal(etapa, Assert.Throws<MsgErroException>(() => wf.AprovarPropostaFgts(numero, c.Usuario("02"))).Message);
             Assert.Contains("não se encontra em atividade que permite alteração", Assert.Throws<ArgumentException>(() =>
                 wf.AtualizarDadosCliente(c.Login, numero, "11", "9", "a@b.com", c.Usuario("02"))).Message);
-            Assert.Equal(2, AtividadeAtual(numero));
+            // Rejected to activity 4: no bank data either.
+            wf.ReprovarProposta(numero, c.Usuario("02"));
+            Assert.Equal(etapa, Assert.Throws<MsgErroException>(() => wf.AtualizarDadosBancarios(numero, TipoConta.CCIndividual, "341", "1", "2", "3", c.Usuario("03"))).Message);
+            Assert.Equal(4, AtividadeAtual(numero));
         }
     }
 }
