@@ -87,15 +87,9 @@ namespace IXTEREN.Acesso.BLL
             return regras.Count > 0 ? regras[0] : null;
         }
 
-        /// <summary>Sets the level of an existing rule; throws when the endpoint is not registered
-        /// or the level is outside 0..6.</summary>
+        /// <summary>Sets the level of an existing rule; throws when the endpoint is not registered.</summary>
         public void AlterarNivelRegra(string pEndpoint, int pNivel)
         {
-            if (string.IsNullOrWhiteSpace(pEndpoint))
-                throw new ArgumentException("Regra não informada.", nameof(pEndpoint));
-            if (pNivel < 0 || pNivel > 6)
-                throw new ArgumentOutOfRangeException(nameof(pNivel), pNivel, "O nível da regra deve estar entre 0 e 6.");
-
             object[] valores = new object[] { pNivel, pEndpoint.Trim() };
             int alteradas = BaseAcesso.Dados().ExecuteCmd(PROC_PARAMETROS_LOG_ALTERAR, ref valores);
             if (alteradas == 0)
