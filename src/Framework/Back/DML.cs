@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using IXTEREN.Util.Tipos;
 
 namespace IXTEREN.Back.DML
 {
@@ -64,10 +65,7 @@ namespace IXTEREN.Back.DML
 
         public static MetodoConsultaFonte ConverterMetodoConsultaFonte(int pMetodo) => (MetodoConsultaFonte)pMetodo;
 
-        public static string ConverterDescricaoMetodoConsultaFonte(MetodoConsultaFonte pMetodo)
-            => (typeof(MetodoConsultaFonte).GetField(pMetodo.ToString())?
-                   .GetCustomAttributes(typeof(DescriptionAttribute), false) is DescriptionAttribute[] d && d.Length > 0)
-                ? d[0].Description : pMetodo.ToString();
+        public static string ConverterDescricaoMetodoConsultaFonte(MetodoConsultaFonte pMetodo) => pMetodo.ToDescription();
 
         public static string ConverterTipoHistoricoLiberacao(TipoHistoricoLiberacao pTipo)
             => (typeof(TipoHistoricoLiberacao).GetField(pTipo.ToString())?

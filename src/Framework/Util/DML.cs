@@ -8,25 +8,11 @@ namespace IXTEREN.Util.DML
     {
         /// <summary>The member of pTipo whose DefaultValue is the text, or the type's default (0) when none is.</summary>
         public static object GetEnumByDefaultValue(string pValor, Type pTipo)
-        {
-            foreach (Enum item in Enum.GetValues(pTipo))
-            {
-                if (string.Equals(item.ToDefaultValue(), pValor, StringComparison.OrdinalIgnoreCase))
-                    return item;
-            }
-            return Enum.ToObject(pTipo, 0);
-        }
+            => EnumExtensions.Encontrar(pTipo, pValor, EnumExtensions.ToDefaultValue) ?? Enum.ToObject(pTipo, 0);
 
         /// <summary>The member of pTipo whose DefaultValue is the text, or pPadrao when none is.</summary>
         public static object GetEnumByDefaultValue(this string pValor, Type pTipo, object pPadrao)
-        {
-            foreach (Enum item in Enum.GetValues(pTipo))
-            {
-                if (string.Equals(item.ToDefaultValue(), pValor, StringComparison.OrdinalIgnoreCase))
-                    return item;
-            }
-            return pPadrao;
-        }
+            => EnumExtensions.Encontrar(pTipo, pValor, EnumExtensions.ToDefaultValue) ?? pPadrao;
     }
 
     public static class JDEnum

@@ -24,35 +24,27 @@ namespace IXTEREN.Util.Tipos
 
         /// <summary>The member whose DefaultValue is the text; an unknown text throws ArgumentException.</summary>
         public static T GetEnumValueFromDefaultValue<T>(this string pValor) where T : struct, Enum
-        {
-            foreach (T item in Enum.GetValues(typeof(T)))
-            {
-                if (string.Equals(((Enum)(object)item).ToDefaultValue(), pValor, StringComparison.OrdinalIgnoreCase))
-                    return item;
-            }
-            throw new ArgumentException(string.Format("Valor '{0}' não encontrado em {1}.", pValor, typeof(T).Name));
-        }
+            => Encontrar(typeof(T), pValor, ToDefaultValue) is Enum item ? (T)(object)item
+               : throw new ArgumentException(string.Format("Valor '{0}' não encontrado em {1}.", pValor, typeof(T).Name));
 
         /// <summary>As GetEnumValueFromDefaultValue, giving pPadrao for an unknown text.</summary>
         public static T GetEnumFromDefaultValue<T>(this string pValor, T pPadrao) where T : struct, Enum
-        {
-            foreach (T item in Enum.GetValues(typeof(T)))
-            {
-                if (string.Equals(((Enum)(object)item).ToDefaultValue(), pValor, StringComparison.OrdinalIgnoreCase))
-                    return item;
-            }
-            return pPadrao;
-        }
+            => Encontrar(typeof(T), pValor, ToDefaultValue) is Enum item ? (T)(object)item : pPadrao;
 
         /// <summary>The member whose Description is the text; an unknown text throws ArgumentException.</summary>
         public static T GetEnumValueFromDescription<T>(this string pValor) where T : struct, Enum
+            => Encontrar(typeof(T), pValor, ToDescription) is Enum item ? (T)(object)item
+               : throw new ArgumentException(string.Format("Descrição '{0}' não encontrada em {1}.", pValor, typeof(T).Name));
+
+        /// <summary>The first member of pTipo whose text (its DefaultValue or Description) equals pValor, ignoring case; null when none does.</summary>
+        internal static Enum Encontrar(Type pTipo, string pValor, Func<Enum, string> pTexto)
         {
-            foreach (T item in Enum.GetValues(typeof(T)))
+            foreach (Enum item in Enum.GetValues(pTipo))
             {
-                if (string.Equals(((Enum)(object)item).ToDescription(), pValor, StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(pTexto(item), pValor, StringComparison.OrdinalIgnoreCase))
                     return item;
             }
-            throw new ArgumentException(string.Format("Descrição '{0}' não encontrada em {1}.", pValor, typeof(T).Name));
+            return null;
         }
 
         private static T Atributo<T>(Enum pValor) where T : Attribute

@@ -1,6 +1,5 @@
 // GET {UrlApi}/cnpj/{cnpj}  (cnpj digits only; header X-Api-Key: {apiKey}) -> 2xx CnpjCompletoResponse {cnpj,razao_social,nome_fantasia,situacao_cadastral,data_abertura,natureza_juridica,cnae_principal,capital_social,...}
 using System;
-using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using IXTEREN.Integracoes.Models.ApiGrandino;
@@ -52,7 +51,7 @@ namespace IXTEREN.Integracoes.Clients.ApiGrandino
 
         public Task<ResultadoApi<CnpjCompletoResponse>> ConsultarCnpjCompletoAsync(string cnpj)
         {
-            var digitos = new string((cnpj ?? string.Empty).Where(char.IsDigit).ToArray());
+            var digitos = IXTEREN.Util.Caracter.OnlyNr(cnpj);
             if (digitos.Length == 0)
                 throw new ArgumentException("CNPJ não informado.", nameof(cnpj));
 
