@@ -2209,7 +2209,7 @@ namespace IXTEREN.Consig.DAL
             };
         }
 
-        private PropostaBloqueio PreencherDataSetPropostaBloqueio(DataRow dr)
+        internal static PropostaBloqueio PreencherDataSetPropostaBloqueio(DataRow dr)
         {
             return new PropostaBloqueio()
             {

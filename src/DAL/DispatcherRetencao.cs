@@ -363,7 +363,7 @@ namespace IXTEREN.Consig.DAL
             {
                 foreach (DataRow dr in pDsPropostaBloqueios.Tables[0].Rows)
                 {
-                    pPropostaBloqueios.Add(PreencherDataSetPropostaBloqueio(dr));
+                    pPropostaBloqueios.Add(DispatcherProposta.PreencherDataSetPropostaBloqueio(dr));
                 }
             }
 
@@ -527,20 +527,6 @@ namespace IXTEREN.Consig.DAL
                 DadosCadastro = { UsuarioInclusao = Convert.ToString(dr["RDUSUCAD"]),
                                   DataDeCadastro = Convert.ToDateTime(dr["RDDTCAD"])
                                 }
-            };
-        }
-
-        private PropostaBloqueio PreencherDataSetPropostaBloqueio(DataRow dr)
-        {
-            return new PropostaBloqueio()
-            {
-                NumeroProposta = Convert.ToInt32(dr["PBNRPROP"]),
-                TipoBloqueioProposta = TiposConsig.ConverterTipoBloqueioProposta(Convert.ToString(dr["PBTPPROP"])),
-                CPF = Convert.ToString(dr["PBCPF"]),
-                LoginUsuario = Convert.ToString(dr["PBLOGIN"]),
-                DataBloqueio = Convert.ToDateTime(dr["PBDTBLOQ"]),
-                NumeroAtividade = Convert.ToInt32(dr["PBNRATIV"]),
-                DescricaoAtividade = Convert.ToString(dr["ETDESCRICAO"])
             };
         }
 
