@@ -20,18 +20,6 @@ namespace IXTEREN.Consig.Tests
 
         private static string Digitos(int quantidade) => string.Concat(Enumerable.Range(0, quantidade).Select(_ => Aleatorio.Next(10)));
 
-        private static string NovoCpf()
-        {
-            int[] d = Digitos(9).Select(c => c - '0').Concat(new[] { 0, 0 }).ToArray();
-            for (int j = 9; j <= 10; j++)
-            {
-                int soma = 0;
-                for (int i = 0; i < j; i++) soma += d[i] * (j + 1 - i);
-                d[j] = soma * 10 % 11 % 10;
-            }
-            return string.Concat(d);
-        }
-
         private static DataTable Sql(string sql) =>
             IXTEREN.Dados.FactoryDados.CreateDALDados("BPOCONSIG").GetDataSet("", sql).Tables.Cast<DataTable>().FirstOrDefault();
 
@@ -51,7 +39,7 @@ namespace IXTEREN.Consig.Tests
                 descricaoProfissao, "Analista", "11222333000181", 3500.5, 200, beneficio ?? Digitos(10), EspecieBeneficio.Especie041,
                 "MI1", "IDM1", "IDM2", "IDM3", "IDM4", "AVB1", "032024", "Ref Um", "11", "33334444", "Ref Dois", "21", "22223333",
                 TipoConta.CCIndividual, "341", "1234", "56789", "x", TipoConta.CPIndividual, "077", "0001", "998877", "1",
-                "João da Silva", NovoCpf(), "654321", new DateTime(1978, 5, 6), 2500, "maria@x.com", "Servicos", TipoInstalacao.Comercial,
+                "João da Silva", Comum.NovoCpf(), "654321", new DateTime(1978, 5, 6), 2500, "maria@x.com", "Servicos", TipoInstalacao.Comercial,
                 enderecos ?? new Enderecos(Endereco(TipoEndereco.Residencial, "01001000", "Rua das Flores", "10")),
                 telefones ?? new Telefones(Fone(TipoTelefone.Celular, "11", Digitos(9))), login, 1000);
         }
@@ -98,7 +86,7 @@ namespace IXTEREN.Consig.Tests
         public void C1_ConsultaClientePorCpfBeneficioLoginEProposta_EContaPropostasAbertasDoCelular()
         {
             var bo = new BoCliente();
-            string cpf = NovoCpf(), beneficio = Digitos(10), login = Unico("login"), celular = Digitos(9);
+            string cpf = Comum.NovoCpf(), beneficio = Digitos(10), login = Unico("login"), celular = Digitos(9);
             int codigo = NovoCliente(cpf, beneficio: beneficio, login: login,
                 telefones: new Telefones(Fone(TipoTelefone.Celular, "11", celular)));
 
@@ -109,7 +97,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(codigo, bo.ConsultarCliente_Beneficio(beneficio).CodigoCliente);
             Assert.Equal(codigo, bo.ObterListaClientes_Login(login).Single().CodigoCliente);
             Assert.Equal(cpf, ((Cliente)bo.ConsultarDadosBase_Codigo(codigo)).DadosCliente.CPF);
-            Assert.Null(bo.ConsultarCliente_CPF(NovoCpf()));
+            Assert.Null(bo.ConsultarCliente_CPF(Comum.NovoCpf()));
             Assert.Null(bo.ObterListaClientes_Login(Unico("ninguem")));
 
             int aberta = NovaProposta(codigo, situacoes: TipoSituacaoProposta.Andamento);
@@ -120,7 +108,7 @@ namespace IXTEREN.Consig.Tests
 
             // The mobile stays free for its own CPF and is refused for another one.
             Assert.True(bo.PermiteAlterarCliente(cpf, "11", celular, "maria@x.com"));
-            Assert.Throws<Exception>(() => bo.PermiteAlterarCliente(NovoCpf(), "11", celular, "outro@x.com"));
+            Assert.Throws<Exception>(() => bo.PermiteAlterarCliente(Comum.NovoCpf(), "11", celular, "outro@x.com"));
         }
 
         // C2
@@ -128,7 +116,7 @@ namespace IXTEREN.Consig.Tests
         public void C2_IncluiAlteraCopiaEGuardaHistoricoDoCliente()
         {
             var bo = new BoCliente();
-            string cpf = NovoCpf(), profissao = Unico("PROFISSAO ");
+            string cpf = Comum.NovoCpf(), profissao = Unico("PROFISSAO ");
             int codigo = NovoCliente(cpf, codigoProfissao: 0, descricaoProfissao: profissao,
                 enderecos: new Enderecos(Endereco(TipoEndereco.Residencial, "01001000", "Rua das Flores\n", "10"),
                                          Endereco(TipoEndereco.Comercial, "02002000", "Av. Paulista", "1000")),
@@ -188,7 +176,7 @@ namespace IXTEREN.Consig.Tests
                 Assert.Throws<InvalidOperationException>(() => bo.ValidarNomeProprio(nome));
             bo.ValidarNomeProprio("Ana d'Ávila de Souza-Lima");
 
-            string cpf = NovoCpf();
+            string cpf = Comum.NovoCpf();
             Assert.Throws<InvalidOperationException>(() => NovoCliente(cpf, nome: "Maria"));
             Assert.Null(bo.ConsultarCliente_CPF(cpf));
 
@@ -202,7 +190,7 @@ namespace IXTEREN.Consig.Tests
         public void C3_AtualizaCamposAvulsosDoCliente()
         {
             var bo = new BoCliente();
-            int codigo = NovoCliente(NovoCpf());
+            int codigo = NovoCliente(Comum.NovoCpf());
             string chave = Unico("CH"), idExterno = Unico("ID"), matricula = Digitos(10);
 
             bo.AtualizarClienteNome(codigo, "Carla Mendes", "u1");
@@ -265,7 +253,7 @@ namespace IXTEREN.Consig.Tests
                 new AtividadeEsteira { NumeroAtividade = 2, DescricaoAtividade = "Aprovada", NumeroFase = 2 }
             });
 
-            int codigo = NovoCliente(NovoCpf(), telefones: new Telefones(Fone(TipoTelefone.Residencial, "11", "33334444")));
+            int codigo = NovoCliente(Comum.NovoCpf(), telefones: new Telefones(Fone(TipoTelefone.Residencial, "11", "33334444")));
             int proposta = NovaProposta(codigo);
             // No library method sets a proposal's pipeline by itself (it follows the financing table's product).
             Sql($"UPDATE PROPOSTA SET PRCODEST = {esteira} WHERE PRNRPROP = {proposta}");
@@ -291,7 +279,7 @@ namespace IXTEREN.Consig.Tests
         public void A1_GuardaAutorizacaoComRespostaELePorCpfLayoutEToken()
         {
             var bo = new BoClienteAutorizacao();
-            string cpf = NovoCpf(), token = Unico("TOKEN-");
+            string cpf = Comum.NovoCpf(), token = Unico("TOKEN-");
             DateTime cadastro = DateTime.Today, expiracao = DateTime.Today.AddDays(25);
             int id = bo.IncluirAutorizacao(LayoutConsignacao._38, cpf, "Maria da Silva", new DateTime(1980, 3, 7), "", "m@x.com", "11",
                 "987654321", token, cadastro, expiracao, "teste");
@@ -312,7 +300,7 @@ namespace IXTEREN.Consig.Tests
         {
             var bo = new BoClienteRetencao();
             int proposta = Aleatorio.Next(100000000, int.MaxValue);
-            string cpf = NovoCpf();
+            string cpf = Comum.NovoCpf();
             foreach (string nome in new[] { "Maria da Silva", "Jose da Silva" })
                 bo.IncluirClienteRetencao(new ClienteRetencao
                 {
@@ -345,7 +333,7 @@ namespace IXTEREN.Consig.Tests
         public void J16_IncluiProponenteComTelefones_ELePeloCodigo()
         {
             var bo = new BoProponente();
-            string cpf = NovoCpf();
+            string cpf = Comum.NovoCpf();
             int codigo = bo.IncluirProponente(0, "Pedro Alves", cpf, new DateTime(1975, 2, 3), "B123", "p@x.com",
                 new Telefones(Fone(TipoTelefone.Celular, "11", "911112222"), Fone(TipoTelefone.Comercial, "11", "30304040")), "teste");
 
@@ -362,7 +350,7 @@ namespace IXTEREN.Consig.Tests
         public void CR1_GuardaConsultasCredilink_EServeAMaisRecenteDoCpf()
         {
             var bo = new BoConsultaCredilink();
-            string cpf = NovoCpf();
+            string cpf = Comum.NovoCpf();
             bo.InserirConsulta(new ConsultaCredilink { CPF = cpf, DataConsulta = DateTime.Today.AddDays(-10), NomeCompleto = "ANTIGO",
                 DataNascimento = new DateTime(1980, 1, 1) });
             bo.InserirConsulta(new ConsultaCredilink { CPF = cpf, DataConsulta = DateTime.Today, NomeCompleto = "MARIA DA SILVA",
@@ -372,7 +360,7 @@ namespace IXTEREN.Consig.Tests
             var consulta = bo.ConsultaCPF(cpf);
             Assert.Equal(("MARIA DA SILVA", DateTime.Today, "ANA", "01001000", true, false, 4321.5, "F"), (consulta.NomeCompleto,
                 consulta.DataConsulta, consulta.NomeMae, consulta.EnderecoCEP, consulta.IndicaPEP, consulta.IndicaObito, consulta.Renda, consulta.Sexo));
-            Assert.Null(bo.ConsultaCPF(NovoCpf()));
+            Assert.Null(bo.ConsultaCPF(Comum.NovoCpf()));
         }
 
         // CB1
@@ -409,7 +397,7 @@ namespace IXTEREN.Consig.Tests
         {
             var bo = new BoClubeBeneficios();
             var clube = NovoClube(carenciaCancelamento: 30, carenciaAlteracao: 60);
-            string semOperacao = NovoCpf(), ativo = NovoCpf(), emCarencia = NovoCpf();
+            string semOperacao = Comum.NovoCpf(), ativo = Comum.NovoCpf(), emCarencia = Comum.NovoCpf();
             NovaOperacaoClube(ativo, DateTime.Today.AddDays(-100));
             NovaOperacaoClube(ativo, DateTime.Today.AddDays(-5));
             NovaOperacaoClube(emCarencia, DateTime.Today.AddDays(-45));
@@ -427,8 +415,8 @@ namespace IXTEREN.Consig.Tests
             bo.ValidarOperacaoAdesaoClubeBeneficios(ativo, NovoClube(TipoClubeBeneficios.Empresarial), false);
 
             // Beneficiaries: the latest enrolment counts unless its proposal was rejected or cancelled.
-            int codigoCliente = NovoCliente(NovoCpf());
-            string beneficiario = NovoCpf();
+            int codigoCliente = NovoCliente(Comum.NovoCpf());
+            string beneficiario = Comum.NovoCpf();
             bo.ValidarBeneficiariosAdesaoClubeBeneficios(beneficiario, clube, false);
             int proposta = NovaProposta(codigoCliente, situacoes: TipoSituacaoProposta.Andamento);
             NovoBeneficiario(clube.Codigo, proposta, beneficiario, "Beneficiario Um", DateTime.Now);
@@ -447,8 +435,8 @@ namespace IXTEREN.Consig.Tests
         {
             var clube = NovoClube(valor: 19.9);
             int proposta = Aleatorio.Next(100000000, int.MaxValue);
-            NovoBeneficiario(clube.Codigo, proposta, NovoCpf(), "Beneficiario Um", DateTime.Now);
-            NovoBeneficiario(clube.Codigo, proposta, NovoCpf(), "Beneficiario Dois", DateTime.Now);
+            NovoBeneficiario(clube.Codigo, proposta, Comum.NovoCpf(), "Beneficiario Um", DateTime.Now);
+            NovoBeneficiario(clube.Codigo, proposta, Comum.NovoCpf(), "Beneficiario Dois", DateTime.Now);
 
             var bo = new BoClubeBeneficios();
             DataTable planos = bo.IntegrarBeneficiariosClubeNoBackOffice(proposta, 5).Tables[0];

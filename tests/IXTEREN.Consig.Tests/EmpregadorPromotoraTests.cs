@@ -21,18 +21,6 @@ namespace IXTEREN.Consig.Tests
 
         private static string Digitos(int quantidade) => string.Concat(Enumerable.Range(0, quantidade).Select(_ => Aleatorio.Next(10)));
 
-        private static string NovoCpf()
-        {
-            int[] d = Digitos(9).Select(c => c - '0').ToList().Concat(new[] { 0, 0 }).ToArray();
-            for (int j = 9; j <= 10; j++)
-            {
-                int soma = 0;
-                for (int i = 0; i < j; i++) soma += d[i] * (j + 1 - i);
-                d[j] = soma * 10 % 11 % 10;
-            }
-            return string.Concat(d);
-        }
-
         private static int NovoEmpregador(string nome = null, int diaCorte = 15)
         {
             return new BoEmpregador().IncluirEmpregador(new Empregador
@@ -302,9 +290,9 @@ namespace IXTEREN.Consig.Tests
             Assert.Single(bo.GetDataSetToCSV(login).Tables[0].Rows);
 
             // A store belongs to the promoter of its operator's manager.
-            int gerente = new BoGerente().IncluirGerente(codigo.ToString(), "Gerente", NovoCpf(), false, "", "01001000", "Rua", "1", "", "B",
+            int gerente = new BoGerente().IncluirGerente(codigo.ToString(), "Gerente", Comum.NovoCpf(), false, "", "01001000", "Rua", "1", "", "B",
                 "C", "SP", "11", "1", "11", "1", "g@x.com", "teste");
-            int operador = new BoOperador().IncluirOperador(gerente.ToString(), "Operador", NovoCpf(), "", DateTime.Today.AddYears(1), "01001000",
+            int operador = new BoOperador().IncluirOperador(gerente.ToString(), "Operador", Comum.NovoCpf(), "", DateTime.Today.AddYears(1), "01001000",
                 "Rua", "1", "", "B", "C", "SP", "11", "1", "11", "1", new List<string>(), false, "", "teste");
             int loja = new BoLoja().IncluirLoja(operador.ToString(), "Loja", IXTEREN.Padrao.DML.Tipos.TipoPessoa.Juridica, Digitos(14), "", "", "",
                 "01001000", "Rua", "1", "", "B", "C", "SP", "11", "1", "11", "1", "l@x.com", "Benef", "", "", "", "", "", "", false, false,
@@ -374,7 +362,7 @@ namespace IXTEREN.Consig.Tests
             int empregador = NovoEmpregador();
             EmpregadorFuncionario Funcionario(string matricula) => new EmpregadorFuncionario
             {
-                CodigoOrgao = 3, CPF = NovoCpf(), Matricula = matricula, Nome = "FUNCIONARIO " + matricula, DataNascimento = new DateTime(1985, 4, 2),
+                CodigoOrgao = 3, CPF = Comum.NovoCpf(), Matricula = matricula, Nome = "FUNCIONARIO " + matricula, DataNascimento = new DateTime(1985, 4, 2),
                 CEP = "01001000", Logradouro = "RUA X", LogradouroNR = "1", UF = "SP", Banco = "341", Conta = "123", ContaDV = "4",
                 Renda = 4500.75, MargemDisponivel = 1350.2
             };

@@ -61,14 +61,6 @@ namespace IXTEREN.Consig.Tests
 
         private static void Sql(string sistema, string sql) => FactoryDados.CreateDALDados(sistema).GetDataSet("", sql);
 
-        private static string NovoCpf()
-        {
-            int[] d = Enumerable.Range(0, 9).Select(_ => Aleatorio.Next(10)).ToArray();
-            int Dv(IEnumerable<int> n, int peso) { int soma = n.Select((x, i) => x * (peso - i)).Sum() % 11; return soma < 2 ? 0 : 11 - soma; }
-            int dv1 = Dv(d, 10);
-            return string.Concat(d) + dv1 + Dv(d.Concat(new[] { dv1 }), 11);
-        }
-
         /// <summary>
         /// FGTS pipeline: 1 awaits approval (phase 1; client data may change): approve to 2, reject to 4; 2 takes the bank
         /// data (phase 2): approve to 3, reject to 4; 3 and 4 end it.
@@ -628,7 +620,7 @@ namespace IXTEREN.Consig.Tests
         {
             DadosCliente =
             {
-                NomeCliente = "Cliente " + new string(Enumerable.Range(0, 10).Select(_ => (char)('A' + Aleatorio.Next(26))).ToArray()), TipoPessoa = TipoPessoa.Fisica, CPF = CpfCNPJ.FormataCpfCNPJ(NovoCpf(), CpfCNPJ.TipoCPFCNPJ.CPF),
+                NomeCliente = "Cliente " + new string(Enumerable.Range(0, 10).Select(_ => (char)('A' + Aleatorio.Next(26))).ToArray()), TipoPessoa = TipoPessoa.Fisica, CPF = CpfCNPJ.FormataCpfCNPJ(Comum.NovoCpf(), CpfCNPJ.TipoCPFCNPJ.CPF),
                 DataNascimento = NascimentoMaria,
                 Email = "cliente@fgts.com", DadosEmpresa = { Cargo = "ANALISTA" }
             }
@@ -681,7 +673,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal("CPF é obrigatório!", Assert.Throws<MsgErroException>(() => wf.ConsultarClientePorCpf(" ")).Message);
             Assert.Equal("CPF inválido!", Assert.Throws<MsgErroException>(() => wf.ConsultarClientePorCpf("111.222.333-44")).Message);
 
-            string restrito = NovoCpf();
+            string restrito = Comum.NovoCpf();
             Sql("BPOCONSIG", $"INSERT INTO BACK_LISTA_RESTRITIVA (LRCPF, LRMOTIVO) VALUES ('{restrito}', 'teste FGTS')");
             Assert.Equal("não foi possível seguir com a Proposta! Politica Interna!", Assert.Throws<MsgErroException>(() => wf.ConsultarClientePorCpf(restrito)).Message);
             var anterior = Sigla.Cliente;

@@ -31,15 +31,6 @@ namespace IXTEREN.Consig.Tests
 
         private static int Codigo() => Aleatorio.Next(100000000, 999999999);
 
-        private static string Cpf()
-        {
-            int[] d = Enumerable.Range(0, 9).Select(_ => Aleatorio.Next(10)).ToArray();
-            int Dv(IEnumerable<int> n, int peso) { int s = n.Select((x, i) => x * (peso - i)).Sum() % 11; return s < 2 ? 0 : 11 - s; }
-            int dv1 = Dv(d, 10);
-            int dv2 = Dv(d.Concat(new[] { dv1 }), 11);
-            return string.Concat(d) + dv1 + dv2;
-        }
-
         private static void Sql(string sistema, string sql) => FactoryDados.CreateDALDados(sistema).GetDataSet("", sql);
 
         /// <summary>The login works for the promoter (origin 'P' of product Consignado) and has a user record.</summary>
@@ -120,7 +111,7 @@ namespace IXTEREN.Consig.Tests
             {
                 DadosCliente =
                 {
-                    NomeCliente = "Cliente " + Letras(10), TipoPessoa = TipoPessoa.Fisica, CPF = Cpf(), DataNascimento = new DateTime(1980, 3, 15),
+                    NomeCliente = "Cliente " + Letras(10), TipoPessoa = TipoPessoa.Fisica, CPF = Comum.NovoCpf(), DataNascimento = new DateTime(1980, 3, 15),
                     Email = "cliente@teste.com", DadosEmpresa = { NumeroBeneficio = Aleatorio.Next(100000, 999999).ToString(), Cargo = "ANALISTA" }
                 }
             };
@@ -709,7 +700,7 @@ namespace IXTEREN.Consig.Tests
             ControleCapturaLote Linha(int n) => new ControleCapturaLote
             {
                 IdArquivo = arquivo, NumeroLinhaArquivo = n, FaseAtual = 1, StatusFaseAtual = "PENDENTE", NomeFaseAtual = "Leitura",
-                NomeCliente = "CLIENTE " + n, CPF = Cpf(), DataNascimento = new DateTime(1970, 1, n), Matricula = "MAT" + n, ValorMargem = 100 * n,
+                NomeCliente = "CLIENTE " + n, CPF = Comum.NovoCpf(), DataNascimento = new DateTime(1970, 1, n), Matricula = "MAT" + n, ValorMargem = 100 * n,
                 UsuarioCaptura = "captura", Sexo = "F", Renda = 3000.5
             };
             bo.InserirControle(Linha(1));

@@ -36,15 +36,6 @@ namespace IXTEREN.Consig.Tests
 
         private static int Codigo() => Aleatorio.Next(100000000, 999999999);
 
-        private static string Cpf()
-        {
-            int[] d = Enumerable.Range(0, 9).Select(_ => Aleatorio.Next(10)).ToArray();
-            int Dv(IEnumerable<int> n, int peso) { int s = n.Select((x, i) => x * (peso - i)).Sum() % 11; return s < 2 ? 0 : 11 - s; }
-            int dv1 = Dv(d, 10);
-            int dv2 = Dv(d.Concat(new[] { dv1 }), 11);
-            return string.Concat(d) + dv1 + dv2;
-        }
-
         private static DataTable Sql(string sistema, string sql) =>
             FactoryDados.CreateDALDados(sistema).GetDataSet("", sql).Tables.Cast<DataTable>().FirstOrDefault();
 
@@ -110,7 +101,7 @@ namespace IXTEREN.Consig.Tests
         public void Retencao_IncluiEConsultaPropostaComOperacaoECliente()
         {
             var bo = new BoRetencao();
-            string cpf = Cpf();
+            string cpf = Comum.NovoCpf();
             int codigoUsuario = Codigo();
             PropostaRetencao retencao = NovaRetencao(cpf, NovaPromotora(), NovoEmpregador());
 
@@ -136,7 +127,7 @@ namespace IXTEREN.Consig.Tests
         [Fact]
         public void Retencao_FalhaNoClienteDesfazPropostaEOperacao()
         {
-            string cpf = Cpf();
+            string cpf = Comum.NovoCpf();
             PropostaRetencao retencao = NovaRetencao(cpf);
             retencao.DadosCliente.EnderecoResidencial = null;
 
@@ -151,7 +142,7 @@ namespace IXTEREN.Consig.Tests
         public void Retencao_EsteiraObservacoesDocumentosEBloqueios()
         {
             var bo = new BoRetencao();
-            string cpf = Cpf(), login = Unico("ret").ToLowerInvariant();
+            string cpf = Comum.NovoCpf(), login = Unico("ret").ToLowerInvariant();
             int codigoUsuario = Codigo(), promotora = NovaPromotora(), empregador = NovoEmpregador();
             Usuario(login, codigoUsuario, promotora);
             int original = NovaPropostaOriginal(promotora, empregador, 0, Unico("CTR"));
@@ -202,7 +193,7 @@ namespace IXTEREN.Consig.Tests
         public void RetencaoWorkflow_ValidaIncluiECancela()
         {
             var workflow = new BoRetencaoWorkflow();
-            string cpf = Cpf(), login = Unico("wf").ToLowerInvariant(), externoPromotora = Unico("RET"), externoEmpregador = Unico("EMP"),
+            string cpf = Comum.NovoCpf(), login = Unico("wf").ToLowerInvariant(), externoPromotora = Unico("RET"), externoEmpregador = Unico("EMP"),
                    externoOrgao = Unico("ORG"), contrato = Unico("CTR");
             int codigoUsuario = Codigo(), promotora = NovaPromotora(codigoRetencao: externoPromotora), empregador = NovoEmpregador(externoEmpregador);
             int orgao = new BoOrgao().IncluirOrgao(empregador, Unico("Orgao "), externoOrgao, "AV1", Unico("ORR"), "44555666000102");
@@ -247,11 +238,11 @@ namespace IXTEREN.Consig.Tests
             var workflow = new BoRetencaoWorkflow();
             Assert.Equal("PropostaRetencao é obrigatório!", Assert.Throws<MsgErroException>(() => workflow.ValidarPropostaRetencao(null)).Message);
             Assert.Equal("PropostaRetencao é obrigatório!", Assert.Throws<MsgErroException>(() => workflow.IncluirPropostaRetencao(null, 1)).Message);
-            PropostaRetencao semCtc = NovaRetencao(Cpf());
+            PropostaRetencao semCtc = NovaRetencao(Comum.NovoCpf());
             semCtc.NUCTC = " ";
             Assert.Equal("NUCTC é obrigatório!", Assert.Throws<MsgErroException>(() => workflow.ValidarPropostaRetencao(semCtc)).Message);
 
-            PropostaRetencao desconhecida = NovaRetencao(Cpf());
+            PropostaRetencao desconhecida = NovaRetencao(Comum.NovoCpf());
             Assert.Contains("Código Externo da Promotora " + desconhecida.CodigoCorrespondenteExterno + " não localizado",
                 Assert.Throws<MsgErroException>(() => workflow.ValidarPropostaRetencao(desconhecida)).Message);
 
@@ -260,7 +251,7 @@ namespace IXTEREN.Consig.Tests
             NovaPromotora(codigoRetencao: externoPromotora);
             NovoEmpregador(externoEmpregador);
             NovoEmpregador(externoEmpregador);
-            PropostaRetencao duplicada = NovaRetencao(Cpf());
+            PropostaRetencao duplicada = NovaRetencao(Comum.NovoCpf());
             duplicada.CodigoCorrespondenteExterno = duplicada.DadosOperacao.CodigoPromotoraExterno = externoPromotora;
             duplicada.DadosOperacao.CodigoEmpregadorExterno = externoEmpregador;
             Assert.Contains("duplicado no cadastro", Assert.Throws<MsgErroException>(() => workflow.ValidarPropostaRetencao(duplicada)).Message);
@@ -302,15 +293,15 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(new[] { aprovada }, Numeros(bo.ObterRelatorioDeLiberacoes(login, hoje, hoje, empregador, 0, "2", "APR", IXTEREN.Clientes.Sigla.Cliente)));
 
             // Retention: a proposal of the login's promoter in the pipeline.
-            int retencao = new BoRetencao().IncluirPropostaRetencao(NovaRetencao(Cpf(), promotora, empregador, aprovada), codigoUsuario);
+            int retencao = new BoRetencao().IncluirPropostaRetencao(NovaRetencao(Comum.NovoCpf(), promotora, empregador, aprovada), codigoUsuario);
             new BoRetencao().IncluirEsteiraPropostaRetencao(retencao, TipoSituacaoPropostaRetencao.Pendente, 0, codigoUsuario, 1, aprovada);
             Assert.Equal(new[] { retencao }, Numeros(bo.ObterRelatorioDeRetencaoAnalitico(login, hoje, hoje, promotora, 0, "PEN"), "RTNRPROPRT"));
             Assert.Empty(Numeros(bo.ObterRelatorioDeRetencaoAnalitico(login, hoje, hoje, 0, 0, "APR"), "RTNRPROPRT"));
 
             // Margin / balance queries of the login's promoter, by origin.
             var qitech = new BoQiTech();
-            int fgts = qitech.IncluirConsultaMargem("sistema", Cpf(), "FGTS", Unico("K"), promotora, 0);
-            int clt = qitech.IncluirConsultaMargem("sistema", Cpf(), "PRIVADO_QITECH", Unico("K"), promotora, 0);
+            int fgts = qitech.IncluirConsultaMargem("sistema", Comum.NovoCpf(), "FGTS", Unico("K"), promotora, 0);
+            int clt = qitech.IncluirConsultaMargem("sistema", Comum.NovoCpf(), "PRIVADO_QITECH", Unico("K"), promotora, 0);
             Assert.Equal(new[] { fgts }, Numeros(bo.ObterRelatorioConsultaFGTS(login, hoje, hoje), "QIID"));
             Assert.Equal(new[] { clt }, Numeros(bo.ObterRelatorioConsultaCLT(login, hoje, hoje), "QIID"));
 
@@ -503,7 +494,7 @@ namespace IXTEREN.Consig.Tests
         public void GestoraMargem_GravaHistoricoEReaproveitaResultadoRecente()
         {
             var bo = new BoGestoraMargem();
-            string cpf = Cpf(), matricula = "M" + Codigo();
+            string cpf = Comum.NovoCpf(), matricula = "M" + Codigo();
             int empregador = Codigo();
 
             bo.IncluirHistoricoGestoraMargem(new BaseGestoraMargem

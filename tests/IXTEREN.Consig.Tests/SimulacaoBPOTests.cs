@@ -23,7 +23,6 @@ namespace IXTEREN.Consig.Tests
     {
         private const int CodigoModalidade = 990056;
         private const int CodigoPromotora = 900001;
-        private static readonly Random Aleatorio = new Random();
 
         private static string Unico(string prefixo) => prefixo + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
 
@@ -78,19 +77,6 @@ namespace IXTEREN.Consig.Tests
         private static Calculos.DML.Simulacao Simular(int empregador, Produto produto, TabelaFinanciamento tabela, double valor, double parcela, int prazo, double taxa)
             => LanlaLorSimulacao.SimularPropostaBPO(TipoProposta.Nova, empregador, 0, CodigoPromotora, produto.CodigoProduto.ToString(),
                 tabela, tabela?.CodigoTabela, valor, parcela, prazo, taxa, (LiberacaoCliente)null);
-
-        private static string NovoCpf()
-        {
-            var d = Enumerable.Range(0, 9).Select(_ => Aleatorio.Next(10)).ToList();
-            for (int n = 9; n < 11; n++)
-            {
-                int soma = 0;
-                for (int k = 0; k < n; k++) soma += d[k] * (n + 1 - k);
-                int resto = soma * 10 % 11;
-                d.Add(resto == 10 ? 0 : resto);
-            }
-            return string.Concat(d);
-        }
 
         /// <summary>Price instalment with the calculation's periods: whole months plus the remaining days / 30.</summary>
         private static double ParcelaPrice(double principal, double taxaMensal, DateTime dataBase, IEnumerable<DateTime> vencimentos)
@@ -206,7 +192,7 @@ namespace IXTEREN.Consig.Tests
             var tabela = Tabela(TipoCalculoOperacao.VlrSol_E_Taxa);
             var simulacao = Simular(codigoEmpregador, produto, tabela, 5000, 0, 24, 1.8);
 
-            LanlaLorSimulacao.ValidarSimulacaoProposta(TipoProposta.Nova, NovoCpf(), "123456", DateTime.Today.AddYears(-30), empregador, produto,
+            LanlaLorSimulacao.ValidarSimulacaoProposta(TipoProposta.Nova, Comum.NovoCpf(), "123456", DateTime.Today.AddYears(-30), empregador, produto,
                 LanlaLorSimulacao.TipoValorMinimoOperacao.ValorFinanciado, simulacao, 0, tabela);
         }
 
@@ -218,7 +204,7 @@ namespace IXTEREN.Consig.Tests
             var empregador = new BoEmpregador().ConsultarEmpregador(codigoEmpregador);
             var produto = NovoProduto(idadeMinima: 21, idadeMaxima: 70, valorMinimo: 1000, valorMaximo: 4000);
             var tabela = Tabela(TipoCalculoOperacao.VlrSol_E_Taxa);
-            string cpf = NovoCpf();
+            string cpf = Comum.NovoCpf();
             DateTime adulto = DateTime.Today.AddYears(-30);
 
             void Validar(string pCpf, DateTime nascimento, Calculos.DML.Simulacao simulacao)
@@ -255,7 +241,7 @@ namespace IXTEREN.Consig.Tests
         [Fact]
         public void ValidarRiscoCPF_SaldoMaisPropostaContraOTeto()
         {
-            string cpf = NovoCpf();
+            string cpf = Comum.NovoCpf();
             var dados = FactoryDados.CreateDALDados("BPOCONSIG");
             dados.GetDataSet("", $"INSERT INTO BACK_OPERACAO (OPCPF, OPTPPROP, OPDTBASE, OPVLRFIN, OPTAXA) VALUES ('{cpf}', 1, '2024-01-10', 4000, 0)");
             dados.GetDataSet("", $"INSERT INTO BACK_PARCELA (PCNROPER, PCNRPARC, PCDTVCTO, PCVLRPARC) SELECT MAX(OPNROPER), 1, '2024-02-10', 4000 FROM BACK_OPERACAO WHERE OPCPF = '{cpf}'");
@@ -294,7 +280,7 @@ namespace IXTEREN.Consig.Tests
             var tabela = Tabela(TipoCalculoOperacao.VlrSol_E_Taxa, valorMinimoOperacao: 3000);
             var simulacao = Simular(codigoEmpregador, produto, tabela, 2000, 0, 24, 1.8);
 
-            void Validar() => LanlaLorSimulacao.ValidarSimulacaoProposta(TipoProposta.Nova, NovoCpf(), "123456", DateTime.Today.AddYears(-30),
+            void Validar() => LanlaLorSimulacao.ValidarSimulacaoProposta(TipoProposta.Nova, Comum.NovoCpf(), "123456", DateTime.Today.AddYears(-30),
                 empregador, produto, LanlaLorSimulacao.TipoValorMinimoOperacao.ValorFinanciado, simulacao, 0, tabela);
 
             Validar();

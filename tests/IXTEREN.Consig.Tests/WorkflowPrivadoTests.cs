@@ -56,19 +56,6 @@ namespace IXTEREN.Consig.Tests
 
         private static DataSet Sql(string sistema, string sql) => FactoryDados.CreateDALDados(sistema).GetDataSet("", sql);
 
-        private static string Cpf()
-        {
-            var d = Enumerable.Range(0, 9).Select(_ => Aleatorio.Next(10)).ToList();
-            for (int n = 9; n < 11; n++)
-            {
-                int soma = 0;
-                for (int k = 0; k < n; k++) soma += d[k] * (n + 1 - k);
-                int resto = soma * 10 % 11;
-                d.Add(resto == 10 ? 0 : resto);
-            }
-            return string.Concat(d);
-        }
-
         /// <summary>
         /// The library's start (ConfigurationService.ConfigureDI) on the stub's settings, in a container of this class:
         /// the process-wide one keeps whichever start ran first.
@@ -177,7 +164,7 @@ namespace IXTEREN.Consig.Tests
         public void QiTech_GuardaConsultasDeMargemERespostas()
         {
             var bo = new BoQiTech();
-            string cpf = Cpf(), chave = Guid.NewGuid().ToString();
+            string cpf = Comum.NovoCpf(), chave = Guid.NewGuid().ToString();
             int promotora = NovaPromotora();
 
             int id = bo.IncluirConsultaMargem("login.j36", cpf, "PRIVADO_QITECH", chave, promotora, 0);
@@ -224,7 +211,7 @@ namespace IXTEREN.Consig.Tests
             // BoQiTech reads the general parameters (FGTS window in years) once per process.
             Sql("BPOACECONSIG", "INSERT IGNORE INTO PARAMETROSJSON (PJNOME, PJVALOR) VALUES ('PRCONSIGPARAMETROSGERAIS', '{\"QtdPeriodoFGTS\":7}')");
             var bo = new BoQiTech();
-            string login = Unico("j37."), cpf = Cpf();
+            string login = Unico("j37."), cpf = Comum.NovoCpf();
             string amanha = DateTime.Today.AddDays(1).ToString("yyyy-MM-dd");
 
             bo.IncluirConsultaMargem(login, cpf, "FGTS", Guid.NewGuid().ToString(), 0, 0);
@@ -319,7 +306,7 @@ namespace IXTEREN.Consig.Tests
         public void QiTech_GuardaAnalisesDeCredito_ANovaEncerraAsAnteriores()
         {
             var bo = new BoQiTech();
-            string cpf = Cpf();
+            string cpf = Comum.NovoCpf();
             DateTime agora = DateTime.Now;
 
             bo.IncluirAnaliseDeCredito(new AnaliseDeCreditoQiTech { TipoPessoa = TipoPessoa.Fisica, CpfCnpj = cpf, DataConsulta = agora.AddMinutes(-5), IdConsulta = "A1", Decisao = "approved", Motivo = "", DataMovimentacao = DateTime.Today });
@@ -341,8 +328,8 @@ namespace IXTEREN.Consig.Tests
             bo.IncluirAnaliseDeCredito(new AnaliseDeCreditoQiTech { TipoPessoa = TipoPessoa.Juridica, CpfCnpj = cnpj, DataConsulta = agora, IdConsulta = "J2", Decisao = "approved" });
             Assert.Equal(new DateTime(2079, 2, 2), bo.ConsultarAnaliseDeCredito(cnpj, agora).DataValidadeConsulta.Value);
 
-            Assert.Null(bo.ConsultarAnaliseDeCredito(Cpf(), agora));
-            Assert.Null(bo.ConsultarAnaliseDeCreditoLista(Cpf(), agora));
+            Assert.Null(bo.ConsultarAnaliseDeCredito(Comum.NovoCpf(), agora));
+            Assert.Null(bo.ConsultarAnaliseDeCreditoLista(Comum.NovoCpf(), agora));
         }
 
         /// <summary>
@@ -407,7 +394,7 @@ namespace IXTEREN.Consig.Tests
             var cliente = new Cliente();
             cliente.DadosCliente.NomeCliente = "Cliente " + new string(Enumerable.Range(0, 8).Select(_ => (char)('A' + Aleatorio.Next(26))).ToArray()) + " Teste";
             cliente.DadosCliente.TipoPessoa = TipoPessoa.Fisica;
-            cliente.DadosCliente.CPF = cpf ?? Cpf();
+            cliente.DadosCliente.CPF = cpf ?? Comum.NovoCpf();
             cliente.DadosCliente.DataNascimento = new DateTime(1980, 5, 10);
             cliente.DadosCliente.Email = "cliente@teste.com";
             cliente.DadosCliente.DadosEmpresa.NumeroBeneficio = matricula ?? Aleatorio.Next(100000, 999999).ToString();
@@ -441,7 +428,7 @@ namespace IXTEREN.Consig.Tests
 
             // With Solvera eligibility (customer QiTech), the worker's Solvera conditions (terms 6 to 48) leave the Solvera
             // table out, and the instalment cap is the smaller of Solvera's (900.00) and the employer's (700.00).
-            string cpf = Cpf(), matricula = Unico("M");
+            string cpf = Comum.NovoCpf(), matricula = Unico("M");
             GuardarConsultaQiTech(Trabalhador(cpf, matricula, new DateTime(2015, 3, 2), 900), promotora);
             Sigla.Cliente = Sigla.Clientes.QiTech;
             clt = wf.ConsultarTabelasFinanciamentoCLT(promotora, empregador, TipoProposta.Nova, 0, new DateTime(2010, 1, 4), cpf, matricula, out parcelaMaxima);
@@ -524,7 +511,7 @@ namespace IXTEREN.Consig.Tests
             int produto = NovoProduto(TipoCalculoSimulacao.LanlaLor).CodigoProduto;
             int solvera = NovaTabFin(empregador, promotora, produto, 42, 50, 3.8, NovaRegra(4));
             int comum = NovaTabFin(empregador, promotora, produto, 42, 50, 3.8);
-            string cpf = Cpf(), matricula = Unico("M");
+            string cpf = Comum.NovoCpf(), matricula = Unico("M");
 
             // No earlier QiTech answer for the worker: an error, or nothing when asked not to throw.
             Assert.Contains("consulta prévia à QiTech", Assert.Throws<MsgErroException>(() => bo.ConsultaAutocontratacao(cpf, matricula, 36, promotora, null)).Message);
@@ -575,7 +562,7 @@ namespace IXTEREN.Consig.Tests
             int promotora = NovaPromotora();
             int empregador = Codigo(NovoEmpregador(LayoutConsignacao.Nenhuma));
             int solvera = NovaTabFin(empregador, promotora, NovoProduto(TipoCalculoSimulacao.LanlaLor).CodigoProduto, 36, 36, 0, NovaRegra(4));
-            string cpf = Cpf(), matricula = Unico("M");
+            string cpf = Comum.NovoCpf(), matricula = Unico("M");
             var trabalhador = Trabalhador(cpf, matricula, new DateTime(2015, 3, 2), 800);
             var proposta = new Proposta { NumeroProposta = Aleatorio.Next(100000, 999999), CPFCliente = cpf, CodigoPromotora = promotora, ValorSolicitado = 10000, ValorFinanciado = 10000, Prazo = 36 };
 
@@ -666,7 +653,7 @@ namespace IXTEREN.Consig.Tests
             var validacao = c.Validacao();
             validacao.IDTabela = new BoTabelaFinanciamento().ConsultarTabelasFinanciamentoConsignado(c.Promotora.ToString(), Codigo(c.Empregador),
                 ConverterTipoProposta(TipoProposta.Nova), 24, 0, false).Single(t => t.IdTabela == solvera).ID;
-            string cpf = Cpf(), matricula = Unico("M");
+            string cpf = Comum.NovoCpf(), matricula = Unico("M");
             GuardarConsultaQiTech(Trabalhador(cpf, matricula, new DateTime(2015, 3, 2), 100), c.Promotora);
             Sigla.Cliente = Sigla.Clientes.QiTech;
 
@@ -772,7 +759,7 @@ namespace IXTEREN.Consig.Tests
         public void Privado_AutorizacaoQiTech_PendenteAteOAceite_EntaoVinculos()
         {
             var wf = Workflow();
-            string cpf = Cpf();
+            string cpf = Comum.NovoCpf();
 
             var pedido = wf.SolicitarAutorizacaoPrivado(cpf, "Cliente Teste", new DateTime(1980, 5, 10), "c@x.com", "11", "98888-7777", "", "login.j7");
             Assert.True(pedido.IdAutorizacao > 0);
@@ -814,7 +801,7 @@ namespace IXTEREN.Consig.Tests
             // Without a registration: the employments of the newest valid consent.
             Aceitar(wf.SolicitarAutorizacaoPrivado(CpfJoao, "João Carlos Pereira", new DateTime(1979, 11, 2), "joao@exemplo.com", "11", "98888-7777", "", "login.j9").IdAutorizacao);
             Assert.Equal(new[] { "7781", "A-0032" }, wf.ConsultarMargemPrivado(CpfJoao, "", "", 0, 0).Select(m => m.RegistrationNumber));
-            Assert.Equal("Não existe autorização vigente para o CPF informado.", Assert.Throws<MsgWarningException>(() => wf.ConsultarMargemPrivado(Cpf(), "", "", 0, 0)).Message);
+            Assert.Equal("Não existe autorização vigente para o CPF informado.", Assert.Throws<MsgWarningException>(() => wf.ConsultarMargemPrivado(Comum.NovoCpf(), "", "", 0, 0)).Message);
         }
 
         // J7, J8, J9 (J33) with CelCoin (customer CalmeVio with the CelCoin integration)
@@ -824,7 +811,7 @@ namespace IXTEREN.Consig.Tests
             Sigla.Cliente = Sigla.Clientes.CalmeVio;
             Sigla.Integracoes = new List<IntegracaoAPI> { IntegracaoAPI.CelCoin };
             var wf = Workflow();
-            string cpf = Cpf();
+            string cpf = Comum.NovoCpf();
 
             var pedido = wf.SolicitarAutorizacaoPrivado(cpf, "Cliente Teste", new DateTime(1986, 4, 17), "cliente@teste.com", "11", "98888-7777", "", "login.celcoin");
             Assert.Equal(("CelCoinConsigPrivado", true, DateTime.Today), (pedido.Layout, pedido.Pendente, pedido.DataExpiracao));
