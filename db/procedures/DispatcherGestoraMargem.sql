@@ -22,14 +22,14 @@ BEGIN
     UPDATE GESTORA_MARGEM SET GMMARGEM = pMargem, GMSTATUSMARGEM = pStatusMargem WHERE GMID = pId;
 END //
 
--- ConsultaGestoraMargem: the queries of the CPF at the processor for the employer, latest first; a NULL
+-- ConsultaGestoraMargem: the queries of the CPF (its digits, masked or not) at the processor for the employer, latest first; a NULL
 -- enrolment or a blank margin type matches any.
 CREATE OR REPLACE PROCEDURE IXTEREN_SP_GESTORA_MARGEM_CONSULTAR_CPF_V2(
     IN pCPF VARCHAR(14), IN pMatricula VARCHAR(50), IN pGestora VARCHAR(30), IN pCodigoEmpregador INT, IN pTipoMargem VARCHAR(30))
 BEGIN
     SELECT *
       FROM GESTORA_MARGEM
-     WHERE GMSERVCPF = pCPF
+     WHERE REGEXP_REPLACE(GMSERVCPF, '[^0-9]', '') = REGEXP_REPLACE(pCPF, '[^0-9]', '')
        AND (pMatricula IS NULL OR GMSERVMATRI = pMatricula)
        AND GMGESTORA = pGestora
        AND GMCODEMPR = pCodigoEmpregador
@@ -37,12 +37,12 @@ BEGIN
      ORDER BY GMDTREQ DESC, GMID DESC;
 END //
 
--- ConsultaGestoraMargemWebhook: the queries of the CPF and enrolment, latest first.
+-- ConsultaGestoraMargemWebhook: the queries of the CPF (its digits) and enrolment, latest first.
 CREATE OR REPLACE PROCEDURE IXTEREN_SP_GESTORA_MARGEM_CONSULTAR_WEBHOOK_V2(IN pCPF VARCHAR(14), IN pMatricula VARCHAR(50))
 BEGIN
     SELECT *
       FROM GESTORA_MARGEM
-     WHERE GMSERVCPF = pCPF AND GMSERVMATRI = pMatricula
+     WHERE REGEXP_REPLACE(GMSERVCPF, '[^0-9]', '') = REGEXP_REPLACE(pCPF, '[^0-9]', '') AND GMSERVMATRI = pMatricula
      ORDER BY GMDTREQ DESC, GMID DESC;
 END //
 

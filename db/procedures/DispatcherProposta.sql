@@ -714,7 +714,9 @@ END //
 -- comma lists; dates filter only when between 1900 and 2079 (DateTime.MinValue / DataIndeterminada = none).
 -- pContar 'S': no rows, the count goes to pQuantidade and the financed and net totals to pValorFinanciado /
 -- pValorLiquido; 'N': the page of pMaxRows rows from row pStartRow (0-based), value filters applied when > 0.
--- pValidarClubeBeneficio and pTipoEsteira are taken in their places and filter nothing (no rule for them is known).
+-- pTipoEsteira (a TipoEsteiraConsignado code) keeps the proposals of the product type it names: CSG consigned loan,
+-- FGTS / FGTSSI FGTS, CP personal credit, CLB benefit club; empty or a code naming no product type = any.
+-- pValidarClubeBeneficio is taken in its place and filters nothing (no rule for it is known).
 CREATE OR REPLACE PROCEDURE IXTEREN_SP_PROP_CONSULTAR_ESTEIRA_CONSIG_PROPOSTAS_V13(
     IN pLogin VARCHAR(100), IN pDataInicio DATETIME, IN pDataFim DATETIME, IN pTipos VARCHAR(200), IN pNumeroProposta INT,
     IN pCPF VARCHAR(20), IN pNomeCliente VARCHAR(200), IN pCodigoMatriz INT, IN pCodigoPromotora INT, IN pCodigoGerente INT,
@@ -748,7 +750,9 @@ BEGIN
            AND (COALESCE(pHistoricoLiberacao, '') = '' OR v.PTCODHISTLIB = pHistoricoLiberacao)
            AND (pNumeroLote = 0 OR v.PRNRLOTE = pNumeroLote)
            AND (COALESCE(pValorFinanciado, 0) = 0 OR v.PRVLRFIN = pValorFinanciado)
-           AND (COALESCE(pValorLiquido, 0) = 0 OR v.PRVLRLIQ = pValorLiquido);
+           AND (COALESCE(pValorLiquido, 0) = 0 OR v.PRVLRLIQ = pValorLiquido)
+           AND v.PRTPPROD = CASE COALESCE(pTipoEsteira, '') WHEN 'CSG' THEN 1 WHEN 'FGTS' THEN 3 WHEN 'FGTSSI' THEN 3
+                                WHEN 'CP' THEN 4 WHEN 'CLB' THEN 6 ELSE v.PRTPPROD END;
     ELSE
         SELECT v.*
           FROM VW_PROPOSTA v
@@ -774,6 +778,8 @@ BEGIN
            AND (pNumeroLote = 0 OR v.PRNRLOTE = pNumeroLote)
            AND (COALESCE(pValorFinanciado, 0) = 0 OR v.PRVLRFIN = pValorFinanciado)
            AND (COALESCE(pValorLiquido, 0) = 0 OR v.PRVLRLIQ = pValorLiquido)
+           AND v.PRTPPROD = CASE COALESCE(pTipoEsteira, '') WHEN 'CSG' THEN 1 WHEN 'FGTS' THEN 3 WHEN 'FGTSSI' THEN 3
+                                WHEN 'CP' THEN 4 WHEN 'CLB' THEN 6 ELSE v.PRTPPROD END
          ORDER BY v.PRNRPROP DESC
          LIMIT pMaxRows OFFSET pStartRow;
     END IF;
@@ -830,7 +836,8 @@ BEGIN
     END IF;
 END //
 
--- FGTS pipeline list: filters and pContar as in the consigned list, plus the registering user's name (pNomeUsuario).
+-- FGTS pipeline list: the login's proposals of an FGTS product (PRTPPROD 3); filters and pContar as in the consigned
+-- list, plus the registering user's name (pNomeUsuario).
 CREATE OR REPLACE PROCEDURE IXTEREN_SP_PROP_CONSULTAR_ESTEIRA_FGTS_PROPOSTAS_V11(
     IN pLogin VARCHAR(100), IN pDataInicio DATETIME, IN pDataFim DATETIME, IN pTipos VARCHAR(200), IN pNumeroProposta INT,
     IN pCPF VARCHAR(20), IN pNomeCliente VARCHAR(200), IN pCodigoMatriz INT, IN pCodigoPromotora INT, IN pCodigoGerente INT,
@@ -846,6 +853,7 @@ BEGIN
          WHERE v.PRCODPROM IN (SELECT CAST(OUCODORIG AS UNSIGNED) FROM bpoaceconsig.ORIGEM_USUARIO
                                 WHERE OUPRODUTO = 1 AND OUTPORIG = 'P' AND OULOGIN = pLogin)
            AND DATE(v.PRDTCAD) BETWEEN DATE(pDataInicio) AND DATE(pDataFim)
+           AND v.PRTPPROD = 3
            AND (COALESCE(pTipos, '') = '' OR FIND_IN_SET(v.PRTPPROP, pTipos) > 0)
            AND (pNumeroProposta = 0 OR v.PRNRPROP = pNumeroProposta)
            AND (COALESCE(pCPF, '') = '' OR v.CLCPF = pCPF)
@@ -870,6 +878,7 @@ BEGIN
          WHERE v.PRCODPROM IN (SELECT CAST(OUCODORIG AS UNSIGNED) FROM bpoaceconsig.ORIGEM_USUARIO
                                 WHERE OUPRODUTO = 1 AND OUTPORIG = 'P' AND OULOGIN = pLogin)
            AND DATE(v.PRDTCAD) BETWEEN DATE(pDataInicio) AND DATE(pDataFim)
+           AND v.PRTPPROD = 3
            AND (COALESCE(pTipos, '') = '' OR FIND_IN_SET(v.PRTPPROP, pTipos) > 0)
            AND (pNumeroProposta = 0 OR v.PRNRPROP = pNumeroProposta)
            AND (COALESCE(pCPF, '') = '' OR v.CLCPF = pCPF)

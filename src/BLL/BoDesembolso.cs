@@ -23,16 +23,14 @@ namespace IXTEREN.Consig.BLL
         /// </summary>
         public void IncluirDesembolso(List<QiTechResponseConsultaDividaCompletaDataDisbursementOptions> pListaDesembolso, int pNrProp, DateTime pDataBase, double pValorParcela, double pValorClubeBeneficio, double pValorTransfer, double pValorRefin, string pKey, DateTime? pDataPrimeiroVencimento = null, DateTime? pDataUltimoVencimento = null)
         {
-            // The fee lists are created once, outside the loop, so every converted option shares
-            // the same lists holding the fees of all options seen so far.
             List<QiTechResponsePropostaDisbursementOptions> listaDesembolsoProposta = new List<QiTechResponsePropostaDisbursementOptions>();
-            List<QiTechResponsePropostaDataFees> listaDataFeesProposta = new List<QiTechResponsePropostaDataFees>();
-            List<QiTechResponsePropostaExternalFees> listaExternalFeesProposta = new List<QiTechResponsePropostaExternalFees>();
             // Reads fee_type.enumerator from every fee, so a fee with a null fee_type throws.
             if (pListaDesembolso != null && pListaDesembolso.Count > 0)
             {
                 foreach (var desembolso in pListaDesembolso)
                 {
+                    List<QiTechResponsePropostaDataFees> listaDataFeesProposta = new List<QiTechResponsePropostaDataFees>();
+                    List<QiTechResponsePropostaExternalFees> listaExternalFeesProposta = new List<QiTechResponsePropostaExternalFees>();
                     if (desembolso.contract_fees != null && desembolso.contract_fees.Count > 0)
                     {
                         foreach (var fees in desembolso.contract_fees)

@@ -173,6 +173,7 @@ namespace IXTEREN.Consig.BLL
                     {
                         if (autorizadaCelcoin)
                         {
+                            _integracao.ValidarAutorizacaoCelcoin(cpf);
                             autorizadoEncontrado = true;
                             autEncontrada = aut;
                         }

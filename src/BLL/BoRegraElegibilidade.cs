@@ -12,23 +12,8 @@ namespace IXTEREN.Consig.BLL
         private static readonly Logger Log = LogManager.GetCurrentClassLogger();
         public List<RegraElegibilidadeCriterio> ConsultarCriterios(int pCodigoRegra)
         {
-            // The criteria here are fixed, and pCodigoRegra is not used. The capital and margin
-            // ranges are kept as text in the form shown.
-            return new List<RegraElegibilidadeCriterio>
-            {
-                new RegraElegibilidadeCriterio
-                {
-                    CodCriterio = 1,  
-                    IntervaloCapitalSocial = "100000.01", 
-                    IntervaloMargem = "0-2000.00"
-                },
-                new RegraElegibilidadeCriterio
-                {
-                    CodCriterio = 2,  
-                    IntervaloCapitalSocial = "(100000.00-200000.00]", 
-                    IntervaloMargem = "0-4000.00"
-                }
-            };
+            RegraElegibilidade regra = ConsultarRegraElegibilidade(pCodigoRegra);
+            return regra?.Criterios?.ToList() ?? new List<RegraElegibilidadeCriterio>();
         }
 
         public List<RegraElegibilidade> ConsultarRegrasElegibilidade()

@@ -31,10 +31,6 @@ namespace IXTEREN.Consig.DAL
         /// <returns>Retorno da inclusão</returns>
         public int IncluirClienteRetencao(DML.ClienteRetencao pCli)
         {
-            // This value is never changed, so the method always returns 0 whatever the procedure
-            // produced; callers get the sequential number only through the database.
-            int retorno = 0;
-
             //Grava o cliente
             object[] parametros = {
                                         pCli.NumeroPropostaRetencao,
@@ -92,7 +88,7 @@ namespace IXTEREN.Consig.DAL
             // it must run after the client insert. The type is always written as residential.
             AcessoTabelasJD.ExecutarRequisicao(PROC_CLIENTE_RETENCAO_ENDERECO_INCLUIR, ref parametros);
 
-            return retorno;
+            return sequencial;
         }
 
         /// <summary>

@@ -18,6 +18,7 @@ using IXTEREN.Dados;
 using IXTEREN.Padrao.Exceptions;
 using IXTEREN.Padrao.Tipos;
 using IXTEREN.Util;
+using IXTEREN.Util.Tipos;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
@@ -707,7 +708,7 @@ namespace IXTEREN.Consig.Integrations
 
         public bool DefineConsultaCobrancaTC(string cpf)
         {
-            return false;
+            return ConsultarElegibilidadeTC(cpf);
         }
 
         public List<object> CalcularRebateFgts(
@@ -719,9 +720,27 @@ namespace IXTEREN.Consig.Integrations
             string cpf,
             ref string numeroCessao)
         {
-            // Rebate is not calculated here; callers always get an empty list.
-            _logger.LogInformation("Rebate FGTS nao configurado no bridge REST. Retornando lista vazia.");
-            return new List<object>();
+            // The table's cession distribution (when set) gives the cession number and the rebate;
+            // else the table's own rebate. Its lines whose value band holds the principal are sent.
+            int idRebate = tabelaFinanciamento.IDRebates;
+            if (tabelaFinanciamento.IDDistribuicaoCessao > 0)
+                new BoDistribuicaoCessao().RetornarRebateECessaoPorDiasRecorrencia(cpf, Convert.ToInt32(empregador.Codigo), tabelaFinanciamento.IDDistribuicaoCessao, ref numeroCessao, ref idRebate);
+
+            var rebates = new List<object>();
+            QiTechRebate rebate = idRebate > 0 ? new BoQiTech().QiTechConsultarRebate(idRebate) : null;
+            foreach (var detalhe in rebate?.RegraDetalhes ?? new List<QiTechRebateDetalhes>())
+            {
+                if (valorPrincipal >= detalhe.ValorMinimoProposta && valorPrincipal <= detalhe.ValorMaximoProposta)
+                {
+                    rebates.Add(new QiTechPropostaFinancialRebate
+                    {
+                        fee_type = detalhe.FeeType.ToDescription(),
+                        amount_type = detalhe.AmountType.ToDescription(),
+                        amount = detalhe.Amount
+                    });
+                }
+            }
+            return rebates;
         }
 
         public bool ConsultarElegibilidadeTC(string cpf)
@@ -1455,6 +1474,32 @@ namespace IXTEREN.Consig.Integrations
             {
                 httpClient.Dispose();
             }
+        }
+
+        public void ValidarAutorizacaoCelcoin(string cpf)
+        {
+            if (IsStubMode)
+                return;
+
+            EnsureCelCoinConfigured(nameof(ValidarAutorizacaoCelcoin));
+
+            CelcoinAuthorizationPermissionResponse permissao;
+            var client = CreateCelCoinClient(out HttpClient httpClient);
+            try
+            {
+                permissao = client.PermissionStatusAsync(_settings.Real.CelCoin.ProductId, Caracter.OnlyNr(cpf ?? string.Empty), _settings.Real.CelCoin.Sistema).GetAwaiter().GetResult();
+            }
+            catch (Exception ex)
+            {
+                throw new MsgWarningException("Erro ao consultar autorizacao na CelCoin: " + GetApiErrorMessage(ex));
+            }
+            finally
+            {
+                httpClient.Dispose();
+            }
+
+            if (!IXTEREN.Consig.Helpers.CelcoinAuthorizationHelper.IsAutorizada(permissao?.Status))
+                throw new MsgWarningException("Autorizacao CelCoin nao concedida para o CPF informado.");
         }
 
         private QiTechPrivadoAuthorizationTerm BuildQiTechAuthorizationRequest(ClienteAutorizacao autorizacao)

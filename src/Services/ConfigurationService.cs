@@ -66,6 +66,8 @@ namespace IXTEREN.Consig.Services
             services.AddTransient<BoPropostasWorkflow>();
             services.AddTransient<BoPropostaFgtsWorkflow>();
             services.AddTransient<BoPrivadoWorkflow>();
+            services.AddTransient<BoEsteiraWorkflow>();
+            services.AddTransient<BoFormalizacaoWorkflow>();
 
             // Partner parameters come from the Acesso parameter rows ("Parâmetros Rotina"); a
             // missing row reads as null, which the Add* methods report in their own words.

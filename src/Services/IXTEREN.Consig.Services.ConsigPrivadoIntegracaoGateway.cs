@@ -62,6 +62,11 @@ namespace IXTEREN.Consig.Services
             _bridge.EnviarEmailAutorizacao(token, nome, email, templatePath, layoutConsignacao);
         }
 
+        public void ValidarAutorizacaoCelcoin(string cpf)
+        {
+            _bridge.ValidarAutorizacaoCelcoin(cpf);
+        }
+
         /// <summary>
         /// dadosAdicionais is passed by ref so the bridge can replace the caller's object;
         /// valorMargem is only meaningful as the bridge sets it, alongside the returned flag.

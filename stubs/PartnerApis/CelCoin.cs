@@ -11,6 +11,9 @@ namespace PartnerApis
             g.MapPost("/simulacao", Simular);
             g.MapGet("/balance/{productId}/{taxpayerId}", Saldo);
             g.MapPost("/permission", Permissao);
+            g.MapGet("/permission/{productId}/{taxpayerId}", EstadoPermissao);
+            // The worker signing the consent on CelCoin's side.
+            g.MapPost("/permission/{id}/sign", Assinar);
         }
 
         /// <summary>Price simulation; tc, expenses and insurance are financed, and so is the IOF.</summary>
@@ -165,10 +168,24 @@ namespace PartnerApis
             var permissao = estado.Permissoes.GetOrAdd(chave, _ => new JsonObject
             {
                 ["id"] = Guid.NewGuid().ToString(),
-                ["status"] = "pending",
+                ["status"] = "WAITING_SIGNATURE",
                 ["mode"] = c.P("mode").S()
             });
             return Results.Json(new { id = permissao["id"]!.GetValue<string>(), status = permissao["status"]!.GetValue<string>() }, statusCode: 201);
+        }
+
+        private static IResult EstadoPermissao(string productId, string taxpayerId, Estado estado) =>
+            estado.Permissoes.TryGetValue(Api.Digitos(taxpayerId) + "|" + productId, out var permissao)
+                ? Results.Json(new { id = permissao["id"]!.GetValue<string>(), status = permissao["status"]!.GetValue<string>() })
+                : Api.Erro(404, "permission_not_found", "Nenhuma autorizacao solicitada para o CPF e produto.");
+
+        private static IResult Assinar(string id, Estado estado)
+        {
+            var permissao = estado.Permissoes.Values.FirstOrDefault(p => p["id"]!.GetValue<string>() == id);
+            if (permissao == null)
+                return Api.Erro(404, "permission_not_found", $"Autorizacao '{id}' nao encontrada.");
+            permissao["status"] = "AUTHORIZED";
+            return Results.Json(new { id, status = "AUTHORIZED" });
         }
     }
 }

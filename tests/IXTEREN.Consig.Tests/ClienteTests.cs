@@ -301,15 +301,16 @@ namespace IXTEREN.Consig.Tests
             var bo = new BoClienteRetencao();
             int proposta = Aleatorio.Next(100000000, int.MaxValue);
             string cpf = Comum.NovoCpf();
-            foreach (string nome in new[] { "Maria da Silva", "Jose da Silva" })
+            var sequenciais = new[] { "Maria da Silva", "Jose da Silva" }.Select(nome =>
                 bo.IncluirClienteRetencao(new ClienteRetencao
                 {
                     NumeroPropostaRetencao = proposta, CPF = cpf, NomeCliente = nome, DataDeNascimento = "1980-03-07", NumeroMatricula = "M123",
                     Sexo = Sexo.Feminino, EstadoCivil = EstadoCivil.Casado, Email = "r@x.com", DDDCEL = "11", FoneCEL = "987650000",
                     DDDFIS = "11", FoneFIS = "33330000", CodigoUsuarioCadastro = 3, DataDeCadastro = DateTime.Now,
                     EnderecoResidencial = Endereco(TipoEndereco.Residencial, "01001000", "Rua " + nome, "1")
-                });
+                })).ToList();
 
+            Assert.Equal(new[] { 1, 2 }, sequenciais);
             var todos = bo.ConsultarClientesRetencao(proposta);
             Assert.Equal(new[] { 1, 2 }, todos.Select(c => c.Sequencial));
             Assert.Equal(("07/03/1980", Sexo.Feminino, EstadoCivil.Casado, "Rua Maria da Silva"),

@@ -406,7 +406,9 @@ namespace IXTEREN.Consig.Tests
 
             int id = NovaTabFin(Unico("J41").Replace(" ", ""), NovoEmpregador(), NovoProduto(), Faixas((1, 12, 1.5)), new List<int> { outra, regra });
             Assert.Equal(new[] { regra, outra }.OrderBy(c => c), bo.ConsultarRegras_IDTabela(id).Select(r => r.CodRegraElegibilidade));
-            Assert.Equal(2, bo.ConsultarCriterios(regra).Count);
+            Assert.Equal(new[] { "12-48", "49-96" }, bo.ConsultarCriterios(regra).Select(c => c.IntervalosPrazos));
+            Assert.Equal("1-12", bo.ConsultarCriterios(outra).Single().IntervalosPrazos);
+            Assert.Empty(bo.ConsultarCriterios(-1));
         }
 
         // J42: the criteria carry a capital value unique to this run, so only this rule applies.

@@ -495,9 +495,18 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(2, bo.ConsultarEsteiraConsignadoQtdProposta(c.Login, hoje, hoje, "", 0, "", "", 0, c.Promotora, 0, 0, 0, 0, "SIM", "", "", sem, sem, "", 0, true, out double financiado, out double liquido));
             Assert.Equal((20241.0, 20000.0), (financiado, liquido));
             Assert.Equal(0, bo.ConsultarEsteiraConsignadoQtdProposta("outro" + c.Login, hoje, hoje, "", 0, "", "", 0, c.Promotora, 0, 0, 0, 0, "", "", "", sem, sem, "", 0, true, out _, out _));
-            Assert.Equal(numero, bo.ConsultarEsteiraFGTSProposta(c.Login, hoje, hoje, "", numero, "", "", 0, 0, 0, 0, 0, 0, "", "", "", sem, 0, "", 0, 0, 0, 10).Single().NumeroProposta);
-            Assert.Equal(1, bo.ConsultarEsteiraFGTSQtdProposta(c.Login, hoje, hoje, "", numero, "", "", 0, 0, 0, 0, 0, 0, "", "", "", sem, 0, "", out financiado, out _));
+            // The FGTS list holds only proposals of an FGTS product; the consigned list filters by the pipeline type's product.
+            PropostasEsteira Fgts() => bo.ConsultarEsteiraFGTSProposta(c.Login, hoje, hoje, "", 0, "", "", 0, c.Promotora, 0, 0, 0, 0, "", "", "", sem, 0, "", 0, 0, 0, 10);
+            Assert.Empty(Fgts());
+            int produtoFgts = new BoProduto().IncluirProduto(new Produto { NomeProduto = Unico("Produto FGTS"), TipoProduto = TipoProduto.FGTS, CodigoEsteira = c.Esteira });
+            Sql("BPOCONSIG", $"UPDATE PROPOSTA SET PRCODPRD = {produtoFgts} WHERE PRNRPROP = {numero}");
+            Assert.Equal(numero, Fgts().Single().NumeroProposta);
+            Assert.Equal(1, bo.ConsultarEsteiraFGTSQtdProposta(c.Login, hoje, hoje, "", 0, "", "", 0, c.Promotora, 0, 0, 0, 0, "", "", "", sem, 0, "", out financiado, out _));
             Assert.Equal(10120.5, financiado);
+            int[] Consignado(string tipoEsteira) => bo.ConsultarEsteiraConsignadoProposta(c.Login, hoje, hoje, "", 0, "", "", 0, c.Promotora, 0, 0, 0, 0, "", "", "", sem, sem, "", 0, 0, 0, true, 0, 10, tipoEsteira).Select(x => x.NumeroProposta).ToArray();
+            Assert.Equal(new[] { vinculada }, Consignado("CSG"));
+            Assert.Equal(new[] { numero }, Consignado("FGTS"));
+            Assert.Equal(new[] { vinculada, numero }, Consignado(""));
             Assert.Empty(bo.ConsultarEsteiraClubeBeneficiosProposta(c.Login, hoje, hoje, numero, "", "", 0, 0, 0, 0, 0, 0, "", "", "", 0, 0, 10));
             Assert.Equal(0, bo.ConsultarEsteiraClubeBeneficiosQtdProposta(c.Login, hoje, hoje, numero, "", "", 0, 0, 0, 0, 0, 0, "", "", "", 0));
 
@@ -619,8 +628,8 @@ namespace IXTEREN.Consig.Tests
             // 9800 - club 10 - IOF 120.50 - TAC 30 - transfer 200 - refin 300
             Assert.Equal((10000.0, 30.0, 120.5, 9139.5, 524.25, 10.0, new DateTime(2031, 2, 10)),
                 (lidos[0].ValorEmprestimo, lidos[0].ValorTAC, lidos[0].ValorIOF, lidos[0].ValorLiberado, lidos[0].ValorParcela, lidos[0].ValorClubeBeneficios, lidos[0].DataPrimeiroVencimento));
-            // The converted options share one fee list, so the second also pays the first one's TAC: 9700 - 10 - 121 - 30 - 200 - 300.
-            Assert.Equal(9039.0, lidos[1].ValorLiberado);
+            // The second option has no fee of its own: 9700 - 10 - 121 - 200 - 300.
+            Assert.Equal((0.0, 9069.0), (lidos[1].ValorTAC, lidos[1].ValorLiberado));
             Assert.Single(bo.ConsultarDesembolso(numero, dataBase, new DateTime(2031, 1, 11)));
             Assert.Empty(bo.ConsultarDesembolso(numero, dataBase.AddDays(-1)));
 

@@ -497,13 +497,15 @@ namespace IXTEREN.Consig.Tests
             string cpf = Comum.NovoCpf(), matricula = "M" + Codigo();
             int empregador = Codigo();
 
+            string cpfMascarado = IXTEREN.Util.CpfCNPJ.FormataCpfCNPJ(cpf, IXTEREN.Util.CpfCNPJ.TipoCPFCNPJ.CPF);
+            // Saved with the mask, found by its digits.
             bo.IncluirHistoricoGestoraMargem(new BaseGestoraMargem
             {
-                LoginUsuario = "operador", IP = "10.0.0.1", CPF = cpf, ServMatri = matricula, Gestora = ProcessadoraMargem.Sistema28,
+                LoginUsuario = "operador", IP = "10.0.0.1", CPF = cpfMascarado, ServMatri = matricula, Gestora = ProcessadoraMargem.Sistema28,
                 TipoServico = TipoServicoGestora.Consultar, Margem = 432.1, TipoMargem = "EMPRESTIMO", CodigoPromotora = 7, CodEmpr = empregador,
                 StatusRequest = true, StatusMargem = TipoStatusMargem.Sucesso
             });
-            ValidaConsultaMargemBase reuso = bo.ValidaEBuscaValorMargemBase(IXTEREN.Util.CpfCNPJ.FormataCpfCNPJ(cpf, IXTEREN.Util.CpfCNPJ.TipoCPFCNPJ.CPF), " ",
+            ValidaConsultaMargemBase reuso = bo.ValidaEBuscaValorMargemBase(cpfMascarado, " ",
                 ProcessadoraMargem.Sistema28, empregador, "EMPRESTIMO");
             Assert.Equal((true, 432.1, "EMPRESTIMO"), (reuso.IsValid, reuso.Margem, reuso.TipoMargem));
             Assert.False(bo.ValidaEBuscaValorMargemBase(cpf, matricula, ProcessadoraMargem.Sistema34, empregador, "EMPRESTIMO").IsValid);
@@ -516,7 +518,7 @@ namespace IXTEREN.Consig.Tests
             Assert.False(bo.ValidaEBuscaValorMargemBase(cpf, matricula, ProcessadoraMargem.Sistema28, empregador, "EMPRESTIMO").IsValid);
 
             // Ade: a pending query stops the flow until its webhook brings the margin; a success counts for 30 minutes.
-            int ade = bo.IncluirGestoraMargem("operador", "10.0.0.1", cpf, matricula, ProcessadoraMargem.Ade, TipoServicoGestora.Consultar, 0,
+            int ade = bo.IncluirGestoraMargem("operador", "10.0.0.1", cpfMascarado, matricula, ProcessadoraMargem.Ade, TipoServicoGestora.Consultar, 0,
                 "CARTAO", 7, empregador, 0, true, TipoStatusMargem.Pendente.ToDefaultValue());
             Assert.Equal("Consulta de margem pendente, volte em alguns minutos!",
                 Assert.Throws<MsgWarningException>(() => bo.ValidaEBuscaValorMargemBase(cpf, matricula, ProcessadoraMargem.Ade, empregador, "CARTAO")).Message);

@@ -39,6 +39,8 @@ namespace IXTEREN.Consig.Tests
             Assert.NotNull(provedor.GetRequiredService<BoPropostasWorkflow>());
             Assert.NotNull(provedor.GetRequiredService<BoPropostaFgtsWorkflow>());
             Assert.NotNull(provedor.GetRequiredService<BoPrivadoWorkflow>());
+            Assert.NotNull(provedor.GetRequiredService<BoEsteiraWorkflow>());
+            Assert.NotNull(provedor.GetRequiredService<BoFormalizacaoWorkflow>());
 
             Assert.IsType<ConsigArquivoPropostaGateway>(provedor.GetRequiredService<IArquivoPropostaGateway>());
             Assert.IsType<ConsigEsteiraGateway>(provedor.GetRequiredService<IEsteiraGateway>());

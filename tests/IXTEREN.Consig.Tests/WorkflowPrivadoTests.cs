@@ -824,6 +824,13 @@ namespace IXTEREN.Consig.Tests
             int assinada = bo.IncluirAutorizacao(LayoutConsignacao.CelCoinConsigPrivado, cpf, "Cliente Teste", new DateTime(1986, 4, 17), "", "cliente@teste.com",
                 "11", "988887777", Guid.NewGuid().ToString(), DateTime.Now, DateTime.Today, "login.celcoin");
             bo.IncluirAutorizacaoResponse(assinada, "{\"provider\":\"celcoin\",\"status\":\"AUTHORIZED\"}");
+            // Confirmed with CelCoin: refused while the worker has not signed there, accepted once signed.
+            Assert.Throws<MsgWarningException>(() => wf.ConsultarAutorizacaoPrivado(cpf, 0, 0, out autorizado));
+            using (var http = new System.Net.Http.HttpClient())
+            {
+                http.DefaultRequestHeaders.Add("X-Api-Key", "stub-celcoin-key");
+                http.PostAsync(StubFixture.StubUrl + "/celcoin/permission/" + pedido.PermissionId + "/sign", null).Result.EnsureSuccessStatusCode();
+            }
             consulta = wf.ConsultarAutorizacaoPrivado(cpf, 0, 0, out autorizado);
             Assert.Equal((true, true, false), (autorizado, consulta.Autorizado, consulta.Pendente));
 

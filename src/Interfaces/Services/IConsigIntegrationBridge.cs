@@ -20,6 +20,7 @@ namespace IXTEREN.Consig.Interfaces.Services
         string ObterTermoAutorizacaoPath(LayoutConsignacao layoutConsignacao);
         string SolicitarTermoAutorizacao(LayoutConsignacao layoutConsignacao, string cpf, string nome, DateTime dataNascimento, string email, string ddd, string telefone);
         void EnviarEmailAutorizacao(string token, string nome, string email, string templatePath, LayoutConsignacao layoutConsignacao);
+        void ValidarAutorizacaoCelcoin(string cpf);
 
         // === CONSULTAS DE MARGEM (MULTI-LAYOUT) ===
 

@@ -22,6 +22,9 @@ namespace IXTEREN.Consig.Interfaces.Services
 
         void EnviarEmailAutorizacao(string token, string nome, string email, string templatePath, LayoutConsignacao layoutConsignacao);
 
+        /// <summary>Confirms with CelCoin that the CPF's consent is still granted; raises MsgWarningException when it is not.</summary>
+        void ValidarAutorizacaoCelcoin(string cpf);
+
         /// <summary>
         /// minutosCache defaults to 0 because the private-payroll callers do not pass it.
         /// </summary>

@@ -88,6 +88,14 @@ namespace IXTEREN.Consig.Integrations.OpenApis.CelCoin
             return Deserialize<CelcoinAuthorizationPermissionResponse>(answer);
         }
 
+        /// <summary>Current state of the worker's authorisation for the product (GET /permission/{productId}/{taxpayerId}).</summary>
+        public virtual async System.Threading.Tasks.Task<CelcoinAuthorizationPermissionResponse> PermissionStatusAsync(string productId, string taxpayerId, int sistema)
+        {
+            var path = "permission/" + ToPathSegment(productId) + "/" + ToPathSegment(taxpayerId);
+            var answer = await SendAsync(System.Net.Http.HttpMethod.Get, path, sistema, null, System.Threading.CancellationToken.None).ConfigureAwait(false);
+            return Deserialize<CelcoinAuthorizationPermissionResponse>(answer);
+        }
+
         /// <summary>
         /// Sends one request and returns the status and the answer body. Throws ApiException when
         /// the status is not 2xx, with the status and the body.
