@@ -50,13 +50,16 @@ namespace PartnerApis
             if (trabalhador.fgts == null || trabalhador.fgts.saldo <= 0)
                 return Recusa("20", "Trabalhador nao possui adesao ao saque aniversario.");
 
-            int quantidade = Math.Max(1, condicao.P("QuantidadePeriodos").I());
+            // 0 periods asked: every period sent, or as many of its own as Função advances (PeriodosMaximos).
+            int pedida = condicao.P("QuantidadePeriodos").I();
+            int quantidade = pedida > 0 ? pedida : int.MaxValue;
             var enviados = (condicao.P("ParcelasFGTS").P("ListaPeriodoSaque") as JsonArray ?? new JsonArray())
                 .Select(p => (Vencimento: p.P("DataRepasse").Data(), Valor: p.P("Valor").D()))
                 .Where(p => p.Vencimento != null && p.Valor > 0)
                 .Select(p => (p.Vencimento!.Value, p.Valor))
                 .ToList();
-            var periodos = (enviados.Count > 0 ? enviados : Financeiro.PeriodosFgts(trabalhador.fgts.saldo, trabalhador.nascimento, DateTime.Today, quantidade))
+            var periodos = (enviados.Count > 0 ? enviados : Financeiro.PeriodosFgts(trabalhador.fgts.saldo, trabalhador.nascimento, DateTime.Today,
+                    pedida > 0 ? pedida : (int)estado.ParametroNumero("Funcao", "PeriodosMaximos")))
                 .Take(quantidade).ToList();
 
             double taxa = estado.ParametroNumero("Funcao", "TaxaMes");

@@ -468,12 +468,25 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(new[] { 240.0, 120.0 }, simulacao.Parcelas.Select(p => p.ValorParcela));
             Assert.Equal(simulacao.ValorPrincipal - simulacao.ValorIOC, simulacao.ValorLiquido, 2);
 
-            // No TC decision and no rebate in the bridge: the cession number is left as it was.
-            Assert.False(Servico<ILanlaLorSimulacaoGateway>().DefineConsultaCobrancaTC(CpfRoberto));
+            // The local engine charges TC where QiTech allows it.
+            Assert.Equal((true, false), (Servico<ILanlaLorSimulacaoGateway>().DefineConsultaCobrancaTC(CpfRoberto), Servico<ILanlaLorSimulacaoGateway>().DefineConsultaCobrancaTC(CpfJoao)));
+
+            // Rebate: the lines of the table's rebate whose band holds the principal; the cession number is left as it was.
+            int idRebate = NovoRebate(simulacao.ValorPrincipal);
+            c.Tabela.IDRebates = idRebate;
+            var empregador = new BoEmpregador().ConsultarEmpregador(c.Empregador);
             string cessao = "CESS-1";
-            Assert.Empty(Servico<IFgtsRebateGateway>().CalcularRebateFgts(c.Produto, c.Tabela, simulacao.ValorPrincipal, c.Promotora,
-                new BoEmpregador().ConsultarEmpregador(c.Empregador), CpfRoberto, ref cessao));
-            Assert.Equal("CESS-1", cessao);
+            List<object> Rebates() => Servico<IFgtsRebateGateway>().CalcularRebateFgts(c.Produto, c.Tabela, simulacao.ValorPrincipal, c.Promotora, empregador, CpfRoberto, ref cessao);
+            var rebate = Assert.IsType<QiTechPropostaFinancialRebate>(Assert.Single(Rebates()));
+            Assert.Equal(("tac", "absolute", 12.5, "CESS-1"), (rebate.fee_type, rebate.amount_type, rebate.amount, cessao));
+            // With a cession distribution, its window since the CPF's last proposal gives the cession and the rebate.
+            c.Tabela.IDRebates = 0;
+            c.Tabela.IDDistribuicaoCessao = new BoDistribuicaoCessao().AtualizarDistribuicaoCessao(0, Unico("Distribuicao J67"), "teste",
+                new List<DistribuicaoCessaoDetalhes> { new DistribuicaoCessaoDetalhes { DiasRecorrencia = 30, NumeroCessao = "C30", IDRebate = idRebate } });
+            Sql("BPOCONSIG", $"INSERT INTO CLIENTE (CLNOMECLI, CLCPF, CLDTCAD, CLDTALT) VALUES ('Cliente J67', '{CpfRoberto}', NOW(), NOW()); " +
+                $"INSERT INTO PROPOSTA (PRDTBASE, PRCODCLI, PRCODEMPR, PRDTCAD, PRDTALT) VALUES (NOW(), LAST_INSERT_ID(), {c.Empregador}, NOW() - INTERVAL 10 DAY, NOW())");
+            Assert.Equal(12.5, Assert.IsType<QiTechPropostaFinancialRebate>(Assert.Single(Rebates())).amount);
+            Assert.Equal("C30", cessao);
 
             // Função: with the withdrawals sent, those are advanced; the WS form (the table's origins) queries its own.
             var funcao = Servico<IFuncaoFgtsGateway>().SimularPropostaFgts(true, CpfRoberto, NascimentoRoberto, c.Empregador, 0, c.Promotora, 0,
@@ -490,6 +503,22 @@ namespace IXTEREN.Consig.Tests
             boJ17.DefinirParcelasFGTS();
             var j17 = boJ17.ToSimulacaoIXTEREN(Servico<IJ17FgtsGateway>().CriarSimulacaoFgts(0, boJ17.RetornaRequestCriarSimulacaoFGTS_J17(CpfRoberto, new List<object>())));
             Assert.Equal(new[] { 240.0, 120.0 }, j17.Parcelas.Select(p => p.ValorParcela));
+        }
+
+        /// <summary>A rebate: a TAC of 12.50 for proposals up to twice the principal, a spread of 1 % above it.</summary>
+        private static int NovoRebate(double principal)
+        {
+            QiTechRebateDetalhes Detalhe(QiTechRebateFeeType tipo, QiTechRebateAmountType valor, double quanto, double minimo, double maximo) => new QiTechRebateDetalhes
+            {
+                FeeType = tipo, AmountType = valor, Amount = quanto, Destinatario = QiTechRebateDestination.Banco, ValorMinimoProposta = minimo,
+                ValorMaximoProposta = maximo, DestinatarioNome = "Banco Teste", DestinatarioCNPJ = "11222333000181", DestinatarioBanco = "341",
+                DestinatarioAgencia = "1234", DestinatarioConta = "56789", DestinatarioContaDV = "0"
+            };
+            return new BoQiTech().AtualizarRebate(0, Unico("Rebate"), "teste", new List<QiTechRebateDetalhes>
+            {
+                Detalhe(QiTechRebateFeeType.Tac, QiTechRebateAmountType.Absolute, 12.5, 0, Math.Round(principal * 2, 2)),
+                Detalhe(QiTechRebateFeeType.Spread, QiTechRebateAmountType.Percentage, 1, Math.Round(principal * 2, 2) + 0.01, 9999999)
+            });
         }
 
         // J67: what the bridge itself refuses or answers without a partner.
@@ -568,6 +597,39 @@ namespace IXTEREN.Consig.Tests
                     (resultado.DataPrimeiroVencimento, resultado.DataUltimoVencimento));
                 Assert.InRange(resultado.ValorLiquidoCliente, 1000, 6130.2);
                 Assert.Equal(resultado.ValorLiquidoCliente, resultado.Liberacoes.Single().Valor);
+            }
+        }
+
+        // J23: the TC charged, counted in the result: the local engine's where QiTech allows it, J17's from the table's rebate.
+        [Fact]
+        public void Workflow_SimulacaoComTC()
+        {
+            var local = new Cenario(valorTCProduto: 25, valorTCTabela: 25, prazo: 3);
+            var maria = Assert.Single(Simular(local, CpfMaria, NascimentoMaria, prazo: 3));
+            Assert.Equal((25.0, Math.Round(maria.ValorFinanciado - maria.ValorIOC - 25, 2)), (maria.ValorTC, maria.ValorLiquidoCliente));
+            Assert.Equal(0, Assert.Single(Simular(local, CpfJoao, NascimentoJoao, prazo: 3)).ValorTC);
+
+            var j17 = new Cenario(TipoCalculoSimulacao.J17, prazo: 3);
+            var semRebate = Assert.Single(Simular(j17, CpfMaria, NascimentoMaria, prazo: 3, sistemaSaldo: TipoCalculoSimulacao.J17));
+            Sql("BPOCONSIG", $"UPDATE TABELA_FINANCIAMENTO SET TFIDREB = {NovoRebate(semRebate.ValorFinanciado)} WHERE TFID = {j17.Tabela.ID}");
+            var comRebate = Assert.Single(Simular(j17, CpfMaria, NascimentoMaria, prazo: 3, sistemaSaldo: TipoCalculoSimulacao.J17));
+            Assert.Equal((0.0, 12.5), (semRebate.ValorTC, comRebate.ValorTC));
+            Assert.Equal(Math.Round(semRebate.ValorLiquidoCliente - 12.5, 2), comRebate.ValorLiquidoCliente, 2);
+        }
+
+        // J23 batch with no term chosen: every withdrawal of the balance is advanced (Maria: 7), each discounted at
+        // Função's 1.8 % a month (days / 30 from today).
+        [Fact]
+        public void Workflow_LoteSemPrazoAntecipaTodosOsSaques()
+        {
+            var saques = new[] { 2520.0, 2016.0, 1594.2, 1115.94, 781.16, 546.81, 360.36 };
+            foreach (var motor in new[] { TipoCalculoSimulacao.WSFuncaoSistemas, TipoCalculoSimulacao.WsLanlaLorFGTS })
+            {
+                var resultado = Assert.Single(Simular(new Cenario(motor), CpfMaria, NascimentoMaria, prazo: 0, lote: true));
+                Assert.True(resultado.Sucesso, motor + ": " + resultado.MensagemErro);
+                Proximos(saques, resultado.Parcelas.Select(p => p.ValorParcela));
+                double financiado = resultado.Parcelas.Sum(p => Math.Round(p.ValorParcela / Math.Pow(1.018, (p.DataVencimento - DateTime.Today).TotalDays / 30.0), 2));
+                Assert.Equal(Math.Round(financiado, 2), resultado.ValorFinanciado, 2);
             }
         }
 

@@ -663,6 +663,17 @@ namespace IXTEREN.Consig.Tests
             Assert.True(wf.SimularProposta(NovoCliente(cpf, matricula), TipoProposta.Nova, c.Empregador, c.Produto, validacao, 1500, 0, 24, DateTime.MinValue, null, null, null).Sucesso);
         }
 
+        // J31, J32 with a J17 product: the partner's simulation, whose IRR comes from its instalments, and the proposal.
+        [Fact]
+        public void Workflow_SimulaEIncluiPropostaNaJ17()
+        {
+            var c = new Cenario(calculo: TipoCalculoSimulacao.J17);
+            var cliente = NovoCliente(CpfMaria);
+            var resultado = Workflow().SimularProposta(cliente, TipoProposta.Nova, c.Empregador, c.Produto, c.Validacao(), 5000, 0, 24, DateTime.MinValue, null, null, null);
+            Assert.Equal((24, 1.8, 5000.0), (resultado.Prazo, resultado.TaxaCliente_AM, resultado.ValorSolicitado));
+            Assert.Equal(resultado.ValorParcela, new BoProposta().ConsultarProposta_Usuario(c.NovaProposta(cliente), c.Login).ValorParcela);
+        }
+
         // J31
         [Fact]
         public void Workflow_RegrasDoPrivado_ESimulacaoPrivada()
@@ -688,7 +699,7 @@ namespace IXTEREN.Consig.Tests
             var produto = NovoProduto(TipoCalculoSimulacao.QiTech);
             int tabela = NovaTabela(promotora, Codigo(privado), produto.CodigoProduto);
             var simulacao = wf.SimularPropostaPrivado(CpfJoao, promotora, 7, Codigo(privado), tabela.ToString(), produto.CodigoProduto, 5000, 0, 24, 1.8);
-            Assert.Equal((tabela, produto.CodigoProduto, 7, 24, 5000.0), (simulacao.IDTabela, simulacao.CodigoProduto, simulacao.CodigoLoja, simulacao.Prazo, simulacao.ValorSolicitado));
+            Assert.Equal((tabela, produto.CodigoProduto, 7, 24, 5000.0, 1.8), (simulacao.IDTabela, simulacao.CodigoProduto, simulacao.CodigoLoja, simulacao.Prazo, simulacao.ValorSolicitado, simulacao.TaxaCliente_AM));
             Assert.Equal(LanlaLorSimulacao.RetornaData1Vcto(privado, DateTime.Today), simulacao.DataPrimeiroVencimento);
             Assert.Equal("Produto nao localizado.", Assert.Throws<MsgErroException>(() =>
                 wf.SimularPropostaPrivado(CpfJoao, promotora, 7, Codigo(privado), tabela.ToString(), -1, 5000, 0, 24, 1.8)).Message);
@@ -723,7 +734,9 @@ namespace IXTEREN.Consig.Tests
             // J17: the worker's CLT simulation.
             var j17 = NovoProduto(TipoCalculoSimulacao.J17);
             simulacao = wf.Simular(empregador, codigo, 4000, 0, 24, 2.9, hoje, Tabela(j17), j17, promotora, CpfMaria, "Maria Aparecida Souza", "maria@exemplo.com", "11988887777");
-            Assert.Equal((24, 4000.0), (simulacao.QuantidadeParcelas, simulacao.ValorFinanciado));
+            Assert.Equal((24, 4000.0, 2.9), (simulacao.QuantidadeParcelas, simulacao.ValorFinanciado, simulacao.Taxa.Cl.Mes));
+            // The annual IRR of the principal against the 24 instalments: 2.9 % a month (of 30 days), 1.029^12 - 1 = 40.92 %.
+            Assert.InRange(simulacao.TaxaTir, 40.87, 40.97);
             Assert.False(string.IsNullOrEmpty(simulacao.CodigoAutorizacao));
 
             // Any other product: the local calculation on the table.

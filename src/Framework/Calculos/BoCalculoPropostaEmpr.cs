@@ -200,7 +200,7 @@ namespace IXTEREN.Calculos.BLL
             => Matemati.L_Fin(pMensalPercentual, Matemati.TpRetFin.Percentual, TpJrSC.Composto, Matemati.TpRetFin.Percentual, 12);
 
         /// <summary>Rate r (per unit of t) with pValorInicial = sum of pParcelas[k] / (1+r)^t[k]; bisection.</summary>
-        private static double Tir(double pValorInicial, double[] pParcelas, double[] pT)
+        internal static double Tir(double pValorInicial, double[] pParcelas, double[] pT)
         {
             if (!(pValorInicial > 0))
                 return 0;

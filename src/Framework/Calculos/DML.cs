@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using IXTEREN.Util.DML;
 
 // Data model of the loan calculation engine (IXTEREN.Calculos). Not the NSwag CelCoin DTOs of the
@@ -223,11 +224,35 @@ namespace IXTEREN.Calculos.DML
         /// <summary>Term in instalments.</summary>
         public int Prazo { get; set; }
 
-        /// <summary>Annual IRR of the principal against the instalments, percent.</summary>
-        public double TaxaTir { get; set; }
+        private double? _taxaTir;
 
-        /// <summary>Monthly client rate used, percent.</summary>
-        public double TaxaCliente { get; set; }
+        /// <summary>
+        /// Annual IRR of the principal against the instalments, percent (months of days / 30 from the base date,
+        /// compounded). Computed from Parcelas, or from QuantidadeParcelas monthly ValorParcela from Vencimento1oData,
+        /// unless an engine or a mapping set it.
+        /// </summary>
+        public double TaxaTir
+        {
+            get
+            {
+                if (_taxaTir.HasValue)
+                    return _taxaTir.Value;
+                var fluxo = Parcelas != null && Parcelas.Count > 0
+                    ? Parcelas.Select(p => (p.DataVencimento, p.ValorParcela)).ToList()
+                    : Enumerable.Range(0, QuantidadeParcelas).Select(k => (Vencimento1oData.AddMonths(k), ValorParcela)).ToList();
+                double mes = IXTEREN.Calculos.BLL.BoCalculoPropostaEmpr.Tir(ValorPrincipal, fluxo.Select(f => f.Item2).ToArray(),
+                    fluxo.Select(f => (f.Item1 - DataBase).TotalDays / 30.0).ToArray());
+                return Math.Round((Math.Pow(1.0 + mes, 12) - 1.0) * 100.0, 6);
+            }
+            set { _taxaTir = value; }
+        }
+
+        /// <summary>Monthly client rate used, percent: the monthly client rate of Taxa (Taxa.Cl.Mes).</summary>
+        public double TaxaCliente
+        {
+            get { return Taxa.Cl.Mes; }
+            set { Taxa.Cl.Mes = value; }
+        }
     }
 
     /// <summary>Calculation inputs of a simulation. A value of 0 (or MinValue) means "not informed".</summary>

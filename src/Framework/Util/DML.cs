@@ -28,13 +28,14 @@ namespace IXTEREN.Util.DML
             PP_TCP,
             TarifaCadastroFixa,
             TarifaCadastroPercentual,
-            Tarifa_Cadastro_Cliente,
             TACPercentual,
-            TCProvioneAdministracao,
             OutrasTaxasFixas,
             OutrasTaxasPercentuais,
             PercentualLivreComSobreDespesa,
-            CESH
+            CESH,
+            /// <summary>The registration fee (TC): fixed, the converters' TCP; percent of the principal, PP_TCP.</summary>
+            TCProvioneAdministracao = TCP,
+            Tarifa_Cadastro_Cliente = PP_TCP
         }
     }
 
