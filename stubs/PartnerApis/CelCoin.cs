@@ -164,19 +164,23 @@ namespace PartnerApis
             if (Api.Digitos(c.P("phone").P("area_code").S()).Length != 2 || Api.Digitos(c.P("phone").P("number").S()).Length < 8)
                 return Api.Erro(422, "phone", "Telefone (DDD e numero) invalido.");
 
-            string chave = cpf + "|" + produto;
-            var permissao = estado.Permissoes.GetOrAdd(chave, _ => new JsonObject
+            var permissao = estado.Permissoes.GetOrAdd(Chave(cpf, produto), _ => new JsonObject
             {
                 ["id"] = Guid.NewGuid().ToString(),
                 ["status"] = "WAITING_SIGNATURE",
                 ["mode"] = c.P("mode").S()
             });
-            return Results.Json(new { id = permissao["id"]!.GetValue<string>(), status = permissao["status"]!.GetValue<string>() }, statusCode: 201);
+            return Results.Json(Resposta(permissao), statusCode: 201);
         }
 
+        /// <summary>A consent is kept per worker and product.</summary>
+        private static string Chave(string cpf, string produto) => cpf + "|" + produto;
+
+        private static object Resposta(JsonObject permissao) => new { id = permissao["id"]!.GetValue<string>(), status = permissao["status"]!.GetValue<string>() };
+
         private static IResult EstadoPermissao(string productId, string taxpayerId, Estado estado) =>
-            estado.Permissoes.TryGetValue(Api.Digitos(taxpayerId) + "|" + productId, out var permissao)
-                ? Results.Json(new { id = permissao["id"]!.GetValue<string>(), status = permissao["status"]!.GetValue<string>() })
+            estado.Permissoes.TryGetValue(Chave(Api.Digitos(taxpayerId), productId), out var permissao)
+                ? Results.Json(Resposta(permissao))
                 : Api.Erro(404, "permission_not_found", "Nenhuma autorizacao solicitada para o CPF e produto.");
 
         private static IResult Assinar(string id, Estado estado)
@@ -185,7 +189,7 @@ namespace PartnerApis
             if (permissao == null)
                 return Api.Erro(404, "permission_not_found", $"Autorizacao '{id}' nao encontrada.");
             permissao["status"] = "AUTHORIZED";
-            return Results.Json(new { id, status = "AUTHORIZED" });
+            return Results.Json(Resposta(permissao));
         }
     }
 }

@@ -148,7 +148,6 @@ namespace IXTEREN.Calculos.BLL
                 ValorIOC = Matemati.L_Round(r.Ioc.Sum(), 2),
                 ValorBruto = Matemati.L_Round(r.Cronograma.Parcela.Sum(), 2),
                 ValorLiquido = Matemati.L_Round(r.Solicitado - r.DebitadoIoc - r.DebitadoDespesas, 2),
-                TaxaCliente = Matemati.L_Round(pTaxa * 100.0, 6),
                 Parcelas = new Parcelas(),
                 Despesas = new Despesas()
             };
