@@ -97,7 +97,7 @@ namespace PartnerApis
             {
                 ["Convenio"] = new JsonObject { ["Codigo"] = condicao.P("CodigoConvenio").S(), ["Observacao"] = "" },
                 ["Parcelas"] = new JsonObject { ["ListaParcela"] = parcelas },
-                ["Despesas"] = new JsonObject { ["ListaDespesa"] = new JsonArray(new JsonObject { ["CodigoTipo"] = 1, ["Valor"] = resultado.Iof }) },
+                ["Despesas"] = new JsonObject { ["ListaDespesa"] = new JsonArray() },
                 ["QuantidadeParcelas"] = resultado.Parcelas.Count,
                 ["TaxaAPAM"] = Math.Round(taxa * 100, 4),
                 ["TaxaAPAA"] = Math.Round(Financeiro.Anual(taxa) * 100, 4),
@@ -126,6 +126,6 @@ namespace PartnerApis
         };
 
         private static IResult Recusa(string codigo, string mensagem) =>
-            Results.Json(new JsonObject { ["CondicoesCredito"] = null, ["STATUS"] = Status(codigo, mensagem) });
+            Results.Json(new JsonObject { ["CondicoesCredito"] = new JsonObject { ["ListaCondicaoCredito"] = new JsonArray() }, ["STATUS"] = Status(codigo, mensagem) });
     }
 }

@@ -597,6 +597,9 @@ namespace IXTEREN.Consig.Tests
                     (resultado.DataPrimeiroVencimento, resultado.DataUltimoVencimento));
                 Assert.InRange(resultado.ValorLiquidoCliente, 1000, 6130.2);
                 Assert.Equal(resultado.ValorLiquidoCliente, resultado.Liberacoes.Single().Valor);
+                // No TC on the product or the table: the IOF is only the IOF.
+                Assert.Equal(0.0, resultado.ValorTC);
+                Assert.True(resultado.ValorIOC > 0, motor.ToString());
             }
         }
 
@@ -654,6 +657,8 @@ namespace IXTEREN.Consig.Tests
             var produto = Assert.Single(Simular(c, CpfMaria, NascimentoMaria, codigoProduto: c.Produto.CodigoProduto + 1));
             Assert.Equal((false, $"Código do Produto {c.Produto.CodigoProduto + 1} não vinculado na tabela {c.Tabela.CodigoTabela}!"), (produto.Sucesso, produto.MensagemErro));
             Assert.Contains("não pode ser maior que Valor Disponível", Assert.Single(Simular(c, CpfRoberto, NascimentoRoberto, valor: 5000)).MensagemErro);
+            Assert.Equal("Crítica Simulação: Contate o administrador do sistema!",
+                Assert.Single(Simular(new Cenario(TipoCalculoSimulacao.WSFuncaoSistemas, prazo: 3), CpfMaria, NascimentoMaria.AddDays(1), prazo: 3, sistemaSaldo: TipoCalculoSimulacao.J17)).MensagemErro);
             Assert.Contains("Modelo de cálculo não parametrizado", Assert.Single(Simular(new Cenario(TipoCalculoSimulacao.Cartos, prazo: 5), CpfMaria, NascimentoMaria)).MensagemErro);
 
             // QiTech: only withdrawals above the employer's minimum; the requested amount within them.
