@@ -112,20 +112,19 @@ namespace PartnerApis
                 ["ValorCliente"] = liquido
             };
 
-            return Results.Json(new JsonObject
-            {
-                ["CondicoesCredito"] = new JsonObject { ["ListaCondicaoCredito"] = new JsonArray(condicaoCredito) },
-                ["STATUS"] = new JsonObject { ["CODIGO"] = "0", ["ERROS"] = new JsonObject { ["ERRO"] = new JsonArray() } }
-            });
+            return Resposta(new JsonArray(condicaoCredito), Status("0"));
         }
 
-        private static JsonObject Status(string codigo, string mensagem) => new()
+        private static JsonObject Status(string codigo, params string[] mensagens) => new()
         {
             ["CODIGO"] = codigo,
-            ["ERROS"] = new JsonObject { ["ERRO"] = new JsonArray(new JsonObject { ["MENSAGEM"] = mensagem }) }
+            ["ERROS"] = new JsonObject { ["ERRO"] = new JsonArray(mensagens.Select(m => (JsonNode)new JsonObject { ["MENSAGEM"] = m }).ToArray()) }
         };
 
-        private static IResult Recusa(string codigo, string mensagem) =>
-            Results.Json(new JsonObject { ["CondicoesCredito"] = new JsonObject { ["ListaCondicaoCredito"] = new JsonArray() }, ["STATUS"] = Status(codigo, mensagem) });
+        /// <summary>Success and refusal share one shape: the credit conditions (none when refused) beside the STATUS.</summary>
+        private static IResult Resposta(JsonArray condicoes, JsonObject status) =>
+            Results.Json(new JsonObject { ["CondicoesCredito"] = new JsonObject { ["ListaCondicaoCredito"] = condicoes }, ["STATUS"] = status });
+
+        private static IResult Recusa(string codigo, string mensagem) => Resposta(new JsonArray(), Status(codigo, mensagem));
     }
 }
