@@ -226,10 +226,26 @@ namespace IXTEREN.Consig.BLL
 			if (dados == null)
 				dados = Array.Empty<IDadosConsignacao>();
 
-			// Delete then insert with no transaction. A failure in the insert leaves the employer
-			// with no consignment data.
-			_dspEmpr.ExcluirDadosConsignacao(codigoEmpregador);
-			_dspEmpr.IncluirEmpregadorDadosConsignacao(codigoEmpregador, dados);
+			// Delete then insert in one transaction. A failure in the insert keeps the employer's
+			// existing consignment data.
+			var dspEmpr = new DispatcherEmpregador();
+			var dspTransac = new DispatcherTransacionalJD();
+
+			dspTransac.AddDispatcher(dspEmpr);
+
+			dspTransac.BeginTrans();
+			try
+			{
+				dspEmpr.ExcluirDadosConsignacao(codigoEmpregador);
+				dspEmpr.IncluirEmpregadorDadosConsignacao(codigoEmpregador, dados);
+
+				dspTransac.Commit();
+			}
+			catch
+			{
+				dspTransac.Rollback();
+				throw;
+			}
 		}
 
 		public DataSet GetDataSetToCSV(string pLoginUsuario)
