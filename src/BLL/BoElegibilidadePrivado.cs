@@ -147,6 +147,9 @@ namespace IXTEREN.Consig.BLL
                     mensagensCriticas.Add(MensagemCriticaRangeIdade);
             }
 
+            if (cnaeCode.HasValue && !CnaePermitido(cnaeCode.Value))
+                mensagensCriticas.Add(MensagemCriticaAtividadeEconomicaEmpresa);
+
             if (employerActivityStartDate.HasValue)
             {
                 // The employer must have been active for at least 6 months up to today.

@@ -4,6 +4,8 @@ using System.Linq;
 using IXTEREN.Clientes;
 using IXTEREN.Consig.BLL;
 using IXTEREN.Consig.DML;
+using IXTEREN.Consig.Interfaces.Services;
+using IXTEREN.Padrao.DML.Tipos;
 using IXTEREN.Padrao.Exceptions;
 using IXTEREN.Padrao.Tipos;
 using Xunit;
@@ -425,12 +427,15 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(new[]
             {
                 BoElegibilidadePrivado.MensagemCriticaRangeIdade,
+                BoElegibilidadePrivado.MensagemCriticaAtividadeEconomicaEmpresa,
                 BoElegibilidadePrivado.MensagemCriticaTempoMinimoAtividadeEmpresa,
                 BoElegibilidadePrivado.MensagemSemPrazoElegivel
             }, bo.CriticarRetornoDataprev(hoje.AddYears(-17), 1234, hoje.AddMonths(-5), hoje.AddMonths(-5)));
             Assert.Equal(new[] { BoElegibilidadePrivado.MensagemCriticaRangeIdade },
                 bo.CriticarRetornoDataprev(hoje.AddYears(-66), null, null, null));
-            Assert.Empty(bo.CriticarRetornoDataprev(hoje.AddYears(-65), 1234, hoje.AddMonths(-6), hoje.AddMonths(-6)));
+            // A CNAE passes once the professions base holds it as an external id.
+            ((IProfissaoService)new BoProfissao()).IncluirProfissao(NaturezaOcupacao.Assalariado, "CNAE 4711", "", "4711");
+            Assert.Empty(bo.CriticarRetornoDataprev(hoje.AddYears(-65), 4711, hoje.AddMonths(-6), hoje.AddMonths(-6)));
             Assert.Empty(bo.CriticarRetornoDataprev(null, null, null, null));
         }
     }
