@@ -566,13 +566,12 @@ namespace IXTEREN.Consig.BLL
             if (pTipoAcao == TipoAcaoEsteira.Aprovar && atividadeEsteira.AtividadeAPR == 0) throw new MsgErroException("Essa atividade não permite " + pTipoAcao.ToDescription());
 
             TimeSpan _horaMaximaAprovacao;
-            TimeSpan.TryParse(atividadeEsteira.HoraMaximaAprovacao, out _horaMaximaAprovacao);
+            Boolean _possuiHoraMaximaAprovacao = TimeSpan.TryParse(atividadeEsteira.HoraMaximaAprovacao, out _horaMaximaAprovacao);
 
-            // When HoraMaximaAprovacao is empty or does not parse, TryParse leaves TimeSpan.Zero,
-            // and every time of day after midnight is later than zero. That makes this check
-            // refuse the action. A configured "18:00" refuses any call made after 18:00 local
+            // When HoraMaximaAprovacao is empty or does not parse, no time limit is applied.
+            // A configured "18:00" refuses any call made after 18:00 local
             // server time, whatever the action type.
-            if (_horaMaximaAprovacao < DateTime.Now.TimeOfDay) throw new MsgErroException("Horário excedeu o horário de aprovação configurado!");
+            if (_possuiHoraMaximaAprovacao && _horaMaximaAprovacao < DateTime.Now.TimeOfDay) throw new MsgErroException("Horário excedeu o horário de aprovação configurado!");
 
             // Consecutive approval is blocked only when the user recorded on the activity is the
             // same user now approving, and only for the Approve action.
