@@ -191,8 +191,8 @@ namespace IXTEREN.Consig.BLL
         }
 
         /// <summary>
-        /// Only an empty or "pending" status, ignoring case, gives Pendenciar; any other text,
-        /// including failures, gives Aprovar.
+        /// Only an empty or "pending" status, ignoring case, gives Pendenciar; "failed" or
+        /// "rejected" gives Reprovar; any other text gives Aprovar.
         /// </summary>
         public ResultadoPagamentoPix AvaliarResultadoPix(string statusPix)
         {
@@ -205,6 +205,11 @@ namespace IXTEREN.Consig.BLL
             {
                 _logger.Info("Status da transferência Pix é 'pending', definindo resultado como Pendenciar.");
                 return ResultadoPagamentoPix.Pendenciar;
+            }
+            else if (statusPix.Equals("failed", StringComparison.OrdinalIgnoreCase) || statusPix.Equals("rejected", StringComparison.OrdinalIgnoreCase))
+            {
+                _logger.Warn("Status da transferência Pix é '{StatusPix}', definindo resultado como Reprovar.", statusPix);
+                return ResultadoPagamentoPix.Reprovar;
             }
             else
             {
