@@ -286,6 +286,7 @@ namespace IXTEREN.Consig.BLL
                             };
                         } else
                         {
+                            dadosAdicionais = null;
                             matriculaResultado = new PrivadoMatriculaResultado
                             {
                                 RegistrationNumber = emp.registration_number,
@@ -294,8 +295,8 @@ namespace IXTEREN.Consig.BLL
                                 ValorMargem = 0
                             };
                         }
-                        // In the zero-margin branch no margin query runs. dadosAdicionais still
-                        // holds the previous employment's data, or null if there was none.
+                        // In the zero-margin branch no margin query runs, and dadosAdicionais is
+                        // cleared so no earlier employment's data is carried over.
                         EnriquecerResultadoMargemPrivado(matriculaResultado, dadosAdicionais, emp.registration_number, emp.employer_document_number);
                         lstMatriculas.Add(matriculaResultado);
                     }
