@@ -364,9 +364,9 @@ namespace IXTEREN.Consig.BLL
         /// <param name="pLoginUsuario">Login do usuário</param>
         private void SalvarVinculosPromotora(int pCodPromotora, int pCodPromotoraBase, string pLoginUsuario)
         {
-            // A base code of 0 or less means no copy, and the destination's current links stay as
-            // they are.
-            if (pCodPromotoraBase <= 0) return;
+            // A base code of 0 or less, or a base equal to the destination, means no copy, and the
+            // destination's current links stay as they are.
+            if (pCodPromotoraBase <= 0 || pCodPromotoraBase == pCodPromotora) return;
 
             var boEmpregador = new BLL.BoEmpregador();
             // The destination's employer links are deleted before the copy, so afterwards it holds
