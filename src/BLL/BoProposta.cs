@@ -1024,14 +1024,13 @@ namespace IXTEREN.Consig.BLL
 
         /// <summary>
         /// Looks up the eligibility rules for the approving engine and uses the first rule's
-        /// NumeroCessao. It is null when the rule list or its first entry is null; an empty list
-        /// would throw on the index.
+        /// NumeroCessao. It is null when the rule list is null or empty, or its first entry is null.
         /// </summary>
         public void AtualizarDadosMotorAprovador(Int32 pNumeroProposta, MotorCredito pMotorAprovador, string pIdCCB)
         {
             var boRegra = new BoRegraElegibilidade();
             var regras = boRegra.ConsultarRegrasPorCodMotor((int)pMotorAprovador);
-            string numeroCessao = regras?[0]?.NumeroCessao;
+            string numeroCessao = regras?.FirstOrDefault()?.NumeroCessao;
             new DispatcherProposta().AtualizarDadosMotorAprovador(pNumeroProposta, pMotorAprovador, pIdCCB, numeroCessao);
         }
 

@@ -283,16 +283,17 @@ namespace IXTEREN.Consig.Tests
             // Approving engine: the cession number comes from the engine's first eligibility rule.
             int motor = Codigo();
             Sql("BPOCONSIG", $"INSERT INTO REGRAS_ELEGIBILIDADE (RENOMEELI, RECODMOTOR, RENRCESS) VALUES ('Regra {motor}', {motor}, 'CESS-{motor}'); " +
-                             "INSERT INTO REGRAS_ELEGIBILIDADE_CRITERIO (ECCODELI, ECPRAZO) VALUES (LAST_INSERT_ID(), '12-96')");
+                             "INSERT INTO REGRAS_ELEGIBILIDADE_CRITERIO (ECCODELI, ECCAPSOC, ECPRAZO) VALUES (LAST_INSERT_ID(), '0-0', '12-96')");
             bo.AtualizarDadosMotorAprovador(numero, new MotorCredito { CodMotor = motor }, "CCB-M");
             p = bo.ConsultarProposta(numero);
             Assert.Equal((motor, "CCB-M", "CESS-" + motor), (p.CodigoMotorAprovador, p.IDCCB, p.NumeroCessao));
             bo.AtualizarNumeroCessao(numero, "CESS-X");
             Assert.Equal("CESS-X", bo.ConsultarProposta(numero).NumeroCessao);
-            // An engine without rules is refused before anything is written.
-            Assert.Throws<ArgumentOutOfRangeException>(() => bo.AtualizarDadosMotorAprovador(numero, new MotorCredito { CodMotor = -motor }, "CCB-Z"));
-            Assert.Equal("CCB-M", bo.ConsultarProposta(numero).IDCCB);
-            // Eligibility rules are global: drop this one so the rule tests don't see it.
+            // An engine without rules is written with no cession number.
+            bo.AtualizarDadosMotorAprovador(numero, new MotorCredito { CodMotor = -motor }, "CCB-Z");
+            p = bo.ConsultarProposta(numero);
+            Assert.Equal((-motor, "CCB-Z", ""), (p.CodigoMotorAprovador, p.IDCCB, p.NumeroCessao));
+            // Eligibility rules are global: its capital of 0 keeps the rule tests' filters off it, and it is dropped.
             Sql("BPOCONSIG", $"DELETE c FROM REGRAS_ELEGIBILIDADE_CRITERIO c JOIN REGRAS_ELEGIBILIDADE r ON r.RECODELI = c.ECCODELI WHERE r.RECODMOTOR = {motor}; " +
                              $"DELETE FROM REGRAS_ELEGIBILIDADE WHERE RECODMOTOR = {motor}");
 
