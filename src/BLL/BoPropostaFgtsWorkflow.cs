@@ -211,9 +211,9 @@ namespace IXTEREN.Consig.BLL
             }
 
             Proposta p = resultado.Proposta;
-            // The situation may be null when the proposal has no situations recorded, and it is
-            // used below without a check.
-            PropostaSituacao s = resultado.SituacaoAtual;
+            // The situation may be null when the proposal has no situations recorded, and an
+            // empty situation is used in that case.
+            PropostaSituacao s = resultado.SituacaoAtual ?? new PropostaSituacao();
 
             return new ConsultaPropostaFgtsDetalheResultado
             {
@@ -482,15 +482,16 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
                             {
                                 produto = new BoProduto().ConsultarProduto(result.CodigoProduto);
                             }
-                            // The parameter is overwritten here, so after the first table the
-                            // employer taken from that table is reused for every later table.
-                            if (codigoEmpregador == 0)
+                            // When no employer was given, each table is simulated with the
+                            // employer taken from that table.
+                            int codigoEmpregadorTabela = codigoEmpregador;
+                            if (codigoEmpregadorTabela == 0)
                             {
-                                codigoEmpregador = result.CodigoEmpregador;
+                                codigoEmpregadorTabela = result.CodigoEmpregador;
                             }
 
                             SimularPrivado(tabFin, saldoFgts, quantidadeParcelas, valorFinanciado, cpf, dataNascimento, codigoPromotora,
-                                codigoEmpregador, codigoOrgao, codigoLoja, produto, tipoProposta, validacao, ref result);
+                                codigoEmpregadorTabela, codigoOrgao, codigoLoja, produto, tipoProposta, validacao, ref result);
 
                             result.Sucesso = true;
                             result.MensagemErro = String.Empty;
