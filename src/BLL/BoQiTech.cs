@@ -66,7 +66,7 @@ namespace IXTEREN.Consig.BLL
 
         public void AtualizarConsultaMargemProposta(int pIDConsulta, int pNrProp)
         {
-            new DispatcherQiTech().AtualizarConsultaMargemProposta(pIDConsulta, pNrProp);
+            new DispatcherQiTech(nomeAmbiente).AtualizarConsultaMargemProposta(pIDConsulta, pNrProp);
         }
 
         public QiTechConsultaMargem QiTechConsultarMargem(string pBalanceKey)
@@ -372,7 +372,7 @@ namespace IXTEREN.Consig.BLL
 
             if (pModel.DataMovimentacao == null)
             {
-                pModel.DataValidadeConsulta = new DateTime(2079, 02, 02);
+                pModel.DataMovimentacao = new DateTime(2079, 02, 02);
             }
 
             DispatcherQiTech dispatcherQiTech = new DispatcherQiTech(nomeAmbiente);

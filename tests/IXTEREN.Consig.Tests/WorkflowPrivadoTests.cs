@@ -321,12 +321,13 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(DateTime.Today, lista[1].DataValidadeConsulta.Value);
             Assert.Null(bo.ConsultarAnaliseDeCredito(cpf, DateTime.Today.AddDays(2)));
 
-            // A company's analysis counts for 30 days; one without a movement date gets the far-off validity.
+            // A company's analysis counts for 30 days; one without a movement date gets the far-off movement date.
             string cnpj = "11222333000181" + Aleatorio.Next(100, 999);
             bo.IncluirAnaliseDeCredito(new AnaliseDeCreditoQiTech { TipoPessoa = TipoPessoa.Juridica, CpfCnpj = cnpj, DataConsulta = agora, IdConsulta = "J1", Decisao = "approved", DataMovimentacao = DateTime.Today });
             Assert.Equal(DateTime.Today.AddDays(30), bo.ConsultarAnaliseDeCredito(cnpj, agora).DataValidadeConsulta.Value);
             bo.IncluirAnaliseDeCredito(new AnaliseDeCreditoQiTech { TipoPessoa = TipoPessoa.Juridica, CpfCnpj = cnpj, DataConsulta = agora, IdConsulta = "J2", Decisao = "approved" });
-            Assert.Equal(new DateTime(2079, 2, 2), bo.ConsultarAnaliseDeCredito(cnpj, agora).DataValidadeConsulta.Value);
+            Assert.Equal((DateTime.Today.AddDays(30), new DateTime(2079, 2, 2)),
+                (bo.ConsultarAnaliseDeCredito(cnpj, agora).DataValidadeConsulta.Value, bo.ConsultarAnaliseDeCredito(cnpj, agora).DataMovimentacao.Value));
 
             Assert.Null(bo.ConsultarAnaliseDeCredito(Comum.NovoCpf(), agora));
             Assert.Null(bo.ConsultarAnaliseDeCreditoLista(Comum.NovoCpf(), agora));
