@@ -338,9 +338,9 @@ namespace IXTEREN.Consig.BLL
             
             SimulacaoFGTS.ValorBruto = somaValorLiberado;
             SimulacaoFGTS.ValorPrincipal = somaValorPrincipal;
-            // contador ends one past the last instalment. With 3 instalments, Prazo is set to 4,
-            // while QuantidadeParcelas holds 3.
-            SimulacaoFGTS.Prazo = (int)contador;
+            // contador ends one past the last instalment, so one is taken off and Prazo matches
+            // QuantidadeParcelas.
+            SimulacaoFGTS.Prazo = (int)contador - 1;
 
             return SimulacaoFGTS;
         }
@@ -393,7 +393,7 @@ namespace IXTEREN.Consig.BLL
             SimulacaoFGTS.ValorBruto = somaValorLiberado;
             SimulacaoFGTS.ValorPrincipal = somaValorPrincipal;
             // As in the J17 case, contador ends one past the number of instalments.
-            SimulacaoFGTS.Prazo = (int)contador;
+            SimulacaoFGTS.Prazo = (int)contador - 1;
 
             return SimulacaoFGTS;
         }

@@ -357,7 +357,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(new[] { (25.0, TipoCalculoDespesa.TCP), (10.0, TipoCalculoDespesa.None) }, simulacao.Despesas.Select(d => (d.Valor, d.TipoCalculo)));
             Assert.Equal(new[] { (1, new DateTime(2031, 4, 1), 1700.11, 99.89, 1800.0), (2, new DateTime(2032, 4, 1), 765.5, 434.5, 1200.0) },
                 simulacao.Parcelas.Select(p => (p.Numero, p.DataVencimento, p.PrincipalParcela, p.JurosParcela, p.ValorParcela)));
-            Assert.Equal((1800.0, 3000.0, 2465.611, 2, 3), (simulacao.ValorParcela, simulacao.ValorBruto, Math.Round(simulacao.ValorPrincipal, 3), simulacao.QuantidadeParcelas, simulacao.Prazo));
+            Assert.Equal((1800.0, 3000.0, 2465.611, 2, 2), (simulacao.ValorParcela, simulacao.ValorBruto, Math.Round(simulacao.ValorPrincipal, 3), simulacao.QuantidadeParcelas, simulacao.Prazo));
 
             Assert.Throws<ArgumentNullException>(() => bo.ToSimulacaoIXTEREN((J17ResponseSimulationFgts)null));
             Assert.Contains("req-2", Assert.Throws<ArgumentNullException>(() => bo.ToSimulacaoIXTEREN(new J17ResponseSimulationFgts { requestId = "req-2" })).Message);
@@ -377,7 +377,7 @@ namespace IXTEREN.Consig.Tests
             });
             Assert.Equal((new DateTime(2031, 1, 3), 1500.0, 1500.0, 22.2), (peak.DataBase, peak.ValorFinanciado, peak.ValorLiquido, peak.ValorIOC));
             Assert.Equal(new[] { 1000.0, 800.0 }, peak.Parcelas.Select(p => p.ValorParcela));
-            Assert.Equal((1000.0, 1500.0, 1522.2, 2, 3), (peak.ValorParcela, peak.ValorBruto, peak.ValorPrincipal, peak.QuantidadeParcelas, peak.Prazo));
+            Assert.Equal((1000.0, 1500.0, 1522.2, 2, 2), (peak.ValorParcela, peak.ValorBruto, peak.ValorPrincipal, peak.QuantidadeParcelas, peak.Prazo));
             Assert.Empty(peak.Despesas);
             Assert.Throws<ArgumentNullException>(() => bo.ToSimulacaoIXTEREN(new PeakResponseConsultarFgts { data_criacao = "2031-01-03" }));
         }
