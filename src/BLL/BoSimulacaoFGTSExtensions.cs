@@ -24,7 +24,7 @@ namespace IXTEREN.Consig.BLL
 				//Data entrada
 				oSimulacao.DataBase = aDisbursementOptions.Min(a => Convert.ToDateTime(a.disbursement_date));
 				//Prazo
-				oSimulacao.Prazo = pResponseSimulacao.data.disbursement_options[0].installments.Sum(a => a.calendar_days);
+				oSimulacao.Prazo = aDisbursementOptions[0].installments.Sum(a => a.calendar_days);
 
 				//Dados da aprovação - O primeiro
 				QiTechResponseSimulacaoDataDisbursementOptions oFinancialSummary = aDisbursementOptions[0];
