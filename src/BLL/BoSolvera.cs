@@ -166,6 +166,8 @@ namespace IXTEREN.Consig.BLL
             // concurrent calls for the same client can both reach the engine, and the last one to
             // finish overwrites the cache.
             var response = Task.Run(() => client.ExecutarMotorCreditoCltSolveraAsync(pProposta, pConsultaQiTech)).GetAwaiter().GetResult();
+            if (response == null)
+                return null;
 
             var uniqueLock = EntrarRegiaoCritica(cpf, matricula);
             try
@@ -393,7 +395,15 @@ namespace IXTEREN.Consig.BLL
                     // still holds a reader lock, so the writer lock is granted only once they have
                     // all left. The map therefore cannot be cleared while a per-client object from
                     // it is locked.
-                    var lockCookie = _rwl.UpgradeToWriterLock(tempoEsperaTravaEscrita);
+                    LockCookie lockCookie;
+                    try
+                    {
+                        lockCookie = _rwl.UpgradeToWriterLock(tempoEsperaTravaEscrita);
+                    }
+                    catch (ApplicationException)
+                    {
+                        lockCookie = default;
+                    }
 
                     // If the writer lock was not obtained, this thread gives up and leaves the
                     // cleanup to whichever thread holds it. The outer finally still releases the
@@ -619,7 +629,7 @@ namespace IXTEREN.Consig.BLL
             var agioPorPrazo = resultadoSolvera.Data.AgioPorPrazo;
             double agio = 0;
             // The key is the term as a decimal string, for example "36" for a 36-month term.
-            if (agioPorPrazo.TryGetValue(pPrazo.ToString(), out agio))
+            if (agioPorPrazo != null && agioPorPrazo.TryGetValue(pPrazo.ToString(), out agio))
             {
                 // The fraction is returned as a percentage, matching the scale used in
                 // AgioOfertadoDentroDoMinimo: 0.02 returns 2.
