@@ -106,7 +106,7 @@ namespace IXTEREN.Consig.DAL
                                         pClubeBeneficios.CodigoHistoricoFinanceiro,
                                         pClubeBeneficios.CodigoTabelaFinanciamento,
                                         pClubeBeneficios.Apolice,
-                                        pClubeBeneficios.TipoClubeBeneficios,
+                                        pClubeBeneficios.TipoClubeBeneficios.ToDefaultValue(),
                                         pClubeBeneficios.TipoCalculo,
                                         pClubeBeneficios.Ativo,
                                         pClubeBeneficios.TipoBaseCalculo,
@@ -135,7 +135,7 @@ namespace IXTEREN.Consig.DAL
                                         pClubeBeneficios.CodigoHistoricoFinanceiro,
                                         pClubeBeneficios.CodigoTabelaFinanciamento,
                                         pClubeBeneficios.Apolice,
-                                        pClubeBeneficios.TipoClubeBeneficios,
+                                        pClubeBeneficios.TipoClubeBeneficios.ToDefaultValue(),
                                         pClubeBeneficios.TipoCalculo,
                                         pClubeBeneficios.TipoBaseCalculo,
                                         pClubeBeneficios.ExibirParaUsuarioExterno
