@@ -81,9 +81,10 @@ namespace IXTEREN.Consig.DAL
                      (byte)pEmpr.TipoConsignataria,
                      0  };
 
-            // The value returned here is passed on as the new employer code; the method's own
-            // result comes from the output slot instead.
-            var vCodEmpregador = AcessoTabelasJD.ExecutarRequisicao(PROC_EMPREGADOR_INCLUIR, ref vParms);
+            // The new employer code is read from the output slot and passed on; the method's own
+            // result comes from the same slot.
+            AcessoTabelasJD.ExecutarRequisicao(PROC_EMPREGADOR_INCLUIR, ref vParms);
+            var vCodEmpregador = Convert.ToInt32(vParms[vParms.Length - 1]);
 
             // Existing deduction settings are cleared before the new ones are written, so the
             // stored set always equals DadosConsignacao rather than accumulating duplicates.
