@@ -176,7 +176,7 @@ namespace IXTEREN.Consig.DAL
                 // separate, so a failure midway can leave a group partly written.
                 AcessoTabelasJD.ExecutarRequisicao(PROC_PARAMETROS_LOG_EXCLUIR, ref lParmsDel);
 
-                foreach (var lRegra in pRegrasLogApi.Where(r => r.Endpoint.StartsWith(APIClass + ".")))
+                foreach (var lRegra in pRegrasLogApi.Where(r => r.Endpoint.Split('.')[0] == APIClass))
                 {
                     //INSERE O  NOVO REGISTRO.
                     object[] lParmsAdd = new object[] { lRegra.Nivel, lRegra.Endpoint };
