@@ -181,8 +181,16 @@ namespace IXTEREN.Consig.DAL
                 }
             }
 
-            // CPF is not part of this array, so an update never changes it, and "S" is always sent
-            // in slot 18, which marks the operator active again on every update.
+            object[] lDadosStatus = new object[1] { Convert.ToInt32(pOpe.Codigo) };
+            DataSet lDataSetStatus = AcessoTabelasJD.ObterRegistros(PROC_OPERADOR_CONSULTA_CODIGO, ref lDadosStatus);
+            String lAtivo = "S";
+            if (lDataSetStatus.Tables.Count > 0 && lDataSetStatus.Tables[0].Rows.Count > 0)
+            {
+                lAtivo = Convert.ToString(lDataSetStatus.Tables[0].Rows[0]["OPATIVO"]);
+            }
+
+            // CPF is not part of this array, so an update never changes it, and slot 18 carries
+            // the operator's currently stored status, so an update keeps it.
             var lObjetoDados = new object[20] { pOpe.Codigo,                            //1
                                                 pOpe.GerenteOperador.Codigo,            //2
                                                 pOpe.NomeOperador,                      //3
@@ -200,7 +208,7 @@ namespace IXTEREN.Consig.DAL
                                                 pOpe.TelefoneCelular.DDD,               //15
                                                 pOpe.TelefoneCelular.NumeroTelefone,    //16
                                                 lEmail,                                 //17
-                                                "S",                                    //18
+                                                lAtivo,                                 //18
                                                 pOpe.CodigoBanco,
                                                 pOpe.DadosCadastro.UsuarioAlteracao
             };
