@@ -1670,6 +1670,7 @@ namespace IXTEREN.Consig.DAL
                         pProposta.TipoProposta == IXTEREN.Consig.DML.TiposConsig.TipoProposta.RefinTransfer ||
                         pProposta.TipoProposta == IXTEREN.Consig.DML.TiposConsig.TipoProposta.RefinTransferPos ||
                         pProposta.TipoProposta == IXTEREN.Consig.DML.TiposConsig.TipoProposta.Retencao ||
+                        pProposta.TipoProposta == IXTEREN.Consig.DML.TiposConsig.TipoProposta.RefinPortabilidade ||
                         pProposta.TipoProposta == IXTEREN.Consig.DML.TiposConsig.TipoProposta.RefinPortabilidadePos ||
                         pProposta.TipoProposta == IXTEREN.Consig.DML.TiposConsig.TipoProposta.TransferEspecialPos)
                     {
