@@ -66,10 +66,10 @@ namespace IXTEREN.Consig.DML
             }
             else
             {
-                // The copy shares the criterion instances, and AddCriterio repoints their back
-                // reference to the copy. The original rule's criteria then point to the copy.
+                // The copy shares the criterion instances, which keep their back reference to
+                // the original rule.
                 RegraElegibilidade r = new RegraElegibilidade() { CodRegraElegibilidade=CodRegraElegibilidade, Nome=Nome, CodMotorCredito=CodMotorCredito, NumeroCessao=NumeroCessao };
-                r.AddCriterios(critqueatendem);
+                r._criterios.AddRange(critqueatendem);
                 return r;
             }
         }
