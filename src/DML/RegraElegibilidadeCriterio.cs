@@ -429,10 +429,10 @@ namespace IXTEREN.Consig.DML
             {
                 return false;
             }
-            return IntervaloCapitalSocial.Equals(outro.IntervaloCapitalSocial, StringComparison.OrdinalIgnoreCase) &&
-                    IntervaloMargem.Equals(outro.IntervaloMargem, StringComparison.OrdinalIgnoreCase) &&
-                    IntervaloVinculoMeses.Equals(outro.IntervaloVinculoMeses, StringComparison.OrdinalIgnoreCase) &&
-                    IntervalosPrazos.Equals(outro.IntervalosPrazos, StringComparison.OrdinalIgnoreCase);
+            return string.Equals(IntervaloCapitalSocial, outro.IntervaloCapitalSocial, StringComparison.OrdinalIgnoreCase) &&
+                    string.Equals(IntervaloMargem, outro.IntervaloMargem, StringComparison.OrdinalIgnoreCase) &&
+                    string.Equals(IntervaloVinculoMeses, outro.IntervaloVinculoMeses, StringComparison.OrdinalIgnoreCase) &&
+                    string.Equals(IntervalosPrazos, outro.IntervalosPrazos, StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>
@@ -568,12 +568,11 @@ namespace IXTEREN.Consig.DML
             int vinculo_minValue = 0;
             int vinculo_maxValue = 0;
 
-            // These type checks parse with the current culture. The min/max comparisons below
-            // parse with the invariant culture, so the same text can pass one check and be skipped
-            // by the other.
+            // These type checks parse with the invariant culture, the same format used by the
+            // min/max comparisons below.
             if ( !string.IsNullOrWhiteSpace(minCapitalSocial))
             {
-                if (!decimal.TryParse(minCapitalSocial, out numDecimal))
+                if (!decimal.TryParse(minCapitalSocial, NumberStyles.Number, CultureInfo.InvariantCulture, out numDecimal))
                 {
                     retorno.Add("Tipo de dados incorreto no Valor Mínimo de Capital Social");
                 }
@@ -581,7 +580,7 @@ namespace IXTEREN.Consig.DML
 
             if (!string.IsNullOrWhiteSpace(maxCapitalSocial))
             {
-                if (!decimal.TryParse(maxCapitalSocial, out numDecimal))
+                if (!decimal.TryParse(maxCapitalSocial, NumberStyles.Number, CultureInfo.InvariantCulture, out numDecimal))
                 {
                     retorno.Add("Tipo de dados incorreto no Valor Máximo de Capital Social");
                 }
@@ -589,7 +588,7 @@ namespace IXTEREN.Consig.DML
 
             if (!string.IsNullOrWhiteSpace(minMargem))
             {
-                if (!decimal.TryParse(minMargem, out numDecimal))
+                if (!decimal.TryParse(minMargem, NumberStyles.Number, CultureInfo.InvariantCulture, out numDecimal))
                 {
                     retorno.Add("Tipo de dados incorreto no Valor Mínimo de Margem");
                 }
@@ -597,7 +596,7 @@ namespace IXTEREN.Consig.DML
 
             if (!string.IsNullOrWhiteSpace(maxMargem))
             {
-                if (!decimal.TryParse(maxMargem, out numDecimal))
+                if (!decimal.TryParse(maxMargem, NumberStyles.Number, CultureInfo.InvariantCulture, out numDecimal))
                 {
                     retorno.Add("Tipo de dados incorreto no Valor Máximo de Margem");
                 }
