@@ -1110,6 +1110,10 @@ namespace IXTEREN.Consig.DML
             {
                 aRetorno = "Cadastradas";
             }
+            else if (pTipoSituacaoProposta == TiposConsig.TipoSituacaoProposta.Andamento)
+            {
+                aRetorno = "Em Andamento";
+            }
             else if (pTipoSituacaoProposta == TiposConsig.TipoSituacaoProposta.Aprovado)
             {
                 aRetorno = "Aprovadas";
@@ -1121,6 +1125,10 @@ namespace IXTEREN.Consig.DML
             else if (pTipoSituacaoProposta == TiposConsig.TipoSituacaoProposta.Reprovado)
             {
                 aRetorno = "Reprovadas";
+            }
+            else if (pTipoSituacaoProposta == TiposConsig.TipoSituacaoProposta.Cancelado)
+            {
+                aRetorno = "Canceladas";
             }
             else if (pTipoSituacaoProposta == TiposConsig.TipoSituacaoProposta.Pendente)
             {
