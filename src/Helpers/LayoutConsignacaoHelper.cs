@@ -131,9 +131,11 @@ namespace IXTEREN.Consig.Helpers
             else
             if (Funcionalidades.PossuiConsignadoINSSQiTech())
             {
-                // With the QiTech integration on, this layout was already added above, so the list
-                // can hold it twice.
-                listaLayout.Add(LayoutConsignacao.QiTechConsigINSS);
+                // With the QiTech integration on, this layout may already have been added above.
+                if (!listaLayout.Contains(LayoutConsignacao.QiTechConsigINSS))
+                {
+                    listaLayout.Add(LayoutConsignacao.QiTechConsigINSS);
+                }
             }
             else
             if (Sigla.Cliente == Sigla.Clientes.LANRIRIX)
