@@ -1520,7 +1520,7 @@ namespace IXTEREN.Consig.Integrations
                 document_number = Caracter.OnlyNr(autorizacao.CPF ?? string.Empty),
                 authorization_term = new QiTechPrivadoAuthorizationTermData
                 {
-                    legal_representative_document_number = Caracter.OnlyNr(autorizacao.CPF ?? string.Empty),
+                    legal_representative_document_number = Caracter.OnlyNr(legalRepDocument ?? string.Empty),
                     signature = new QiTechPrivadoAuthorizationTermDataSignature
                     {
                         signer = new QiTechPrivadoAuthorizationTermDataSignatureSigner
