@@ -349,6 +349,17 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(new[] { pendente }, boTabFin.ConsultarTabelaFinanciamentoPromotoras("P", copia).Select(t => t.IDTabela));
             Assert.Equal(basePromotora, new BoPromotora().ConsultarPromotora_Codigo(copia).CodigoPromotoraBaseVinculos.Value);
 
+            // Updating the copy with itself as the base keeps its links.
+            ComCliente(Sigla.Clientes.Default, () =>
+            {
+                new BoPromotora().AlterarPromotora(copia.ToString(), "0", "copia", "01001000", "Rua A", "10", "", "Centro", "Sao Paulo", "SP", "11", "33334444",
+                    "11", "999998888", new List<string>(), 0, Unico("EXT"), Unico("RET"), true, 0, false, "341", "1234", "56789", "0", "alteracao", "Gerente G",
+                    "", "", "", "", copia.ToString());
+                return 0;
+            });
+            Assert.Single(boEmpregador.ConsultarPromotoraEmpregador(0, copia));
+            Assert.Equal(new[] { pendente }, boTabFin.ConsultarTabelaFinanciamentoPromotoras("P", copia).Select(t => t.IDTabela));
+
             // MiteTia has no copy: nothing is linked and no base is recorded.
             int semCopia = ComCliente(Sigla.Clientes.MiteTia, () => NovaPromotora(copiaVinculos: basePromotora.ToString()));
             Assert.Null(boEmpregador.ConsultarPromotoraEmpregador(0, semCopia));

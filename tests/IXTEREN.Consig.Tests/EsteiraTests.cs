@@ -376,6 +376,9 @@ namespace IXTEREN.Consig.Tests
             Assert.Contains("Finalizada", Assert.Throws<MsgWarningException>(() => bo.CriticarAcionamentoProposta(numero, TipoAcaoEsteira.Pendenciar, outro)).Message);
             Assert.Contains("não permite", Assert.Throws<MsgErroException>(() => bo.CriticarAcionamentoProposta(numero, TipoAcaoEsteira.Aprovar, outro)).Message);
             Assert.Contains("Horário", Assert.Throws<MsgErroException>(() => bo.CriticarAcionamentoProposta(numero, TipoAcaoEsteira.Reprovar, outro)).Message);
+            // A step with no approval hour configured has no time limit.
+            c.TrocarAtividades(Atividades(horaMaxima: ""));
+            Assert.Equal(1, bo.CriticarAcionamentoProposta(numero, TipoAcaoEsteira.Reprovar, outro).NumeroAtividade);
         }
 
         // EW1
