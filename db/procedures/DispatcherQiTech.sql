@@ -67,7 +67,7 @@ END //
 
 DELIMITER ;
 
--- Appended for J36-J39 (margin-query store, error map, rebates, credit analyses); tables QI_CONSULTA_MARGEM,
+-- The margin-query store, error map, rebates and credit analyses; tables QI_CONSULTA_MARGEM,
 -- QI_MAPA_ERROS, QI_REBATES, QI_REBATES_DETALHES, ANALISE_CREDITO_QITECH in db/schema.sql.
 DELIMITER //
 

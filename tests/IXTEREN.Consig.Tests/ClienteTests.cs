@@ -81,7 +81,6 @@ namespace IXTEREN.Consig.Tests
             Sql("INSERT INTO BENEFICIARIOS_CLUBE (BCCODCLUBEBENEFICIOS, BCNRPROP, BCCODCLI, BCNOME, BCCPF, BCDTNASC, BCUSUCAD, BCDTCAD, BCDDD, BCFONE) " +
                 $"VALUES ({clube}, {proposta}, 0, '{nome}', '{cpf}', '1990-01-01', 1, '{cadastro:yyyy-MM-dd HH:mm:ss}', '11', '999990000')");
 
-        // C1
         [Fact]
         public void C1_ConsultaClientePorCpfBeneficioLoginEProposta_EContaPropostasAbertasDoCelular()
         {
@@ -111,7 +110,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Throws<Exception>(() => bo.PermiteAlterarCliente(Comum.NovoCpf(), "11", celular, "outro@x.com"));
         }
 
-        // C2
         [Fact]
         public void C2_IncluiAlteraCopiaEGuardaHistoricoDoCliente()
         {
@@ -167,7 +165,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(1, Sql($"SELECT COUNT(*) AS N FROM CLIENTE_VALIDACAO WHERE CVCODCLI = {codigo} AND CVNRPROP = 4242 AND CVUSUVAL = 7").Rows[0].Field<long>("N"));
         }
 
-        // C2/C3: the name rule
+        // The name rule
         [Fact]
         public void NomeProprio_ExigeDuasPalavrasValidas_ENadaGravaQuandoRecusa()
         {
@@ -185,7 +183,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal("MARIA DA SILVA", bo.ConsultarCliente_Codigo(codigo).DadosCliente.NomeCliente);
         }
 
-        // C3
         [Fact]
         public void C3_AtualizaCamposAvulsosDoCliente()
         {
@@ -231,7 +228,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal("", enderecos[1].Latitude);
         }
 
-        // C4
         [Fact]
         public void C4_AtualizaCelularEEmailPelaProposta_SoNaAtividadeQuePermiteEParaQuemAVe()
         {
@@ -274,7 +270,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal("depois@x.com", bo.ConsultarCliente_Codigo(codigo).DadosCliente.Email);
         }
 
-        // A1
         [Fact]
         public void A1_GuardaAutorizacaoComRespostaELePorCpfLayoutEToken()
         {
@@ -294,7 +289,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Null(bo.ConsultarAutorizacao(Unico("SEM-TOKEN-")));
         }
 
-        // R1 (and C2's CopiarCadastroClienteRetencao, which copies a retention customer)
+        // With CopiarCadastroClienteRetencao, which copies a retention customer.
         [Fact]
         public void R1_GuardaClientesDeRetencaoPorSequencial_ECopiaParaCadastro()
         {
@@ -329,7 +324,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(0, boCliente.CopiarCadastroClienteRetencao(-1, "", "", "", "", "", "copiador"));
         }
 
-        // J16
         [Fact]
         public void J16_IncluiProponenteComTelefones_ELePeloCodigo()
         {
@@ -346,7 +340,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Null(bo.ConsultarProponente_Codigo(-1));
         }
 
-        // CR1
         [Fact]
         public void CR1_GuardaConsultasCredilink_EServeAMaisRecenteDoCpf()
         {
@@ -364,7 +357,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Null(bo.ConsultaCPF(Comum.NovoCpf()));
         }
 
-        // CB1
         [Fact]
         public void CB1_IncluiAlteraEInativaClube_EFiltraALista()
         {
@@ -392,7 +384,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Null(bo.ConsultarClubeBeneficios(-1));
         }
 
-        // CB2
         [Fact]
         public void CB2_AdesaoRespeitaAsCarenciasDaUltimaOperacao_EAValorPercentualComTeto()
         {
@@ -430,7 +421,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(2000, BoClubeBeneficios.CalculaValorClubePercentual(2, 100000));
         }
 
-        // CB3
         [Fact]
         public void CB3_IntegraOsBeneficiariosDaPropostaNoBackOfficeUmaVez()
         {

@@ -62,7 +62,6 @@ namespace IXTEREN.Consig.Tests
             finally { Sigla.Cliente = anterior; }
         }
 
-        // E1
         [Fact]
         public void Empregador_IncluiConsultaAlteraEInativa()
         {
@@ -138,7 +137,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(0, bo.GetDataSetToCSV(Unico("ninguem")).Tables[0].Rows.Count);
         }
 
-        // E2
         [Fact]
         public void EmpregadorPromotora_VinculaConsultaEExclui()
         {
@@ -202,7 +200,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(new[] { p3 }, bo.ConsultarPromotoraEmpregador(e, 0).Select(l => l.CodigoPromotora));
         }
 
-        // E3
         [Fact]
         public void LimiteDesembolso_DataDeCorteSoNosClientesDaFuncionalidade()
         {
@@ -227,7 +224,6 @@ namespace IXTEREN.Consig.Tests
             });
         }
 
-        // OR1
         [Fact]
         public void Orgao_IncluiConsultaAlteraEInativa()
         {
@@ -258,7 +254,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Null(bo.ConsultarOrgao(int.MaxValue));
         }
 
-        // J14
         [Fact]
         public void Promotora_ConsultasPorCodigoCnpjUsuarioEListas()
         {
@@ -305,7 +300,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Null(bo.ConsultarPromotora_CNPJ(Digitos(14)));
         }
 
-        // J15
         [Fact]
         public void Promotora_AlteraEInativa()
         {
@@ -367,7 +361,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(0, new BoPromotora().ConsultarPromotora_Codigo(semCopia).CodigoPromotoraBaseVinculos.Value);
         }
 
-        // EF1
         [Fact]
         public void Funcionarios_CarregaArquivoComplementaSubstituiEConsulta()
         {
@@ -397,7 +390,6 @@ namespace IXTEREN.Consig.Tests
             Assert.NotNull(bo.ConsultarFuncionario(empregador, 3, f2.CPF, "M2"));
         }
 
-        // EP1
         [Fact]
         public void ElegibilidadePrivado_PrazosELimitesPorTempoDeCasa()
         {
@@ -428,7 +420,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(-5, bo.CalcularValorMargemDisponivel(-5, 30));
         }
 
-        // EP2
         [Fact]
         public void ElegibilidadePrivado_CriticaRetornoDataprev()
         {

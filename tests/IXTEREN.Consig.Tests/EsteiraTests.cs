@@ -116,7 +116,6 @@ namespace IXTEREN.Consig.Tests
 
         private static int AtividadeAtual(int numeroProposta) => new BoEsteira().ConsultarAtividadeEsteiraProposta(numeroProposta).NumeroAtividade;
 
-        // ES1
         [Fact]
         public void Esteira_IncluiAtividadesAlteraEConsulta()
         {
@@ -181,7 +180,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Null(bo.ConsultarEsteira(-1));
         }
 
-        // ES2 (with EsteiraArquivoConversor, J55, and RegistroAuditoriaImportacao, J58)
+        // With EsteiraArquivoConversor and RegistroAuditoriaImportacao.
         [Fact]
         public void Esteira_ExportaEImportaComoNovaESobrescrevendo()
         {
@@ -248,7 +247,6 @@ namespace IXTEREN.Consig.Tests
             Assert.False(bo.NomeEsteiraEmUso(nome));
         }
 
-        // FO1
         [Fact]
         public void Formalizacao_IncluiAlteraETrocaAsTags()
         {
@@ -277,7 +275,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Null(bo.ConsultarFormalizacao(-1));
         }
 
-        // J47
         [Fact]
         public void SAA_RegistraEConsultaHistorico()
         {
@@ -303,7 +300,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Empty(bo.ConsultarHistoricoPropostaSAA(-numeroProposta));
         }
 
-        // J2
         [Fact]
         public void Parametros_GravaTIELimitesDeRisco()
         {
@@ -336,7 +332,6 @@ namespace IXTEREN.Consig.Tests
             }
         }
 
-        // ES3
         [Fact]
         public void Esteira_AtividadeDaPropostaEAcionamentoPermitido()
         {
@@ -381,7 +376,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(1, bo.CriticarAcionamentoProposta(numero, TipoAcaoEsteira.Reprovar, outro).NumeroAtividade);
         }
 
-        // EW1
         [Fact]
         public void Workflow_AprovaPendenciaEReprovaAProposta()
         {
@@ -434,7 +428,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(2, AtividadeAtual(numero));
         }
 
-        // EW2
         [Fact]
         public void Workflow_AcionaPeloCodigoDoEmprestimoBpoESaa()
         {
@@ -477,7 +470,6 @@ namespace IXTEREN.Consig.Tests
             }
         };
 
-        // FW2
         [Fact]
         public void Formalizacao_IniciaFormalizacaoDigitalDaProposta()
         {
@@ -498,7 +490,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Null(new BoProposta().ConsultarPropostaIDFormalizacao((idFormalizacao + 1).ToString()));
         }
 
-        // FW1
         [Fact]
         public void Formalizacao_AnexaDocumentosEAprovaAProposta()
         {
@@ -581,7 +572,6 @@ namespace IXTEREN.Consig.Tests
             }
         }
 
-        // J3
         [Fact]
         public void ParametrosEsteira_RegraDePropostasParadas()
         {

@@ -28,9 +28,9 @@ using TipoProposta = IXTEREN.Consig.DML.TiposConsig.TipoProposta;
 namespace IXTEREN.Consig.Tests
 {
     /// <summary>
-    /// FGTS anniversary-withdrawal advance: the local calculation from withdrawal periods (J49), the J17 / Peak / QiTech
-    /// payloads and replies (J50, J51), the bridge's FGTS paths and the gateways forwarding to them (J67), and
-    /// BoPropostaFgtsWorkflow (J23-J26) against the running stubs/PartnerApis.
+    /// FGTS anniversary-withdrawal advance: the local calculation from withdrawal periods, the J17 / Peak / QiTech
+    /// payloads and replies, the bridge's FGTS paths and the gateways forwarding to them, and
+    /// BoPropostaFgtsWorkflow against the running stubs/PartnerApis.
     /// </summary>
     public class FgtsTests : IClassFixture<StubFixture>
     {
@@ -166,7 +166,6 @@ namespace IXTEREN.Consig.Tests
                 Assert.InRange(lista[i], esperados[i] - 0.011, esperados[i] + 0.011);
         }
 
-        // J49
         [Fact]
         public void SimulacaoFGTS_ParcelasDosSaquesEAntecipacaoLocal()
         {
@@ -207,7 +206,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(2500 - 30, simulacao.ValorFinanciado, 1);
         }
 
-        // J49: the employer limits, the requested amount, the customers' first-withdrawal minimum.
+        // The employer limits, the requested amount, the customers' first-withdrawal minimum.
         [Fact]
         public void SimulacaoFGTS_RecusasDasParcelas()
         {
@@ -246,7 +245,7 @@ namespace IXTEREN.Consig.Tests
             }
         }
 
-        // J49: the TC and minimum operation value of the table against the product's; the product's IOF.
+        // The TC and minimum operation value of the table against the product's; the product's IOF.
         [Fact]
         public void SimulacaoFGTS_TCDaTabelaOuDoProdutoEIOF()
         {
@@ -286,7 +285,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(simulacao.ValorFinanciado, simulacao.ValorLiquido, 2);
         }
 
-        // J50
         [Fact]
         public void SimulacaoFGTS_PedidoJ17RebateTCEPeak()
         {
@@ -323,7 +321,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(("52601815906", 5, 2500, 1.79), (peak.cpf, peak.periodQuantity, peak.tac, peak.taxa));
         }
 
-        // J50: the J17 and Peak replies as the library's Simulacao.
+        // The J17 and Peak replies as the library's Simulacao.
         [Fact]
         public void SimulacaoFGTS_RetornosJ17EPeakComoSimulacao()
         {
@@ -382,7 +380,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Throws<ArgumentNullException>(() => bo.ToSimulacaoIXTEREN(new PeakResponseConsultarFgts { data_criacao = "2031-01-03" }));
         }
 
-        // J51
         [Fact]
         public void SimulacaoQiTech_RetornoComoSimulacao()
         {
@@ -438,7 +435,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal((0.0, 0, (string)null), (vazia.ValorFinanciado, vazia.QuantidadeParcelas, vazia.CodigoAutorizacao));
         }
 
-        // J67: the bridge's FGTS paths, reached through the gateways the workflow is built with.
+        // The bridge's FGTS paths, reached through the gateways the workflow is built with.
         [Fact]
         public void Bridge_FgtsPelosGateways()
         {
@@ -521,7 +518,7 @@ namespace IXTEREN.Consig.Tests
             });
         }
 
-        // J67: what the bridge itself refuses or answers without a partner.
+        // What the bridge itself refuses or answers without a partner.
         [Fact]
         public void Bridge_FgtsSemParceiroESemConfiguracao()
         {
@@ -560,7 +557,6 @@ namespace IXTEREN.Consig.Tests
             Workflow().SimularPropostaFgts(Validacao(c), c.Produto, cpf, nascimento, TipoProposta.Nova, c.Empregador, 0, c.Promotora, 10,
                 codigoTabela ?? c.Tabela.CodigoTabela, codigoProduto, valor, prazo, lote, sistemaSaldo);
 
-        // J23
         [Fact]
         public void Workflow_ConsultaSaldoTabelasESimulacaoLocal()
         {
@@ -580,7 +576,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(resultado.ValorFinanciado, resultado.ValorLiquidoCliente);
         }
 
-        // J23: the partner engines, chosen by the product of the table.
+        // The partner engines, chosen by the product of the table.
         [Fact]
         public void Workflow_SimulacaoNosMotoresDosParceiros()
         {
@@ -603,7 +599,7 @@ namespace IXTEREN.Consig.Tests
             }
         }
 
-        // J23: the TC charged, counted in the result: the local engine's where QiTech allows it, J17's from the table's rebate.
+        // The TC charged, counted in the result: the local engine's where QiTech allows it, J17's from the table's rebate.
         [Fact]
         public void Workflow_SimulacaoComTC()
         {
@@ -620,7 +616,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(Math.Round(semRebate.ValorLiquidoCliente - 12.5, 2), comRebate.ValorLiquidoCliente, 2);
         }
 
-        // J23 batch with no term chosen: every withdrawal of the balance is advanced (Maria: 7), each discounted at
+        // Batch with no term chosen: every withdrawal of the balance is advanced (Maria: 7), each discounted at
         // Função's 1.8 % a month (days / 30 from today).
         [Fact]
         public void Workflow_LoteSemPrazoAntecipaTodosOsSaques()
@@ -636,7 +632,7 @@ namespace IXTEREN.Consig.Tests
             }
         }
 
-        // J23: what the workflow refuses, per call or per table.
+        // What the workflow refuses, per call or per table.
         [Fact]
         public void Workflow_SimulacaoRecusada()
         {
@@ -693,7 +689,7 @@ namespace IXTEREN.Consig.Tests
             }
         };
 
-        /// <summary>J24: Maria's simulation on the scenario's table, recorded as a proposal of a new client.</summary>
+        /// <summary>Maria's simulation on the scenario's table, recorded as a proposal of a new client.</summary>
         private static (int Numero, PropostaSimulacaoResultado Simulacao, Cliente Cliente) NovaProposta(Cenario c)
         {
             var simulacao = Assert.Single(Simular(c, CpfMaria, NascimentoMaria, prazo: 3));
@@ -704,7 +700,6 @@ namespace IXTEREN.Consig.Tests
             return (numero, simulacao, cliente);
         }
 
-        // J24
         [Fact]
         public void Workflow_IncluiPropostaFgtsEConsultaOCliente()
         {
@@ -732,7 +727,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal((p.CodigoCliente, cliente.DadosCliente.NomeCliente.ToUpperInvariant()), (lido.CodigoCliente, lido.DadosCliente.NomeCliente));
         }
 
-        // J24: the CPF rules of the client look-up.
+        // The CPF rules of the client look-up.
         [Fact]
         public void Workflow_ConsultaClienteRecusaCpf()
         {
@@ -755,7 +750,6 @@ namespace IXTEREN.Consig.Tests
             }
         }
 
-        // J25
         [Fact]
         public void Workflow_AcompanhaPropostaFgts()
         {
@@ -793,7 +787,6 @@ namespace IXTEREN.Consig.Tests
 
         private static int AtividadeAtual(int numero) => new BoEsteira().ConsultarAtividadeEsteiraProposta(numero).NumeroAtividade;
 
-        // J26
         [Fact]
         public void Workflow_AtualizaDadosAprovaEReprovaPropostaFgts()
         {
@@ -825,7 +818,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(4, AtividadeAtual(reprovada));
         }
 
-        // J26: the phase of the user, the activity of the proposal, its visibility to the login.
+        // The phase of the user, the activity of the proposal, its visibility to the login.
         [Fact]
         public void Workflow_AcoesRecusadasPelaEtapa()
         {

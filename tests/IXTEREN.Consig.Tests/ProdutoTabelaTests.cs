@@ -86,7 +86,6 @@ namespace IXTEREN.Consig.Tests
             return id;
         }
 
-        // J11
         [Fact]
         public void Produto_IncluiConsultaAlteraListaEExclui()
         {
@@ -127,7 +126,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Throws<FormatException>(() => bo.ExcluirProduto("abc"));
         }
 
-        // J12: bands come back ordered by age from the database, whatever the order they were stored in.
+        // Bands come back ordered by age from the database, whatever the order they were stored in.
         [Fact]
         public void Produto_ValidaValorContraLimiteDeRiscoPorIdade()
         {
@@ -146,7 +145,6 @@ namespace IXTEREN.Consig.Tests
             Assert.False(bo.ValidarRiscoLimiteIdade(produto, 100, 30, ref maximo));
         }
 
-        // T1
         [Fact]
         public void TabFin_IncluiAtivaSincronizaEConsulta()
         {
@@ -193,7 +191,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Null(bo.ConsultarTabelaFinanciamento_ID(-1));
         }
 
-        // T1: a failure after the header and bands were written rolls the whole table back.
+        // A failure after the header and bands were written rolls the whole table back.
         [Fact]
         public void TabFin_FalhaNaInclusaoDesfazTudo()
         {
@@ -208,7 +206,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(0L, Convert.ToInt64(Sql($"SELECT COUNT(*) FROM TABFIN_TAXAS WHERE TTIDTAB > {ultimo} AND TTIDTAB NOT IN (SELECT TFIDTAB FROM TABFIN)").Tables[0].Rows[0][0]));
         }
 
-        // T2
         [Fact]
         public void TabFin_PromotorasClubesVinculosERegras()
         {
@@ -256,7 +253,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Empty(bo.ConsultarRegrasElegibilidade(id));
         }
 
-        // F1
         [Fact]
         public void TabelasConsignado_TabelasEPrazosElegiveis()
         {
@@ -283,7 +279,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(12, bo.ConsultarTabelasFinanciamento(prom, empr157, "SP", 2024, 0).Count(t => t.Taxa == 2.0));
         }
 
-        // F1: eligibility rules, special links, benefit clubs and the table status decide what is offered.
+        // Eligibility rules, special links, benefit clubs and the table status decide what is offered.
         [Fact]
         public void TabelasConsignado_RegrasVinculosClubesEStatus()
         {
@@ -316,7 +312,6 @@ namespace IXTEREN.Consig.Tests
             Assert.DoesNotContain(bo.ConsultarTabelasFinanciamentoConsignado(prom, empregador, nova, 0, 0, false), t => t.IdTabela == id);
         }
 
-        // F2
         [Fact]
         public void TabelaFinanciamentoPlana_IncluiAlteraConsultaExclui()
         {
@@ -359,7 +354,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Throws<FormatException>(() => bo.ExcluirTabelaFinanciamento(categoria, "abc", empregador, "teste"));
         }
 
-        // L1
         [Fact]
         public void HistoricosLiberacao_SubstituiEConsulta()
         {
@@ -383,7 +377,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal("303", bo.ConsultarTabelasLiberacoes(TipoProposta.Nova, promotora, empregador).Single().CodigoHistorico);
         }
 
-        // J41
         [Fact]
         public void RegrasElegibilidade_ConsultaPorCodigoMotorETabela()
         {
@@ -411,7 +404,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Empty(bo.ConsultarCriterios(-1));
         }
 
-        // J42: the criteria carry a capital value unique to this run, so only this rule applies.
+        // The criteria carry a capital value unique to this run, so only this rule applies.
         [Fact]
         public void RegrasElegibilidade_PrazosMargemETabelasPermitidos()
         {
@@ -445,7 +438,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(1, BoRegraElegibilidade.CalcularMesesCompletos(new DateTime(2020, 1, 31), new DateTime(2020, 3, 15)));
         }
 
-        // J42: margin available under the employer's percentage and instalment limits.
+        // Margin available under the employer's percentage and instalment limits.
         [Fact]
         public void RegrasElegibilidade_MargemDisponivelDoEmpregador()
         {
@@ -457,7 +450,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Contains("mínimo de parcela (2000)", erro.Message);
         }
 
-        // DC1
         [Fact]
         public void DistribuicaoCessao_IncluiAlteraListaEStatus()
         {
@@ -487,7 +479,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Null(bo.ConsultarDistribuicaoCessao(-1));
         }
 
-        // DC2
         [Fact]
         public void DistribuicaoCessao_CessaoERebatePorDiasDesdeAUltimaProposta()
         {
@@ -517,7 +508,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(("", 0), (cessao, rebate));
         }
 
-        // RC1
         [Fact]
         public void RefinCompra_RegrasDeTrocoEValidacao()
         {
@@ -539,7 +529,6 @@ namespace IXTEREN.Consig.Tests
             Assert.StartsWith("Favor cadastrar", Assert.Throws<Exception>(() => bo.ValidaRegraRefinCompraSimProp(empregador, 10000, 500)).Message);
         }
 
-        // RC2
         [Fact]
         public void RefinCompra_EmpregadoresConsultaveis()
         {
@@ -554,7 +543,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(e3.ToString(), bo.ConsultarEmpregadoresRefinConsulta(empregador).Single().Codigo);
         }
 
-        // RC3
         [Fact]
         public void RefinCompra_RegrasDeCessao()
         {
@@ -582,7 +570,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Single(bo.ConsultarRegrasCessaoRefinCompra(empregador));
         }
 
-        // RC4
         [Fact]
         public void RefinCompra_RegrasDeSaldoEValorDeParcela()
         {
@@ -617,7 +604,6 @@ namespace IXTEREN.Consig.Tests
 
         private static int CodigoDoPlano(string nome) => new BoPlanoConsulta().ConsultarListaDePlanos(0, 0).Single(p => p.NomePlano == nome).CodigoPlano;
 
-        // J5
         [Fact]
         public void PlanoConsulta_IncluiVersionaEConsulta()
         {
@@ -652,7 +638,6 @@ namespace IXTEREN.Consig.Tests
             Assert.DoesNotContain(bo.ConsultarListaDePlanos(0, 0), p => p.NomePlano == falho);
         }
 
-        // J6
         [Fact]
         public void PlanoConsulta_ValidadeESaldo()
         {

@@ -131,13 +131,13 @@ namespace IXTEREN.Consig.Tests
                 Datajuros1 = DateTime.Today, Datajuros2 = DateTime.Today.AddMonths(n)
             }).ToList();
 
-            /// <summary>J30: client, applicant, proposal (in Simulacao), simulation parameters and instalments.</summary>
+            /// <summary>Client, applicant, proposal (in Simulacao), simulation parameters and instalments.</summary>
             public int NovaProposta(Cliente cliente = null, int parcelas = 2, TipoProposta tipo = TipoProposta.Nova) =>
                 new BoPropostaWorkflow().IncluirPropostaConsignado(cliente ?? NovoCliente(), tipo, Simulacao(), "CTR" + Letras(6),
                     "ORIG" + Letras(6), CodigoUsuario, Login, Parcelas(parcelas));
         }
 
-        // J30 (BoPropostaWorkflow.IncluirPropostaConsignado)
+        // BoPropostaWorkflow.IncluirPropostaConsignado.
         [Fact]
         public void Workflow_IncluiClienteProponentePropostaParametrosEParcelas()
         {
@@ -164,7 +164,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal((401.0, 99.0, 500.0), (parcelas[0].ValorPrincipal, parcelas[0].ValorJuros, parcelas[0].ValorParcela));
         }
 
-        // J17
         [Fact]
         public void IncluirPropostaConsignado_GravaPropostaEPrimeiraEtapa()
         {
@@ -221,7 +220,6 @@ namespace IXTEREN.Consig.Tests
             Assert.NotNull(new BoProposta().ConsultarPropostaIDOriginador("ORIG-J17", c.Promotora));
         }
 
-        // J18
         [Fact]
         public void AtualizarProposta_CamposParametrosEParcelas()
         {
@@ -317,7 +315,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(new[] { (1, 812.34), (2, 701.1) }, bo.ConsultarFGTSParcelas(numero).Select(x => (x.NumeroParcela, x.ValorParcela)));
         }
 
-        // J19
         [Fact]
         public void DadosTransferRefinEBeneficiario_GravaAlteraEConsulta()
         {
@@ -376,7 +373,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Null(bo.ConsultarBeneficiarioProposta(c.NovaProposta(parcelas: 0)));
         }
 
-        // J20
         [Fact]
         public void Esteira_EtapasAprovacaoObservacoesDocumentosEBloqueios()
         {
@@ -448,7 +444,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Single(bo.ConsultarSituacaoProposta(numero));
         }
 
-        // J21
         [Fact]
         public void ConsultarProposta_PorChavesListasEContagens()
         {
@@ -517,7 +512,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(numero, bo.ConsultaProposta_AutenticacaoFormalizacao(cliente.DadosCliente.CPF, TipoAutenticacaoFormalizacao.Padrao).NumeroProposta);
         }
 
-        // J22
         [Fact]
         public void IntegrarPropostaNoBackOffice_CriaOperacaoComParcelas()
         {
@@ -534,7 +528,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(3, new IXTEREN.Back.BLL.BoSaldo().ConsultarSaldoCPF(cliente.DadosCliente.CPF, DateTime.Today, operacao.NumeroOperacao).Count);
         }
 
-        // J27
         [Fact]
         public void PropostaSituacao_ListaAsParadasNaAtividade()
         {
@@ -549,7 +542,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Empty(bo.ConsultarPropostasParadasNaSituacao(c.Esteira, 3).Tables[0].Rows);
         }
 
-        // J28
         [Fact]
         public void Workflow_ConsultaPropostaDoUsuarioComObservacoesVisiveis()
         {
@@ -576,7 +568,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Null(vazio.SituacaoAtual);
         }
 
-        // J29
         [Fact]
         public void Workflow_EmpregadoresOrgaosETabelasDaPromotora()
         {
@@ -599,7 +590,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Throws<MsgErroException>(() => wf.ListarOrgaosPromotora(interno, outraPromotora, c.Empregador));
         }
 
-        // DS1
         [Fact]
         public void Desembolso_IncluiOpcoesCalculaLiquidoConsultaEExclui()
         {
@@ -643,7 +633,6 @@ namespace IXTEREN.Consig.Tests
         private static DocumentoDetalhes Itens(int id, params (TipoDocumento tipo, bool obrigatorio, string situacao)[] itens) =>
             new DocumentoDetalhes(itens.Select(i => new DocumentoDetalhe { ID = id, TipoDocumento = i.tipo, Obrigatorio = i.obrigatorio, SituacaoEsteira = i.situacao }).ToList());
 
-        // DO1
         [Fact]
         public void DocumentosObrigatorios_IncluiRenomeiaETrocaOChecklist()
         {
@@ -674,7 +663,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Null(bo.ConsultarDocumentoObrigatorio(-1));
         }
 
-        // DO2
         [Fact]
         public void DocumentosObrigatorios_ValidaOsAnexosDaSituacaoAtual()
         {
@@ -701,7 +689,6 @@ namespace IXTEREN.Consig.Tests
             Assert.True(bo.ValidarCheckListDocumentosObrigatorios(new Cenario().NovaProposta(parcelas: 0)));
         }
 
-        // CL1
         [Fact]
         public void ControleCapturaLote_InsereAtualizaEConsultaPorArquivo()
         {

@@ -20,7 +20,7 @@ using TiposAcesso = IXTEREN.Acesso.DML.TiposAcesso;
 using TipoProduto = IXTEREN.Consig.DML.TiposConsig.TipoProduto;
 using TipoDocumento = IXTEREN.Consig.DML.TiposConsig.TipoDocumento;
 
-#pragma warning disable CS0618 // BoLogAPI's legacy rule methods are [Obsolete] and still jobs (LA3).
+#pragma warning disable CS0618 // BoLogAPI's legacy rule methods are [Obsolete] and still used.
 
 namespace IXTEREN.Consig.Tests
 {
@@ -96,7 +96,6 @@ namespace IXTEREN.Consig.Tests
             }
         };
 
-        // J44
         [Fact]
         public void Retencao_IncluiEConsultaPropostaComOperacaoECliente()
         {
@@ -137,7 +136,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(0L, Convert.ToInt64(Sql("BPOCONSIG", $"SELECT COUNT(*) FROM PROPOSTA_RETENCAO WHERE RTNUCTC = '{retencao.NUCTC}'").Rows[0][0]));
         }
 
-        // J45
         [Fact]
         public void Retencao_EsteiraObservacoesDocumentosEBloqueios()
         {
@@ -188,7 +186,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal((numero, TipoBloqueioProposta.Retencao, login, 2), (bloqueio.NumeroProposta, bloqueio.TipoBloqueioProposta, bloqueio.LoginUsuario, bloqueio.NumeroAtividade));
         }
 
-        // J46
         [Fact]
         public void RetencaoWorkflow_ValidaIncluiECancela()
         {
@@ -257,7 +254,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Contains("duplicado no cadastro", Assert.Throws<MsgErroException>(() => workflow.ValidarPropostaRetencao(duplicada)).Message);
         }
 
-        // J43
         [Fact]
         public void Relatorios_DevolvemOsDadosDoLogin()
         {
@@ -316,7 +312,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Empty(bo.ObterRelatorioTabelaFinanciamento(hoje.AddDays(-1), promotora, empregador).Tables[0].Rows);
         }
 
-        // LA1, LA2
         [Fact]
         public void LogAPI_GravaELeRequisicoesRespostasEWebhooks()
         {
@@ -380,7 +375,6 @@ namespace IXTEREN.Consig.Tests
             }
         }
 
-        // LA3, J59
         [Fact]
         public void LogAPI_RegrasLegadasProvisionadasNoAcesso()
         {
@@ -413,7 +407,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Null(bo.ConsultarRegra(api + ".Dupla"));
         }
 
-        // J4
         [Fact]
         public void ParametrosLogLegados_ListaEAlteraSoAsDeclaradasCadastradas()
         {
@@ -431,7 +424,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(6, new BoLogAPI().ConsultarRegra(cadastrada).Nivel);
         }
 
-        // NP1
         [Fact]
         public void NaoPerturbe_RegistraERelataConsultas()
         {
@@ -447,7 +439,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Empty(bo.ConsultarRelatorioDeConsultas(promotora, DateTime.Today.AddDays(1), DateTime.Today.AddDays(2), "").Tables[0].Rows);
         }
 
-        // CM1, CM2
         [Fact]
         public void ControleConsultaMargem_RegrasEConsumoDaFranquia()
         {
@@ -489,7 +480,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Throws<MsgWarningException>(() => bo.Consumir("", "38"));
         }
 
-        // GM1, GM2
         [Fact]
         public void GestoraMargem_GravaHistoricoEReaproveitaResultadoRecente()
         {

@@ -16,8 +16,8 @@ using Produto = IXTEREN.Consig.DML.Produto;
 namespace IXTEREN.Consig.Tests
 {
     /// <summary>
-    /// Local (BPO) payroll-loan simulation and its first-due-date rule (J56), and the business rules a simulation is
-    /// validated against (J57): LanlaLorSimulacao on employers, products and a modality the tests register.
+    /// Local (BPO) payroll-loan simulation and its first-due-date rule, and the business rules a simulation is
+    /// validated against: LanlaLorSimulacao on employers, products and a modality the tests register.
     /// </summary>
     public class SimulacaoBPOTests
     {
@@ -92,7 +92,6 @@ namespace IXTEREN.Consig.Tests
             return Math.Round(principal / soma, 2);
         }
 
-        // J56
         [Fact]
         public void SimularPropostaBPO_ParcelaPelaTabelaPriceEPrimeiroVencimentoDoEmpregador()
         {
@@ -119,7 +118,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(LanlaLorSimulacao.RetornaData1Vcto(15, 0, 10, adiante), futura.Vencimento1oData);
         }
 
-        // J56: the first due date rule on its own.
+        // The first due date rule on its own.
         [Fact]
         public void RetornaData1Vcto_CorteCarenciaEDiaDoMes()
         {
@@ -139,7 +138,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Contains("Empregador -1 não localizado", ex.Message);
         }
 
-        // J56: one simulation per extra day, each at the first one's instalment with its own first due date.
+        // One simulation per extra day, each at the first one's instalment with its own first due date.
         [Fact]
         public void SimularPropostaBPOMultiData_UmaSimulacaoPorDiaComAMesmaParcela()
         {
@@ -161,7 +160,7 @@ namespace IXTEREN.Consig.Tests
             }
         }
 
-        // J56: what the calculation type requires, and the lookups it rests on.
+        // What the calculation type requires, and the lookups it rests on.
         [Fact]
         public void SimularPropostaBPO_RecusaTipoDeCalculoSemValoresERegistrosInexistentes()
         {
@@ -182,7 +181,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Contains("Produto -1 não localizado", semProduto.Message);
         }
 
-        // J57
         [Fact]
         public void ValidarSimulacaoProposta_AceitaSimulacaoDentroDasRegras()
         {
@@ -196,7 +194,7 @@ namespace IXTEREN.Consig.Tests
                 LanlaLorSimulacao.TipoValorMinimoOperacao.ValorFinanciado, simulacao, 0, tabela);
         }
 
-        // J57: the rules that reject.
+        // The rules that reject.
         [Fact]
         public void ValidarSimulacaoProposta_RecusaCpfIdadeValorEPrazoForaDasRegras()
         {
@@ -236,7 +234,7 @@ namespace IXTEREN.Consig.Tests
                 new ClubeBeneficios { CodigoProduto = -1 }, adulto, false));
         }
 
-        // J57: CPF risk = back-office balance + open proposals + this proposal - refinanced balance, against the age
+        // CPF risk = back-office balance + open proposals + this proposal - refinanced balance, against the age
         // bracket of the system parameters or, with no bracket, the general cap.
         [Fact]
         public void ValidarRiscoCPF_SaldoMaisPropostaContraOTeto()
@@ -270,7 +268,7 @@ namespace IXTEREN.Consig.Tests
             }
         }
 
-        // J57: with RegraProdutoOuTabFin (customer Vetor) the stricter of the table's and the product's minimum applies.
+        // With RegraProdutoOuTabFin (customer Vetor) the stricter of the table's and the product's minimum applies.
         [Fact]
         public void ValidarSimulacaoProposta_MinimoDaTabelaSoComRegraProdutoOuTabFin()
         {

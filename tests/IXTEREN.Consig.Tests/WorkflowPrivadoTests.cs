@@ -159,7 +159,6 @@ namespace IXTEREN.Consig.Tests
             new BoQiTech().IncluirConsultaMargemComResposta("teste", trabalhador.data.document_number, "PRIVADO_QITECH", trabalhador.key, promotora, 0,
                 JsonConvert.SerializeObject(trabalhador), StatusConsultaMargemQiTech.Sucesso);
 
-        // J36
         [Fact]
         public void QiTech_GuardaConsultasDeMargemERespostas()
         {
@@ -204,7 +203,6 @@ namespace IXTEREN.Consig.Tests
             Assert.NotNull(bo.QiTechConsultarMargem(chave2));
         }
 
-        // J37
         [Fact]
         public void QiTech_ListaConsultasDoUsuarioComErrosLegiveis_EMantemMapaDeErros()
         {
@@ -256,7 +254,6 @@ namespace IXTEREN.Consig.Tests
             DestinatarioAgencia = "1234", DestinatarioConta = "56789", DestinatarioContaDV = "0"
         };
 
-        // J38
         [Fact]
         public void QiTech_MantemRebates_ESeusVinculos()
         {
@@ -301,7 +298,6 @@ namespace IXTEREN.Consig.Tests
             Assert.True(bo.ExisteRebateVinculadoARegraDistribuicaoCessao(id));
         }
 
-        // J39
         [Fact]
         public void QiTech_GuardaAnalisesDeCredito_ANovaEncerraAsAnteriores()
         {
@@ -384,7 +380,7 @@ namespace IXTEREN.Consig.Tests
                 TaxaCliente_AM = 1.8, ValorMargemDisponivel = 900
             };
 
-            /// <summary>J32: a proposal of 5000.00 in 24 instalments for a new customer.</summary>
+            /// <summary>A proposal of 5000.00 in 24 instalments for a new customer.</summary>
             public int NovaProposta(Cliente cliente) =>
                 Workflow().IncluirProposta(cliente, TipoProposta.Nova, Empregador, Produto, Validacao(), 5000, 0, 24, "ORIG" + Aleatorio.Next(1000, 9999),
                     "CT" + Aleatorio.Next(100000, 999999), null, null, null, CodigoUsuario, Login);
@@ -403,7 +399,6 @@ namespace IXTEREN.Consig.Tests
             return cliente;
         }
 
-        // J34
         [Fact]
         public void Workflow_TabelasDaPromotora_RegrasCltPorAdmissaoESolvera()
         {
@@ -437,7 +432,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(700, parcelaMaxima);
         }
 
-        // J34
         [Fact]
         public void Workflow_EmpregadoresEOrgaosDaPromotoraDoUsuario()
         {
@@ -457,7 +451,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal("Empregador não vinculado a Promotora!", Assert.Throws<MsgErroException>(() => wf.ListarOrgaosPromotora(operador, c.Promotora, semVinculo)).Message);
         }
 
-        // J35
         [Fact]
         public void Workflow_AcompanhaPropostaDoUsuario_AdeDadosBancariosEDocumentos()
         {
@@ -502,7 +495,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Empty(wf.ConsultarDocumentosAnexados(numero, TipoDocumento.CNH));
         }
 
-        // J52
         [Fact]
         public void Solvera_CondicoesEmCache_FiltramTabelasLimitamMargemEValidamProposta()
         {
@@ -555,7 +547,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal((true, true), bo.ValidarProposta(comum, cpf, matricula, 0, 5000, 900, 60, promotora, out _));
         }
 
-        // J53, J54
         [Fact]
         public void Solvera_MotorDeCreditoDaProposta_SubstituiAsCondicoesGuardadas_ERelatorio()
         {
@@ -585,7 +576,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Contains("CPF", Assert.Throws<MsgErroException>(() => bo.ExecutarMotorCreditoCltSolvera(new Proposta(), trabalhador)).Message);
             Assert.Contains("Matrícula", Assert.Throws<MsgErroException>(() => bo.ExecutarMotorCreditoCltSolvera(proposta, Trabalhador(cpf, "", DateTime.Today, 1))).Message);
 
-            // J54: the answers obtained in the period, with the promoter's name.
+            // The answers obtained in the period, with the promoter's name.
             var linhas = bo.GerarRelatorioSolveraDecide(DateTime.Today, DateTime.Today).Tables[0].AsEnumerable().Where(r => r.Field<string>("SCCPF") == cpf).ToList();
             Assert.Equal(2, linhas.Count);
             Assert.All(linhas, r => Assert.Equal(matricula, r.Field<string>("SCMATRICULA")));
@@ -603,7 +594,6 @@ namespace IXTEREN.Consig.Tests
             new BoClienteAutorizacao().IncluirAutorizacaoResponse(idAutorizacao,
                 JsonConvert.SerializeObject(new ClienteAutorizacaoResponse { DateEHora = DateTime.Now, IP = "10.0.0.1", Session_ID = Guid.NewGuid().ToString("N") }));
 
-        // J31
         [Fact]
         public void Workflow_SimulaPropostaLocal_ComRateioDaLiberacaoECalendario()
         {
@@ -633,7 +623,6 @@ namespace IXTEREN.Consig.Tests
                 c.Empregador, c.Produto, c.Validacao(), 5000, 0, 24, DateTime.Today.AddDays(-1), null, null, null)).Message);
         }
 
-        // J31
         [Fact]
         public void Workflow_SimulaPropostaNaQiTech_ERecusaForaDasCondicoesSolvera()
         {
@@ -664,7 +653,7 @@ namespace IXTEREN.Consig.Tests
             Assert.True(wf.SimularProposta(NovoCliente(cpf, matricula), TipoProposta.Nova, c.Empregador, c.Produto, validacao, 1500, 0, 24, DateTime.MinValue, null, null, null).Sucesso);
         }
 
-        // J31, J32 with a J17 product: the partner's simulation, whose IRR comes from its instalments, and the proposal.
+        // With a J17 product: the partner's simulation, whose IRR comes from its instalments, and the proposal.
         [Fact]
         public void Workflow_SimulaEIncluiPropostaNaJ17()
         {
@@ -675,7 +664,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal(resultado.ValorParcela, new BoProposta().ConsultarProposta_Usuario(c.NovaProposta(cliente), c.Login).ValorParcela);
         }
 
-        // J31
         [Fact]
         public void Workflow_RegrasDoPrivado_ESimulacaoPrivada()
         {
@@ -706,7 +694,6 @@ namespace IXTEREN.Consig.Tests
                 wf.SimularPropostaPrivado(CpfJoao, promotora, 7, Codigo(privado), tabela.ToString(), -1, 5000, 0, 24, 1.8)).Message);
         }
 
-        // J10, J65
         [Fact]
         public void Privado_SimulaNoParceiroDoProduto()
         {
@@ -746,7 +733,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal((5000.0, 24, LanlaLorSimulacao.RetornaData1Vcto(empregador, DateTime.Today)), (simulacao.ValorPrincipal, simulacao.QuantidadeParcelas, simulacao.Vencimento1oData));
         }
 
-        // J32
         [Fact]
         public void Workflow_IncluiPropostaResimulada_ComCalendarioDeDesembolsos()
         {
@@ -768,7 +754,6 @@ namespace IXTEREN.Consig.Tests
                 wf.IncluirProposta(cliente, TipoProposta.Nova, c.Empregador, null, c.Validacao(), 5000, 0, 24, "", "", null, null, null, c.CodigoUsuario, c.Login)).Message);
         }
 
-        // J7, J8 (J33)
         [Fact]
         public void Privado_AutorizacaoQiTech_PendenteAteOAceite_EntaoVinculos()
         {
@@ -797,7 +782,6 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal("Celular precisa conter 9 caracteres.", Assert.Throws<MsgErroException>(() => wf.SolicitarAutorizacaoPrivado(cpf, "Nome", "e@x.com", "11", "8888-777", "", "l")).Message);
         }
 
-        // J9 (J33)
         [Fact]
         public void Privado_MargemPorMatricula_ECadaVinculoDaAutorizacao()
         {
@@ -818,7 +802,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Equal("Não existe autorização vigente para o CPF informado.", Assert.Throws<MsgWarningException>(() => wf.ConsultarMargemPrivado(Comum.NovoCpf(), "", "", 0, 0)).Message);
         }
 
-        // J7, J8, J9 (J33) with CelCoin (customer CalmeVio with the CelCoin integration)
+        // With CelCoin (customer CalmeVio with the CelCoin integration).
         [Fact]
         public void Privado_CelCoin_PermissaoPendenteAteAssinarEMargem()
         {
@@ -853,7 +837,7 @@ namespace IXTEREN.Consig.Tests
             Assert.Contains(new BoQiTech().QiTechConsultarMargemCPF(CpfMaria, "PRIVADO_CELCOIN"), q => q.DataRequisicao > DateTime.Now.AddMinutes(-5));
         }
 
-        // J33: the traditional margin query
+        // The traditional margin query
         [Fact]
         public void Workflow_MargemConsignado_DoArquivoDoEmpregadorOuNoParceiro()
         {
@@ -887,7 +871,6 @@ namespace IXTEREN.Consig.Tests
                 Codigo(NovoEmpregador(LayoutConsignacao._38)), 0, CpfJoao, "7781", "", DateTime.MinValue, null, null, null, null, null, 0, 0)).Message);
         }
 
-        // J66
         [Fact]
         public void J17Clt_PropostaExternaPeloGateway()
         {
