@@ -654,7 +654,7 @@ namespace IXTEREN.Consig.BLL
             }
 
             var boSolvera = new BoSolvera();
-            var (valido, usuarioSupervisor) = boSolvera.ValidarProposta(
+            var (validacaoExecutada, validoConformeSolvera) = boSolvera.ValidarProposta(
                 tabelaFinanciamento.IdTabela,
                 cpf,
                 matricula,
@@ -665,9 +665,9 @@ namespace IXTEREN.Consig.BLL
                 pCodPromotora,
                 out List<string> mensagensErro);
 
-            // The proposal is rejected unless Solvera reports it both valid and approved for
-            // supervisor; the messages are joined into one warning text.
-            if (!valido || !usuarioSupervisor)
+            // The proposal is rejected unless the validation ran and Solvera reports it valid; the
+            // messages are joined into one warning text.
+            if (!validacaoExecutada || !validoConformeSolvera)
             {
                 throw new MsgWarningException(string.Join(";\n\n", mensagensErro));
             }
