@@ -179,7 +179,7 @@ namespace IXTEREN.Consig.Integrations
 
             #region Comunicacao
 
-            var consig = new BoQiTech();
+            var boQiTech = new BoQiTech();
             var requestBody = BuildQiTechAuthorizationRequest(autorizacao);
             var (response, statusCodeAuthorizationTerm) = PostJson(
                 BuildUrl(_settings.Real.QiTech.BaseUrl, "api/QiTechPrivado/ConsultarVinculosEmpregaticios"),
@@ -198,7 +198,7 @@ namespace IXTEREN.Consig.Integrations
 
             // The inquiry key is recorded before polling so the webhook that delivers the answer
             // can be matched to this query by the same key.
-            consig.IncluirConsultaMargem(_settings.Real.LoginSistema, cpf, "MATRICULAS_QITECH", responseInitial.employment_relationships_inquiry_key, codigoPromotora, 0);
+            boQiTech.IncluirConsultaMargem(_settings.Real.LoginSistema, cpf, "MATRICULAS_QITECH", responseInitial.employment_relationships_inquiry_key, codigoPromotora, 0);
 
             QiTechPrivadoWebHookAuthorizationTerm qiTechVinculos = null;
 
@@ -214,7 +214,7 @@ namespace IXTEREN.Consig.Integrations
             {
                 Thread.Sleep(sleepMs);
 
-                var resposta = consig.QiTechConsultarMargem(responseInitial.employment_relationships_inquiry_key);
+                var resposta = boQiTech.QiTechConsultarMargem(responseInitial.employment_relationships_inquiry_key);
 
                 // Empty or unreadable stored replies are skipped and polling goes on; only a reply
                 // whose status is "completed" ends the loop.

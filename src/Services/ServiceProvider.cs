@@ -188,9 +188,7 @@ namespace IXTEREN.Consig.Services
                 // process.
                 ServicePointManager.SecurityProtocol = ServicePointManager.SecurityProtocol | SecurityProtocolType.Tls12;
 
-                var handler = new HttpClientHandler();
-
-                return handler;
+                return new HttpClientHandler();
             })
             .AddTypedClient<IClientApiSolvera>((httpClient, provider) =>
                 SolveraClientFactory.CreateClient(

@@ -51,14 +51,13 @@ namespace IXTEREN.Dados
         public int ExecuteCmd(string proc, ref object[] values)
         {
             object[] valores = values;
-            int retorno = Executar(proc, cmd =>
+            return Executar(proc, cmd =>
             {
                 MySqlParameter[] parametros = VincularPorPosicao(cmd, proc, valores);
                 int resultado = LerRetorno(cmd);
                 CopiarSaidas(parametros, valores);
                 return resultado;
             });
-            return retorno;
         }
 
         public int ExecuteCmd(string proc, object[] values)
