@@ -55,7 +55,7 @@ namespace IXTEREN.Consig.DAL
 
             // Stays null when no token row exists, so callers must treat null as "no stored
             // token".
-            MaximaToken listaToken = null;
+            MaximaToken token = null;
 
             //Preenche a lista de token
             if (ds != null)
@@ -64,12 +64,12 @@ namespace IXTEREN.Consig.DAL
                 // are ignored.
                 if (ds.Tables[0].Rows.Count > 0)
                 {
-                    listaToken = new MaximaToken();
-                    listaToken.IDToken = Convert.ToString(ds.Tables[0].Rows[0]["MTTOKEN"]);
-                    listaToken.DataDeValidade = Convert.ToDateTime(ds.Tables[0].Rows[0]["MTDTVAL"]);
+                    token = new MaximaToken();
+                    token.IDToken = Convert.ToString(ds.Tables[0].Rows[0]["MTTOKEN"]);
+                    token.DataDeValidade = Convert.ToDateTime(ds.Tables[0].Rows[0]["MTDTVAL"]);
                 }
             }
-            return listaToken;
+            return token;
         }
 
         public void IncluirPropostaBancoMaxima(int pNumeroProposta, String pNumeroPropostaMaxima, String pNumeroContratoMaxima, String pLoginUsuario, TiposConsig.TipoSituacaoProposta pSituacaoProposta)

@@ -73,18 +73,18 @@ namespace IXTEREN.Consig.DAL
 
             // Null, not an empty collection, when the proposal has no beneficiaries; callers must
             // check for null.
-            BeneficiariosClube parcelas = null;
+            BeneficiariosClube beneficiarios = null;
 
             // Pesquisa dos beneficiarios
             if (ds.Tables[0].Rows.Count > 0)
             {
-                parcelas = new BeneficiariosClube();
+                beneficiarios = new BeneficiariosClube();
 
                 foreach (DataRow row in ds.Tables[0].Rows)
                 {
                     // The same column mapping appears in all three queries, so a column change
                     // must be applied in each.
-                    parcelas.Add(new BeneficiarioClube()
+                    beneficiarios.Add(new BeneficiarioClube()
                     {
                         Codigo = Convert.ToInt32(row["BCCOD"]),
                         CodigoClubeBeneficios = Convert.ToInt32(row["BCCODCLUBEBENEFICIOS"]),
@@ -101,7 +101,7 @@ namespace IXTEREN.Consig.DAL
                 }
             }
 
-            return parcelas;
+            return beneficiarios;
         }
 
         /// <summary>
@@ -112,16 +112,16 @@ namespace IXTEREN.Consig.DAL
             Object[] args = { pCpf };
             DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_BENEFICIARIOS_CLUBE_CONSULTAR_LISTA_POR_CPF, ref args);
 
-            BeneficiariosClube parcelas = null;
+            BeneficiariosClube beneficiarios = null;
 
             // Pesquisa dos beneficiarios
             if (ds.Tables[0].Rows.Count > 0)
             {
-                parcelas = new BeneficiariosClube();
+                beneficiarios = new BeneficiariosClube();
 
                 foreach (DataRow row in ds.Tables[0].Rows)
                 {
-                    parcelas.Add(new BeneficiarioClube()
+                    beneficiarios.Add(new BeneficiarioClube()
                     {
                         Codigo = Convert.ToInt32(row["BCCOD"]),
                         CodigoClubeBeneficios = Convert.ToInt32(row["BCCODCLUBEBENEFICIOS"]),
@@ -138,7 +138,7 @@ namespace IXTEREN.Consig.DAL
                 }
             }
 
-            return parcelas;
+            return beneficiarios;
         }
 
         /// <summary>

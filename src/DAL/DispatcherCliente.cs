@@ -50,7 +50,7 @@ namespace IXTEREN.Consig.DAL
         public DML.Clientes ObterListaClientes_Login(String pLogin)
         {
 
-            DML.Clientes dsClientes = null;
+            DML.Clientes lstClientes = null;
             Object[] param = new Object[] { pLogin };
 
             DataSet ds = AcessoTabelasJD.ObterRegistros(DispatcherCliente.PROC_CLIENTE_LISTA_LOGIN, ref param);
@@ -59,13 +59,13 @@ namespace IXTEREN.Consig.DAL
             // throw on Tables[0] rather than yield null.
             if (ds.Tables[0].Rows.Count > 0)
             {
-                dsClientes = new DML.Clientes();
+                lstClientes = new DML.Clientes();
 
                 foreach (DataRow dr in ds.Tables[0].Rows)
-                    dsClientes.Add(PreencherDataSetCliente(dr, null, null));
+                    lstClientes.Add(PreencherDataSetCliente(dr, null, null));
             }
 
-            return dsClientes;
+            return lstClientes;
         }
 
         /// <summary>

@@ -206,19 +206,19 @@ namespace IXTEREN.Consig.DAL
         internal Empregador ConsultarEmpregador(int pCodigoEmpregador)
         {
             object[] vParms = { pCodigoEmpregador };
-            var vEmpregador = AcessoTabelasJD.ObterRegistros(PROC_EMPREGADOR_CONSULTA, ref vParms);
+            var vDS = AcessoTabelasJD.ObterRegistros(PROC_EMPREGADOR_CONSULTA, ref vParms);
 
-            Empregador vDadosEmprereg = null;
+            Empregador vEmpregador = null;
 
-            if (vEmpregador.Tables[0].Rows.Count > 0)
+            if (vDS.Tables[0].Rows.Count > 0)
             {
-                vDadosEmprereg = PreencherDataSetEmpregador(vEmpregador.Tables[0].Rows[0]);
+                vEmpregador = PreencherDataSetEmpregador(vDS.Tables[0].Rows[0]);
                 // Only this lookup fills DadosConsignacao; lists and lookups by external code
                 // leave it unset.
-                vDadosEmprereg.DadosConsignacao = ConsultarDadosConsignacao(pCodigoEmpregador);
+                vEmpregador.DadosConsignacao = ConsultarDadosConsignacao(pCodigoEmpregador);
             }
 
-            return vDadosEmprereg;
+            return vEmpregador;
         }
 
         /// <summary>

@@ -66,13 +66,13 @@ namespace IXTEREN.Consig.DAL
         {
             object[] vParms = { pCodigoEmpregador, pCodigoOrgao, pCPF, pMatricula };
 
-            var vFuncionario = AcessoTabelasJD.ObterRegistros(PROC_EMPREGADOR_FUNCIONARIOS_CONSULTAR, ref vParms);
+            var vDsFuncionario = AcessoTabelasJD.ObterRegistros(PROC_EMPREGADOR_FUNCIONARIOS_CONSULTAR, ref vParms);
 
             EmpregadorFuncionario vEmprFunc = null;
 
-            if (vFuncionario.Tables[0].Rows.Count > 0)
+            if (vDsFuncionario.Tables[0].Rows.Count > 0)
             {
-                vEmprFunc = PreencherDataSetFuncionario(vFuncionario.Tables[0].Rows[0]);
+                vEmprFunc = PreencherDataSetFuncionario(vDsFuncionario.Tables[0].Rows[0]);
             }
 
             return vEmprFunc;

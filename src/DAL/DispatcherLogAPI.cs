@@ -167,8 +167,8 @@ namespace IXTEREN.Consig.DAL
         public void AtualizarRegrasPorAPIGroup(IEnumerable<IRegraLogApi> pRegrasLogApi)
         {
             // Pegar cada API de cada Regra
-            var lRegrasLogApi = pRegrasLogApi.Select(r => r.Endpoint.Split('.')[0]).Distinct().ToList();
-            foreach (string APIClass in lRegrasLogApi)
+            var lGruposApi = pRegrasLogApi.Select(r => r.Endpoint.Split('.')[0]).Distinct().ToList();
+            foreach (string APIClass in lGruposApi)
             {
                 //APAGA TODOS COM A MESMA API.
                 object[] lParmsDel = new object[] { APIClass };
@@ -227,11 +227,11 @@ namespace IXTEREN.Consig.DAL
         public string ConsultarLogApiExternaRequest(int pId)
         {
             object[] lParms = new object[] { pId };
-            var o = AcessoTabelasJD.ObterRegistros(PROC_LOGAPIEXT_CONSULTAR_REQUEST_ID, ref lParms);
+            var lDataSet = AcessoTabelasJD.ObterRegistros(PROC_LOGAPIEXT_CONSULTAR_REQUEST_ID, ref lParms);
             // Returns an empty string, not null, when no body is stored for the id.
-            if (o.Tables[0].Rows.Count > 0)
+            if (lDataSet.Tables[0].Rows.Count > 0)
             {
-                return Convert.ToString(o.Tables[0].Rows[0]["LABODY"]);
+                return Convert.ToString(lDataSet.Tables[0].Rows[0]["LABODY"]);
             }
             return string.Empty;
         }
@@ -239,10 +239,10 @@ namespace IXTEREN.Consig.DAL
         public string ConsultarLogApiExternaResponse(int pId)
         {
             object[] lParms = new object[] { pId };
-            var o = AcessoTabelasJD.ObterRegistros(PROC_LOGAPIEXT_CONSULTAR_RESPONSE_ID, ref lParms);
-            if (o.Tables[0].Rows.Count > 0)
+            var lDataSet = AcessoTabelasJD.ObterRegistros(PROC_LOGAPIEXT_CONSULTAR_RESPONSE_ID, ref lParms);
+            if (lDataSet.Tables[0].Rows.Count > 0)
             {
-                return Convert.ToString(o.Tables[0].Rows[0]["LABODY"]);
+                return Convert.ToString(lDataSet.Tables[0].Rows[0]["LABODY"]);
             }
             return string.Empty;
         }

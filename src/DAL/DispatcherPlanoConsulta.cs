@@ -192,18 +192,18 @@ namespace IXTEREN.Consig.DAL
                                                    };
 
             DataSet vRegistros = AcessoTabelasJD.ObterRegistros(PROC_PLANOCONSULTA_PROMOTORA_LISTA, ref vParametros);
-            Promotoras vPlanos = new Promotoras();
+            Promotoras vPromotoras = new Promotoras();
 
             foreach (DataRow vRow in vRegistros.Tables[0].Rows)
             {
-                vPlanos.Add(new Promotora() {
+                vPromotoras.Add(new Promotora() {
                                                 Codigo = Convert.ToString(vRow["PRCODPROM"]).StrZ(6),
                                                 NomePromotora = Convert.ToString(vRow["PRNOMEPROM"]),
                                                 CodigoPlano = Convert.ToInt32(vRow["PRCODPLANO"])
                                             });
             }
 
-            return vPlanos;
+            return vPromotoras;
         }
 
         /// <summary>

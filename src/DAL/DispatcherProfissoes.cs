@@ -29,14 +29,14 @@ namespace IXTEREN.Consig.DAL
             Object[] vParametros = new Object[] { TiposConsig.ConverterNaturezaOcupacao(pNaturezaOcupacao) };
             DataSet vRegistros = AcessoTabelasJD.ObterRegistros(PROC_PROFISSOES_LISTA, ref vParametros);
 
-            Profissoes vConvenios = new Profissoes();
+            Profissoes vProfissoes = new Profissoes();
 
             if (vRegistros != null && vRegistros.Tables.Count > 0)
             {
                 foreach (DataRow vRow in vRegistros.Tables[0].Rows)
-                    vConvenios.Add(Preencher(vRow));
+                    vProfissoes.Add(Preencher(vRow));
             }
-            return vConvenios;
+            return vProfissoes;
         }
 
 

@@ -22,7 +22,7 @@ namespace IXTEREN.Consig.DAL
         {
             // The last array element starts at 0 and receives the new applicant code from the
             // procedure.
-            Int32 codigoPropenente = 0;
+            Int32 codigoProponente = 0;
             object[] parametros = {
                                     pCli.CodigoCliente,
                                     pCli.DadosCliente.NomeCliente,
@@ -31,12 +31,12 @@ namespace IXTEREN.Consig.DAL
                                     pCli.DadosCliente.DadosEmpresa.NumeroBeneficio,
                                     pCli.DadosCliente.Email,
                                     pCli.DadosCliente.DadosCadastro.UsuarioInclusao,
-                                    codigoPropenente
+                                    codigoProponente
                                   };
              AcessoTabelasJD.ExecutarRequisicao(PROC_PROPONENTE_INCLUIR, ref parametros);
             // The code must be read back before the phones are saved, because every phone row is
             // keyed by it.
-            codigoPropenente = Convert.ToInt32(parametros[parametros.Length - 1]);
+            codigoProponente = Convert.ToInt32(parametros[parametros.Length - 1]);
 
             //Cria os Telefones
             if (pCli.DadosCliente.Telefones != null)
@@ -48,7 +48,7 @@ namespace IXTEREN.Consig.DAL
                 {
                     parametros = new object[]
                                     { 
-                                        codigoPropenente,
+                                        codigoProponente,
                                         TiposConsig.ConverterTipoTelefone(telefone.TipoTelefone),
                                         telefone.DDD,
                                         telefone.NumeroTelefone,
@@ -58,7 +58,7 @@ namespace IXTEREN.Consig.DAL
                 }
             }
 
-            return codigoPropenente;
+            return codigoProponente;
         }
 
         /// <summary>

@@ -2072,9 +2072,9 @@ namespace IXTEREN.Consig.DAL
 
         public PropostaDocumento ConsultarDocumentoProposta(int pIDArquivo)
         {
-            object[] NomePar = { pIDArquivo };
-            DataSet pDsPropostaDocumentos = AcessoTabelasJD.ObterRegistros(PROC_PROPOSTA_DOCUMENTOS_CONSULTAR_ID, ref NomePar);
-            PropostaDocumento pPropostaDocumentos = new PropostaDocumento();
+            object[] eInputs = { pIDArquivo };
+            DataSet pDsPropostaDocumentos = AcessoTabelasJD.ObterRegistros(PROC_PROPOSTA_DOCUMENTOS_CONSULTAR_ID, ref eInputs);
+            PropostaDocumento pPropostaDocumento = new PropostaDocumento();
 
             if ((pDsPropostaDocumentos.Tables.Count > 0) && (pDsPropostaDocumentos.Tables[0].Rows.Count > 0))
             {
@@ -2082,11 +2082,11 @@ namespace IXTEREN.Consig.DAL
                 {
                     // If several rows come back, the last one wins. If none come back, an empty
                     // PropostaDocumento is returned rather than null.
-                    pPropostaDocumentos = PreencherDataSetPropostaDocumento(dr);
+                    pPropostaDocumento = PreencherDataSetPropostaDocumento(dr);
                 }
             }
 
-            return pPropostaDocumentos;
+            return pPropostaDocumento;
         }
 
         public PropostaBloqueios ConsultarBloqueioProposta(int pNumeroProposta)
@@ -2171,13 +2171,13 @@ namespace IXTEREN.Consig.DAL
 
         public PropostaRefinParcelas ConsultarParcelasPropostaDadosRefin(int pNumeroProposta, string pNumeroContrato)
         {
-            object[] NomePar = { pNumeroProposta, pNumeroContrato };
+            object[] eInputs = { pNumeroProposta, pNumeroContrato };
 
-            string[] param = { "@NRPROP", "@NROPER" };
+            string[] NomePar = { "@NRPROP", "@NROPER" };
             DbType[] eInputtypes = { DbType.Int32, DbType.String };
             ParameterDirection[] Direcao = { ParameterDirection.Input, ParameterDirection.Input };
 
-            DataSet pDsPropostaRefinParcela = AcessoTabelasJD.ObterRegistros2(PROC_PROPOSTA_REFIN_PARCELAS_CONSULTAR, param, ref NomePar, eInputtypes, Direcao);
+            DataSet pDsPropostaRefinParcela = AcessoTabelasJD.ObterRegistros2(PROC_PROPOSTA_REFIN_PARCELAS_CONSULTAR, NomePar, ref eInputs, eInputtypes, Direcao);
             PropostaRefinParcelas pPropostaRefinParcelas = new PropostaRefinParcelas();
 
             if ((pDsPropostaRefinParcela.Tables.Count > 0) && (pDsPropostaRefinParcela.Tables[0].Rows.Count > 0))

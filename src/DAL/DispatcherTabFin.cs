@@ -198,14 +198,14 @@ namespace IXTEREN.Consig.DAL
 
             DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_TABFIN_CONSULTAR_CODIGO, ref executeParameters);
 
-            TabFin itemRetorono = null;
+            TabFin itemRetorno = null;
 
             if (ds.Tables[0].Rows.Count > 0)
             {
-                itemRetorono = this.PreencherDataSetTabFin(ds.Tables[0].Rows[0]);
+                itemRetorno = this.PreencherDataSetTabFin(ds.Tables[0].Rows[0]);
             }
 
-            return itemRetorono;
+            return itemRetorno;
         }
 
         public int IncluirTabelaFinanciamento(int pIDTabOriginal, string pCodigoTabela, string pNomeTabela, string pObservacao, int pCodigoEmpregador,
@@ -462,14 +462,14 @@ namespace IXTEREN.Consig.DAL
 
             DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_TABFIN_PROMOTORAS_CONSULTAR, ref executeParameters);
 
-            List<TabFinPromotoras> itemRetorn = new List<TabFinPromotoras>();
+            List<TabFinPromotoras> itemRetorno = new List<TabFinPromotoras>();
 
             // Table 0 is read without a count check, so the procedure must always return at least
             // one result set.
             foreach (DataRow item in ds.Tables[0].Rows)
             {
 
-                itemRetorn.Add(new TabFinPromotoras
+                itemRetorno.Add(new TabFinPromotoras
                 {
                     IDTabela = item.FieldToInt("TPRIDTAB"),
                     CodigoPromotora = item.FieldToInt("TPRCODPROM"),
@@ -479,7 +479,7 @@ namespace IXTEREN.Consig.DAL
                 });
             }
 
-            return itemRetorn;
+            return itemRetorno;
         }
 
         public List<TabFinVinculosEspeciais> ConsultarTabelaFinanciamentoVinculosEspeciais(int pIdTabela)

@@ -180,12 +180,12 @@ namespace IXTEREN.Consig.DAL
             // per group is kept, the one with the largest term. On a tie, the earlier row wins
             // because only a strictly greater term replaces it; e.g. terms 12, 48, 48 keep the
             // first 48.
-            var dicionarioTabelas = listaTabelasFiltradas
+            var tabelasMaiorPrazo = listaTabelasFiltradas
                 .GroupBy(t => new { t.CodigoTabela, t.CodigoPromotora, t.CodigoEmpregador, t.TipoProposta })
                 .Select(g => g.Aggregate((maior, atual) => atual.Prazo > maior.Prazo ? atual : maior))
                 .ToList();
 
-            return new TabelasFinanciamento(dicionarioTabelas);
+            return new TabelasFinanciamento(tabelasMaiorPrazo);
         }
 
         public TabelasFinanciamento ConsultarCodigoTabelaFinanciamentoConsignado(string pCodigoTabela, string pCodigoPromotora, int pCodigoEmpregador, int pTipoDeProposta, int pPrazo)
@@ -316,7 +316,7 @@ namespace IXTEREN.Consig.DAL
         /// </summary>
         private TabelaFinanciamento PreencherDataSetTabelaFinanciamento(DataRow dr)
         {
-            var tabele = new TabelaFinanciamento
+            var tabela = new TabelaFinanciamento
             {
                 ID = Convert.ToInt32(dr["TFID"]),
                 CodigoPromotora = Convert.ToString(dr["TFCODPROM"]),
@@ -349,26 +349,26 @@ namespace IXTEREN.Consig.DAL
             };
 
             if (dr.ExisteCampo("PRTPCALCSIMU"))
-                tabele.TipoCalculoSimulacao = TiposConsig.ConverterTipoCalculoSimulacao(Convert.ToString(dr["PRTPCALCSIMU"]));
+                tabela.TipoCalculoSimulacao = TiposConsig.ConverterTipoCalculoSimulacao(Convert.ToString(dr["PRTPCALCSIMU"]));
 
             if (dr.ExisteCampo("PRIDCCB"))
-                tabele.IDTemplateCCB = Convert.ToString(dr["PRIDCCB"]);
+                tabela.IDTemplateCCB = Convert.ToString(dr["PRIDCCB"]);
 
-            tabele.ValorMinimoOperacao = dr.ExisteCampo("TFVLROPERMIN") ? Convert.ToDouble(dr["TFVLROPERMIN"]) : 0;
+            tabela.ValorMinimoOperacao = dr.ExisteCampo("TFVLROPERMIN") ? Convert.ToDouble(dr["TFVLROPERMIN"]) : 0;
             // When TFTPVLRTC is absent, the type is converted from "N", the same code used
             // elsewhere for "no".
-            tabele.TipoValorTC = dr.ExisteCampo("TFTPVLRTC") ? TiposConsig.ConverterTipoValor(Convert.ToString(dr["TFTPVLRTC"])) : TiposConsig.ConverterTipoValor("N");
-            tabele.ValorTC = dr.ExisteCampo("TFVLRTC") ? Convert.ToDouble(dr["TFVLRTC"]) : 0;
-            tabele.DataDeCadastro = Convert.ToDateTime(dr["TFDTCAD"]);
-            tabele.DataDeAlteracao = Convert.ToDateTime(dr["TFDTALT"]);
-            tabele.UsuarioCadastro = Convert.ToString(dr["TFUSUCAD"]);
-            tabele.UsuarioAlteracao = Convert.ToString(dr["TFUSUALT"]);
+            tabela.TipoValorTC = dr.ExisteCampo("TFTPVLRTC") ? TiposConsig.ConverterTipoValor(Convert.ToString(dr["TFTPVLRTC"])) : TiposConsig.ConverterTipoValor("N");
+            tabela.ValorTC = dr.ExisteCampo("TFVLRTC") ? Convert.ToDouble(dr["TFVLRTC"]) : 0;
+            tabela.DataDeCadastro = Convert.ToDateTime(dr["TFDTCAD"]);
+            tabela.DataDeAlteracao = Convert.ToDateTime(dr["TFDTALT"]);
+            tabela.UsuarioCadastro = Convert.ToString(dr["TFUSUCAD"]);
+            tabela.UsuarioAlteracao = Convert.ToString(dr["TFUSUALT"]);
             // IdTabela is set again here through FieldToInt, so this assignment replaces the value
             // set in the initializer.
-            tabele.IdTabela = dr.ExisteCampo("TFIDTAB") ? dr.FieldToInt("TFIDTAB") : 0;
-            tabele.ValorMaximoParcelaEmpregador = dr.ExisteCampo("EMVLRMAXPARC") ? Convert.ToDouble(dr["EMVLRMAXPARC"]) : 0;
+            tabela.IdTabela = dr.ExisteCampo("TFIDTAB") ? dr.FieldToInt("TFIDTAB") : 0;
+            tabela.ValorMaximoParcelaEmpregador = dr.ExisteCampo("EMVLRMAXPARC") ? Convert.ToDouble(dr["EMVLRMAXPARC"]) : 0;
 
-            return tabele;
+            return tabela;
         }
     }
 }
