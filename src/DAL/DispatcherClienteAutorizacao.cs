@@ -137,7 +137,7 @@ namespace IXTEREN.Consig.DAL
             return new ClienteAutorizacao
             {
                 ID = Convert.ToInt32(dr["CAID"]),
-                LayoutAutorizacao = (LayoutConsignacao)(object)EnumUtil.GetEnumByDefaultValue(Convert.ToString(dr["CATIPOAUTORIZ"]), typeof(LayoutConsignacao)),
+                LayoutAutorizacao = (LayoutConsignacao)EnumUtil.GetEnumByDefaultValue(Convert.ToString(dr["CATIPOAUTORIZ"]), typeof(LayoutConsignacao)),
                 CPF = Convert.ToString(dr["CACPF"]),
                 NomeCliente = Convert.ToString(dr["CANOMECLI"]),
                 DataNascimento = Convert.ToDateTime(dr["CADTNASC"]),

@@ -107,8 +107,7 @@ namespace IXTEREN.Consig.DAL
                                              /*@DTFINAL*/pDataFinal,
                                              /*@ENDPOINT*/pEndPoint ?? String.Empty,
                                              /*@NRPROP*/pNumeroProposta};
-            DataSet lRetorno = AcessoTabelasJD.ObterRegistros(PROC_LOGAPIEXT_CONSULTAR, ref lParms);
-            return lRetorno;
+            return AcessoTabelasJD.ObterRegistros(PROC_LOGAPIEXT_CONSULTAR, ref lParms);
         }
 
         public DataSet ConsultarLogWebHookProposta(Int32 pNumeroProposta, String pTipoWebHook, String pKey)
@@ -116,8 +115,7 @@ namespace IXTEREN.Consig.DAL
             object[] lParms = new object[] { /*@NRPROP*/pNumeroProposta ,
                                              /*@TIPO*/pTipoWebHook,
                                              /*@KEY*/pKey};
-            DataSet lRetorno = AcessoTabelasJD.ObterRegistros(PROC_LOGWEBHOOK_CONSULTAR_NRPROP, ref lParms);
-            return lRetorno;
+            return AcessoTabelasJD.ObterRegistros(PROC_LOGWEBHOOK_CONSULTAR_NRPROP, ref lParms);
         }
 
         public LogWebHook ConsultarLogWebHookIDRequisicao(Int32 pIDRequisicao)
@@ -152,8 +150,7 @@ namespace IXTEREN.Consig.DAL
         public Int32 GerarIDRequest()
         {
             object[] lParms = new object[] {};
-            Int32 lID = AcessoTabelasJD.ExecutarRequisicao(PROC_LOGAPIEXT_REQUEST_GERAR_ID, ref lParms);
-            return lID;
+            return AcessoTabelasJD.ExecutarRequisicao(PROC_LOGAPIEXT_REQUEST_GERAR_ID, ref lParms);
         }
 
         public String RetornaConfiguracoesDatabase()

@@ -47,8 +47,7 @@ namespace IXTEREN.Consig.DAL
                                              /*@DATAINI*/pDataIni,
                                              /*@DATAFIM*/pDataFim,
                                              /*@TIPOCONSULTA*/pTipoConsulta };
-            DataSet lRetorno = AcessoTabelasJD.ObterRegistros(PROC_LOGNAOPERTURBE_RELATORIO_CONSULTA, ref lParms);
-            return lRetorno;
+            return AcessoTabelasJD.ObterRegistros(PROC_LOGNAOPERTURBE_RELATORIO_CONSULTA, ref lParms);
         }                        
     }
 }

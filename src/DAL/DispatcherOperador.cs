@@ -333,9 +333,7 @@ namespace IXTEREN.Consig.DAL
         {
             object[] lDados = new object[] {  pLoginUsuario };
 
-            DataSet lDataSet = AcessoTabelasJD.ObterRegistros(PROC_OPERADOR_DATASET_CSV, ref lDados);
-
-            return lDataSet;
+            return AcessoTabelasJD.ObterRegistros(PROC_OPERADOR_DATASET_CSV, ref lDados);
         }
     }
 }

@@ -394,9 +394,7 @@ namespace IXTEREN.Consig.DAL
         {
             Object[] vParametros = new Object[] { pLoginUsuario };
 
-            DataSet vRegistros = AcessoTabelasJD.ObterRegistros(PROC_PRODUTOS_DATASET_CSV, ref vParametros);
-
-            return vRegistros;
+            return AcessoTabelasJD.ObterRegistros(PROC_PRODUTOS_DATASET_CSV, ref vParametros);
         }
     }
 }

@@ -362,7 +362,7 @@ namespace IXTEREN.Consig.DAL
             return new RegraSaldoValorParcelaRefinCompra
             {
                 CodigoEmpregador = linha.ExisteCampo("RSVCODEMPR") ? linha.FieldToInt("RSVCODEMPR") : 0,
-                TipoCalculoRegrasSaldoValorParcela = (TiposConsig.TipoCalculoRegrasSaldoValorParcela)(linha.ExisteCampo("RSVTPCALC") ? (int)TiposConsig.ConverterTipoCalculoRegrasSaldoValorParcela(linha.FieldToInt("RSVTPCALC").ToString()) : 0),
+                TipoCalculoRegrasSaldoValorParcela = linha.ExisteCampo("RSVTPCALC") ? TiposConsig.ConverterTipoCalculoRegrasSaldoValorParcela(linha.FieldToInt("RSVTPCALC").ToString()) : 0,
                 ValorInicial = linha.ExisteCampo("RSVVALORINI") ? linha.FieldToDouble("RSVVALORINI") : 0,
                 ValorFinal = linha.ExisteCampo("RSVVALORFIM") ? linha.FieldToDouble("RSVVALORFIM") : 0,
                 PercentualAumentoParcela = linha.ExisteCampo("RSVPERCAUMENTO") ? linha.FieldToDouble("RSVPERCAUMENTO") : 0

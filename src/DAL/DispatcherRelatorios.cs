@@ -50,9 +50,7 @@ namespace IXTEREN.Consig.DAL
         {
             Object[] objArrayParan = new Object[] { pLoginUsuario, pDataIni, pDataFim };
 
-            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_PROPOSTASCADASTRADAS, ref objArrayParan);
-
-            return ds;
+            return AcessoTabelasJD.ObterRegistros(PROC_PROPOSTASCADASTRADAS, ref objArrayParan);
         }
 
         public DataSet ObterOrigensCadastradas(string pLoginUsuario, Acesso.DML.TiposAcesso.TipoOrigem pTipoOrigem, int pCodigoOrigem)
@@ -61,9 +59,7 @@ namespace IXTEREN.Consig.DAL
             // the procedure. The enum value itself is not sent.
             Object[] objArrayParan = new Object[] { pLoginUsuario, TiposAcesso.ConverterTipoOrigem(pTipoOrigem), pCodigoOrigem };
 
-            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_ORIGENSCADASTRADAS, ref objArrayParan);
-
-            return ds;
+            return AcessoTabelasJD.ObterRegistros(PROC_ORIGENSCADASTRADAS, ref objArrayParan);
         }
 
         public DataSet ObterRelatorioDeProducao(string pLoginUsuario, TipoOrigem pTipoOrigem, int pCodigoOrigem, Int32 pStatusOrigem, DateTime pDataIni,
@@ -75,9 +71,7 @@ namespace IXTEREN.Consig.DAL
             Object[] objArrayParan = new Object[] { pLoginUsuario, TiposAcesso.ConverterTipoOrigem(pTipoOrigem),pCodigoOrigem,pStatusOrigem,pDataIni,
                                             pDataFim,pTpData,pTipoProduto.ToDefaultValue(),SiglaExtensions.GetTema(pSiglaCliente)};
 
-            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_PRODUCAO, ref objArrayParan);
-
-            return ds;
+            return AcessoTabelasJD.ObterRegistros(PROC_PRODUCAO, ref objArrayParan);
         }
 
         public DataSet ObterRelatorioDeProducaoAnalitico(string pLoginUsuario, TipoOrigem pTipoOrigem, int pCodigoOrigem, Int32 pStatusOrigem,
@@ -88,9 +82,7 @@ namespace IXTEREN.Consig.DAL
             Object[] objArrayParan = new Object[] { pLoginUsuario, TiposAcesso.ConverterTipoOrigem(pTipoOrigem),pCodigoOrigem ,pStatusOrigem,pDataIni,
                                             pDataFim,pTpData,SiglaExtensions.GetTema(pSiglaCliente),pSituacaoProposta,pNumeroAtividade};
 
-            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_PRODUCAOANALITICO, ref objArrayParan);
-
-            return ds;
+            return AcessoTabelasJD.ObterRegistros(PROC_PRODUCAOANALITICO, ref objArrayParan);
         }
 
         public DataSet ObterRelatorioDeRetencaoAnalitico(string pLoginUsuario, DateTime pDataIni, DateTime pDataFim, int pCodigoPromotora, 
@@ -98,9 +90,7 @@ namespace IXTEREN.Consig.DAL
         {
             Object[] objArrayParan = new Object[] { pLoginUsuario, pDataIni, pDataFim, pCodigoPromotora, pCodigoEmpregador, pSituacaoRetencao};
 
-            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_RETENCAOANALITICO, ref objArrayParan);
-
-            return ds;
+            return AcessoTabelasJD.ObterRegistros(PROC_RETENCAOANALITICO, ref objArrayParan);
         }
 
         /// <summary>
@@ -115,9 +105,7 @@ namespace IXTEREN.Consig.DAL
             Object[] objArrayParan = new Object[] { pLoginUsuario, pDataIni, pDataFim, pTpData, pCodigoMatriz, pCodigoPromotora,
                                                 pCodigoUsuarioDigitador, SiglaExtensions.GetTema(pSiglaCliente), pTipoRelatorio, pTipoProposta, pCodigoEmpregador};
 
-            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_COMISSOES, ref objArrayParan);
-
-            return ds;
+            return AcessoTabelasJD.ObterRegistros(PROC_COMISSOES, ref objArrayParan);
         }
 
         public DataSet ObterRelatorioDeLiberacoes(string pLoginUsuario, DateTime pDataIni, DateTime pDataFim,
@@ -129,27 +117,21 @@ namespace IXTEREN.Consig.DAL
             Object[] objArrayParan = new Object[] { pLoginUsuario, pDataIni, pDataFim,
                                             pCodigoEmpregador, pCodigoEsteira, pNumeroAtividade,pSituacaoProposta, SiglaExtensions.GetTema(pSiglaCliente)};
 
-            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_LIBERACOES, ref objArrayParan);
-
-            return ds;
+            return AcessoTabelasJD.ObterRegistros(PROC_LIBERACOES, ref objArrayParan);
         }
 
         public DataSet ObterRelatorioConsultaFGTS(string pLoginUsuario, DateTime pDataConsultaIni, DateTime pDataConsultaFim)
         {
             Object[] objArrayParan = new Object[] { pLoginUsuario, pDataConsultaIni, pDataConsultaFim};
 
-            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_CONSULTA_FGTS_QITECH, ref objArrayParan);
-
-            return ds;
+            return AcessoTabelasJD.ObterRegistros(PROC_CONSULTA_FGTS_QITECH, ref objArrayParan);
         }
 
         public DataSet ObterRelatorioConsultaCLT(string pLoginUsuario, DateTime pDataConsultaIni, DateTime pDataConsultaFim)
         {
             Object[] objArrayParan = new Object[] { pLoginUsuario, pDataConsultaIni, pDataConsultaFim };
 
-            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_CONSULTA_CLT_QITECH, ref objArrayParan);
-
-            return ds;
+            return AcessoTabelasJD.ObterRegistros(PROC_CONSULTA_CLT_QITECH, ref objArrayParan);
         }
 
         public DataSet ObterRelatorioTabelaFinanciamento(DateTime pDataReferencia, Int32 pCodigoPromotora, Int32 pCodigoEmpregador)
@@ -158,9 +140,7 @@ namespace IXTEREN.Consig.DAL
             // reference date, promoter and employer.
             Object[] objArrayParan = new Object[] { pDataReferencia, pCodigoPromotora, pCodigoEmpregador };
 
-            DataSet ds = AcessoTabelasJD.ObterRegistros(PROC_RELATORIO_TABELA_FINANCIAMENTO, ref objArrayParan);
-
-            return ds;
+            return AcessoTabelasJD.ObterRegistros(PROC_RELATORIO_TABELA_FINANCIAMENTO, ref objArrayParan);
         }
     }
 }

@@ -27,9 +27,7 @@ namespace IXTEREN.Consig.DAL
             // The procedure takes six positional parameters. Only the date range is supplied, and
             // the last four are sent as DBNull.
             object[] param = { pDataConsultaIni, pDataConsultaFim, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, };
-            var ds = AcessoTabelasJD.ObterRegistros(PROC_SOLVERA_CONSULTA_DECIDE_LISTAR, ref param);
-
-            return ds;
+            return AcessoTabelasJD.ObterRegistros(PROC_SOLVERA_CONSULTA_DECIDE_LISTAR, ref param);
         }
 
         internal void IncluirCacheAutocontratacao(SolveraConsultaDecide consultaSolvera)
@@ -54,7 +52,7 @@ namespace IXTEREN.Consig.DAL
             // Only the first row is read. Any further rows for the same key are ignored.
             var row = ds.Tables[0].Rows[0];
 
-            SolveraConsultaDecide solvera = new SolveraConsultaDecide
+            return new SolveraConsultaDecide
             {
                 ID = row.FieldToInt("SCID"),
                 Prazo = 0,
@@ -65,8 +63,6 @@ namespace IXTEREN.Consig.DAL
                 JsonResponse = row.FieldToString("SCRESPONSE"),
                 CodPromotora = row.FieldToInt("SCCODPROM")
             };
-
-            return solvera;
         }
 
     }

@@ -136,7 +136,7 @@ namespace IXTEREN.Consig.DAL.Dispatchers
                 CodigoRetornoAPI = Convert.ToInt32(dr["GMIDERRO"]),
                 StatusRequest = Convert.ToBoolean(dr["GMSTATUSREQ"]),
                 DataConsulta = Convert.ToDateTime(dr["GMDTREQ"]),
-                StatusMargem = dr.ExisteCampo("GMSTATUSMARGEM") ? ((string)dr.FieldToString("GMSTATUSMARGEM")).GetEnumFromDefaultValue<TipoStatusMargem>(default(TipoStatusMargem)) : TipoStatusMargem.LIBERADA
+                StatusMargem = dr.ExisteCampo("GMSTATUSMARGEM") ? dr.FieldToString("GMSTATUSMARGEM").GetEnumFromDefaultValue<TipoStatusMargem>(default(TipoStatusMargem)) : TipoStatusMargem.LIBERADA
             };
         }
     }
