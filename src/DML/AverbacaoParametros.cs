@@ -51,13 +51,13 @@ namespace IXTEREN.Consig.DML
 
         private void ConfigurarParaExercitoEVariantes()
         {
-            int codigosAutorizacao;
+            int qtdObrigatorios;
 
             if (TipoProposta == TiposConsig.TipoProposta.Nova ||
                 TipoProposta == TiposConsig.TipoProposta.Transfer ||
                 TipoProposta == TiposConsig.TipoProposta.Portabilidade)
             {
-                codigosAutorizacao = 3;
+                qtdObrigatorios = 3;
             }
             else if (TipoProposta == TiposConsig.TipoProposta.Refinanciamento ||
                      TipoProposta == TiposConsig.TipoProposta.Retencao ||
@@ -65,22 +65,22 @@ namespace IXTEREN.Consig.DML
                      TipoProposta == TiposConsig.TipoProposta.RefinTransferPos ||
                      TipoProposta == TiposConsig.TipoProposta.TransferEspecialPos)
             {
-                codigosAutorizacao = 2;
+                qtdObrigatorios = 2;
             }
             else if (TipoProposta == TiposConsig.TipoProposta.RefinTransfer ||
                      TipoProposta == TiposConsig.TipoProposta.RefinPortabilidade)
             {
-                codigosAutorizacao = 4;
+                qtdObrigatorios = 4;
             }
             else
             {
-                codigosAutorizacao = 0;
+                qtdObrigatorios = 0;
             }
 
             // Exercito layouts always offer 4 code fields and only the required count varies:
             // RefinTransfer and RefinPortabilidade require all 4, and unlisted proposal types
             // require none.
-            DefinirConfiguracao(4, codigosAutorizacao, false);
+            DefinirConfiguracao(4, qtdObrigatorios, false);
         }
 
         private void ConfigurarParaExercitoQiTechOuUY3()

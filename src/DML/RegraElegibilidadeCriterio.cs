@@ -200,9 +200,9 @@ namespace IXTEREN.Consig.DML
                     return listPares;
                 }
 
-                foreach (var spanIntervalo in ObterIntervalos(this.IntervalosPrazos))
+                foreach (var intervalo in ObterIntervalos(this.IntervalosPrazos))
                 {
-                    var limites = ObterLimites(spanIntervalo.AsSpan());
+                    var limites = ObterLimites(intervalo.AsSpan());
                     // The double limits are truncated toward zero by the cast. An open lower end
                     // keeps int.MinValue and an open upper end keeps int.MaxValue.
                     listPares.Add(Tuple.Create((int)limites.minValue, (int)limites.maxValue));
@@ -307,19 +307,19 @@ namespace IXTEREN.Consig.DML
         /// </summary>
         private static bool AvaliarValorIntervalo(double valorPesquisado, ReadOnlySpan<char> span)
         {
-            var minValor = true;
-            var maxValor = true;
+            var minInclusivo = true;
+            var maxInclusivo = true;
 
             (double minValue, bool minInclusivo, double maxValue, bool maxInclusivo) limites = ObterLimites(span);
-            minValor = limites.minInclusivo;
-            maxValor = limites.maxInclusivo;
+            minInclusivo = limites.minInclusivo;
+            maxInclusivo = limites.maxInclusivo;
 
             // avaliação de igualdade estrita
             if (limites.minValue == limites.maxValue)
                 return limites.minValue == valorPesquisado;
 
-            var avaliarMin = minValor ? valorPesquisado >= limites.minValue : valorPesquisado > limites.minValue;
-            var avaliarMax = maxValor ? valorPesquisado <= limites.maxValue : valorPesquisado < limites.maxValue;
+            var avaliarMin = minInclusivo ? valorPesquisado >= limites.minValue : valorPesquisado > limites.minValue;
+            var avaliarMax = maxInclusivo ? valorPesquisado <= limites.maxValue : valorPesquisado < limites.maxValue;
 
 
             return avaliarMin && avaliarMax;
@@ -664,15 +664,14 @@ namespace IXTEREN.Consig.DML
                     var intervalos = intervalosPrazos.Replace(" ", string.Empty).Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                     foreach (var intervalo in intervalos)
                     {
-                        // This is a count of hyphens, not an index. More than one hyphen in a
-                        // piece, as in "1-2-3", is rejected.
-                        var indexHiffen = intervalo.Count(c => c == '-');
-                        if ( indexHiffen > 1 )
+                        // More than one hyphen in a piece, as in "1-2-3", is rejected.
+                        var qtdHifens = intervalo.Count(c => c == '-');
+                        if ( qtdHifens > 1 )
                         {
                             retorno.Add("Intervalo de prazos está num formato inválido");
                             break;
                         }
-                        else if (indexHiffen == 1 )
+                        else if (qtdHifens == 1 )
                         {
                             var arrIntervalo = intervalo.Split('-');
                             // An open piece such as "12-" fails the parse, so its order is not

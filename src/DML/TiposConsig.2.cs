@@ -932,54 +932,54 @@ namespace IXTEREN.Consig.DML
         public static string ConverterDescricaoNaturezaOcupacao(NaturezaOcupacao pTipo)
         {
             // NaoDefinido and any member without a branch get an empty description.
-            string tipo = string.Empty;
+            string descricao = string.Empty;
 
             if (pTipo == NaturezaOcupacao.Assalariado)
             {
-                tipo = "Assalariado";
+                descricao = "Assalariado";
             }
             else if (pTipo == NaturezaOcupacao.Autonomo)
             {
-                tipo = "Autônomo";
+                descricao = "Autônomo";
             }
             else if (pTipo == NaturezaOcupacao.Profissional_Liberal)
             {
-                tipo = "Profissional Liberal";
+                descricao = "Profissional Liberal";
             }
             else if (pTipo == NaturezaOcupacao.Aposentado)
             {
-                tipo = "Aposentado";
+                descricao = "Aposentado";
             }
             else if (pTipo == NaturezaOcupacao.Pensionista)
             {
-                tipo = "Pensionista";
+                descricao = "Pensionista";
             }
             else if (pTipo == NaturezaOcupacao.Empresario)
             {
-                tipo = "Empresário";
+                descricao = "Empresário";
             }
             else if (pTipo == NaturezaOcupacao.Funcionario_Publico)
             {
-                tipo = "Funcionário Público";
+                descricao = "Funcionário Público";
             }
             else if (pTipo == NaturezaOcupacao.Agricultores)
             {
-                tipo = "Agricultores/Pecuaristas";
+                descricao = "Agricultores/Pecuaristas";
             }
             else if (pTipo == NaturezaOcupacao.Sacerdote)
             {
-                tipo = "Pastor/Padre/Sacerdote";
+                descricao = "Pastor/Padre/Sacerdote";
             }
             else if (pTipo == NaturezaOcupacao.Capitalista)
             {
-                tipo = "Capitalista";
+                descricao = "Capitalista";
             }
 
-            return tipo;
+            return descricao;
         }
 
         /// <summary>
-        /// Converte o tipo de valor para enum
+        /// Converte o descricao de valor para enum
         /// </summary>
         /// <param name="pTipo">Tipo do valor em string</param>
         /// <returns>Tipo do valor em enum</returns>

@@ -27,7 +27,7 @@ namespace IXTEREN.Consig.DML
                 // Only the first attribute on a member is read, inherited attributes are not
                 // searched, and the comparison is ordinal and case-sensitive. The first member in
                 // declaration order that matches wins.
-                if (attr.Length > 0 && attr[0].Descricao.ToString().Equals(pQiTechDescription))
+                if (attr.Length > 0 && attr[0].Descricao.Equals(pQiTechDescription))
                 {
                     return enumItem;
                 }

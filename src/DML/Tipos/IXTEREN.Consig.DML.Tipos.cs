@@ -51,8 +51,8 @@ namespace IXTEREN.Consig.DML.Tipos
         {
             // Looking the field up by ToString() only works for defined members. An undefined
             // value turns into a number string, so GetField returns null.
-            var val = pProcesso.GetType().GetField(pProcesso.ToString())?.GetCustomAttributes(typeof(IntegracaoAPIVinculadoAttribute), false).FirstOrDefault() as IntegracaoAPIVinculadoAttribute;
-            return val?.Integracoes?.Contains(integracaoAPI) ?? false;
+            var atributo = pProcesso.GetType().GetField(pProcesso.ToString())?.GetCustomAttributes(typeof(IntegracaoAPIVinculadoAttribute), false).FirstOrDefault() as IntegracaoAPIVinculadoAttribute;
+            return atributo?.Integracoes?.Contains(integracaoAPI) ?? false;
         }
 
         public static bool IsPropostaRefin(this TiposConsig.TipoProposta pTipoProposta) => TipoPropostasRefin.Contains(pTipoProposta);
