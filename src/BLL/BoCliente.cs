@@ -469,11 +469,11 @@ namespace IXTEREN.Consig.BLL
 
         public void AtualizarDadosCliente(string pLoginUsuario, int pNumeroProposta, string pDDDCelular, string pNumeroCelular, string pEmail)
         {
-            var BoPropostas = new BoProposta();
+            var boProposta = new BoProposta();
             var dsp = new DAL.DispatcherCliente();
 
             // Carregar proposta pelo Número da proposta
-            var proposta = BoPropostas.ConsultarProposta_Usuario(pNumeroProposta, pLoginUsuario);
+            var proposta = boProposta.ConsultarProposta_Usuario(pNumeroProposta, pLoginUsuario);
 
             // A null proposal and a proposal number of 0 are both treated as not found.
             if (proposta == null || proposta.NumeroProposta == 0)
@@ -846,8 +846,8 @@ namespace IXTEREN.Consig.BLL
             }
 
             // contar palavras 'válidas' — aceitamos partículas como não-significativas para o total mínimo
-            var comprimentoSignificativo = palavras.Count(p => p.Length >= 2 && !particulas.Contains(p));
-            if (comprimentoSignificativo < 2)
+            var qtdPalavrasSignificativas = palavras.Count(p => p.Length >= 2 && !particulas.Contains(p));
+            if (qtdPalavrasSignificativas < 2)
                 throw new InvalidOperationException("Informe nome e sobrenome (pelo menos duas palavras válidas).");
         }
         #endregion

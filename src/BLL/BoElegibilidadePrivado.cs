@@ -143,7 +143,7 @@ namespace IXTEREN.Consig.BLL
             {
                 int idade = CalcularIdade(birthDate.Value, DateTime.Today);
                 // Ages 18 to 65 inclusive pass.
-                if (idade < MesesMinimosPrazo36 || idade > 65)
+                if (idade < 18 || idade > 65)
                     mensagensCriticas.Add(MensagemCriticaRangeIdade);
             }
 
@@ -163,7 +163,7 @@ namespace IXTEREN.Consig.BLL
                 int mesesCasa = ObterQuantidadeMesesAdmissao(admissionDate.Value);
                 // The same 6-month floor as the term bands, so this message lines up with
                 // FiltrarPrazosPorAdmissao leaving no terms.
-                if (mesesCasa < 6)
+                if (mesesCasa < MesesMinimosPrazo12)
                     mensagensCriticas.Add(MensagemSemPrazoElegivel);
             }
 

@@ -58,14 +58,14 @@ namespace IXTEREN.Consig.BLL
 
                 // The returned value is passed to the detail calls as the plan's new sequence,
                 // while the plan code stays the same.
-                Int32 vCodigoPlano = vConsig.AlterarPlanoConsulta(pCodigoPlano, pNomePlano, pTipoPlano, pControleVersao);
+                Int32 vSequencialPlano = vConsig.AlterarPlanoConsulta(pCodigoPlano, pNomePlano, pTipoPlano, pControleVersao);
                 // Details are deleted and re-inserted under the new sequence instead of being
                 // updated one by one.
-                vConsig.ExcluirDetalhePlanoConsulta(pCodigoPlano, vCodigoPlano);
+                vConsig.ExcluirDetalhePlanoConsulta(pCodigoPlano, vSequencialPlano);
 
                 foreach (PlanoConsultaDetalhes vDetalhePlano in pDetalhesPlano)
                 {
-                    vConsig.IncluirDetalhePlanoConsulta(pCodigoPlano, vCodigoPlano, vDetalhePlano.EmpresaConsulta, vDetalhePlano.Metodo, vDetalhePlano.QuantidadeMes, vDetalhePlano.QuantidadeAdic, vDetalhePlano.ValorUnitario);
+                    vConsig.IncluirDetalhePlanoConsulta(pCodigoPlano, vSequencialPlano, vDetalhePlano.EmpresaConsulta, vDetalhePlano.Metodo, vDetalhePlano.QuantidadeMes, vDetalhePlano.QuantidadeAdic, vDetalhePlano.ValorUnitario);
                 }
 
                 // All promoter links for this plan are removed (promoter 0) before the given list

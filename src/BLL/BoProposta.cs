@@ -336,9 +336,9 @@ namespace IXTEREN.Consig.BLL
 
         public void ExcluirPropostaDadosRefin(Int32 pNumeroProposta, string pNumeroContrato)
         {
-            DispatcherProposta dspProt = new DispatcherProposta();
+            DispatcherProposta dspProp = new DispatcherProposta();
 
-            dspProt.ExcluirPropostaDadosRefin(pNumeroProposta, pNumeroContrato);
+            dspProp.ExcluirPropostaDadosRefin(pNumeroProposta, pNumeroContrato);
         }
 
         /// <summary>
@@ -349,9 +349,9 @@ namespace IXTEREN.Consig.BLL
             int pQtdParcAbertas, int pQtdParcVencidas, int pQtdParcAVencer, string pIDExterno, string pCodigoBanco, string pADE,
             PropostaRefinParcelas pParcelas)
         {
-            DispatcherProposta dspProt = new DispatcherProposta();
+            DispatcherProposta dspProp = new DispatcherProposta();
 
-            dspProt.IncluirPropostaDadosRefin(pNumeroProposta, pCodigoCliente, pCPF, pMatricula, pNumeroContrato, pSaldo, pValorParcela, pPrazo, pQtdParcAbertas, pQtdParcVencidas, pQtdParcAVencer, pIDExterno, pCodigoBanco, pADE, pParcelas);
+            dspProp.IncluirPropostaDadosRefin(pNumeroProposta, pCodigoCliente, pCPF, pMatricula, pNumeroContrato, pSaldo, pValorParcela, pPrazo, pQtdParcAbertas, pQtdParcVencidas, pQtdParcAVencer, pIDExterno, pCodigoBanco, pADE, pParcelas);
         }
 
         /// <summary>
@@ -362,46 +362,46 @@ namespace IXTEREN.Consig.BLL
             int pQtdParcAbertas, int pQtdParcVencidas, int pQtdParcAVencer, string pIDExterno, string pCodigoBanco, string pADE,
             PropostaRefinParcelas pParcelas, bool pGeraQrCode)
         {
-            DispatcherProposta dspProt = new DispatcherProposta();
+            DispatcherProposta dspProp = new DispatcherProposta();
 
-            dspProt.IncluirPropostaDadosRefin(pNumeroProposta, pCodigoCliente, pCPF, pMatricula, pNumeroContrato, pSaldo, pValorParcela, pPrazo, pQtdParcAbertas, pQtdParcVencidas, pQtdParcAVencer, pIDExterno, pCodigoBanco, pADE, pParcelas, pGeraQrCode);
+            dspProp.IncluirPropostaDadosRefin(pNumeroProposta, pCodigoCliente, pCPF, pMatricula, pNumeroContrato, pSaldo, pValorParcela, pPrazo, pQtdParcAbertas, pQtdParcVencidas, pQtdParcAVencer, pIDExterno, pCodigoBanco, pADE, pParcelas, pGeraQrCode);
         }
 
         public void AlterarPropostaDadosRefin(Int32 pNumeroProposta, string pNumeroContrato, Double pSaldoRefin, Double pValorParcela)
         {
-            DispatcherProposta dspProt = new DispatcherProposta();
+            DispatcherProposta dspProp = new DispatcherProposta();
 
-            dspProt.AlterarPropostaDadosRefin(pNumeroProposta, pNumeroContrato, pSaldoRefin, pValorParcela);
+            dspProp.AlterarPropostaDadosRefin(pNumeroProposta, pNumeroContrato, pSaldoRefin, pValorParcela);
         }
 
 
         public void AlterarBeneficiarioProposta(Int32 pNumeroProposta, TipoBeneficiarioProposta pTipoBeneficiario, string pNomeBeneficiario, string pCGCBeneficiario, TipoConta pTipoConta,
             string pNrBanco, string pAgencia, string pConta, string pContaDV, String pChaveExternaConta, String pChaveExterna2Conta)
         {
-            DispatcherProposta dspProt = new DispatcherProposta();
+            DispatcherProposta dspProp = new DispatcherProposta();
 
-            dspProt.AlterarBeneficiarioProposta(pNumeroProposta, pTipoBeneficiario, pNomeBeneficiario, pCGCBeneficiario, pTipoConta, pNrBanco, pAgencia, pConta, pContaDV, pChaveExternaConta, pChaveExterna2Conta);
+            dspProp.AlterarBeneficiarioProposta(pNumeroProposta, pTipoBeneficiario, pNomeBeneficiario, pCGCBeneficiario, pTipoConta, pNrBanco, pAgencia, pConta, pContaDV, pChaveExternaConta, pChaveExterna2Conta);
         }
 
         public void AlterarBeneficiarioPropostaChaveExterna(Int32 pNumeroProposta, TipoBeneficiarioProposta pTipoBeneficiario, String pChaveExternaConta)
         {
-            DispatcherProposta dspProt = new DispatcherProposta();
+            DispatcherProposta dspProp = new DispatcherProposta();
 
-            dspProt.AlterarBeneficiarioPropostaChaveExterna(pNumeroProposta, pTipoBeneficiario, pChaveExternaConta);
+            dspProp.AlterarBeneficiarioPropostaChaveExterna(pNumeroProposta, pTipoBeneficiario, pChaveExternaConta);
         }
 
         public void AlterarBeneficiarioPropostaChaveExterna2(Int32 pNumeroProposta, TipoBeneficiarioProposta pTipoBeneficiario, String pChaveExternaConta)
         {
-            DispatcherProposta dspProt = new DispatcherProposta();
+            DispatcherProposta dspProp = new DispatcherProposta();
 
-            dspProt.AlterarBeneficiarioPropostaChaveExterna2(pNumeroProposta, pTipoBeneficiario, pChaveExternaConta);
+            dspProp.AlterarBeneficiarioPropostaChaveExterna2(pNumeroProposta, pTipoBeneficiario, pChaveExternaConta);
         }
 
         public void AtualizarBeneficiarioLiberacao(Int32 pNumeroProposta, DateTime pDataLiberacao, Double pValor)
         {
-            DispatcherProposta dspProt = new DispatcherProposta();
+            DispatcherProposta dspProp = new DispatcherProposta();
 
-            dspProt.AtualizarBeneficiarioLiberacao(pNumeroProposta, pDataLiberacao, pValor);
+            dspProp.AtualizarBeneficiarioLiberacao(pNumeroProposta, pDataLiberacao, pValor);
         }
 
         public void IncluirEsteiraProposta(Int32 pNumeroProposta, TipoSituacaoProposta pTipoSituacaoProposta, Int32 pCodigoMotivo,
@@ -622,10 +622,10 @@ namespace IXTEREN.Consig.BLL
 
             // Unlike the list query, pVisualizaClubeBeneficios is not forwarded here, so the count
             // and the page may be filtered differently.
-            int iQtdBoletos = dspProposta.ConsultarEsteiraConsignadoQtdProposta(pLoginUsuario, pDataInicio, pDataFim, pTiposProposta, pNumeroProposta, pCPF, pNomeCliente, pCodigoMatriz, pCodigoPromotora, pCodigoGerente, pCodigoOperador, pCodigoLoja, pCodigoEmpregador, pSituacaoProposta, pFase, pEsteiraAtividade, pDataVencimentoBoleto, pDataLimiteFormalizacao, pHistoricoLiberacao, pNumeroLote, pTipoEsteira,
+            int iQtdPropostas = dspProposta.ConsultarEsteiraConsignadoQtdProposta(pLoginUsuario, pDataInicio, pDataFim, pTiposProposta, pNumeroProposta, pCPF, pNomeCliente, pCodigoMatriz, pCodigoPromotora, pCodigoGerente, pCodigoOperador, pCodigoLoja, pCodigoEmpregador, pSituacaoProposta, pFase, pEsteiraAtividade, pDataVencimentoBoleto, pDataLimiteFormalizacao, pHistoricoLiberacao, pNumeroLote, pTipoEsteira,
                 out pValorFinanciado, out pValorLiquidoCliente);
 
-            return iQtdBoletos;
+            return iQtdPropostas;
         }
 
         public PropostasEsteira ConsultarEsteiraClubeBeneficiosProposta(String pLoginUsuario, DateTime pDataInicio, DateTime pDataFim, Int32 pNumeroProposta,
@@ -649,11 +649,11 @@ namespace IXTEREN.Consig.BLL
         {
             DispatcherProposta dspProposta = new DispatcherProposta();
 
-            int iQtdBoletos = dspProposta.ConsultarEsteiraClubeBeneficiosQtdProposta(pLoginUsuario, pDataInicio, pDataFim, pNumeroProposta,
+            int iQtdPropostas = dspProposta.ConsultarEsteiraClubeBeneficiosQtdProposta(pLoginUsuario, pDataInicio, pDataFim, pNumeroProposta,
                 pCPF, pNomeCliente, pCodigoMatriz, pCodigoPromotora, pCodigoGerente, pCodigoOperador,
                 pCodigoLoja, pCodigoEmpregador, pSituacaoProposta, pFase, pEsteiraAtividade, pCodClubeBeneficios);
 
-            return iQtdBoletos;
+            return iQtdPropostas;
         }
 
         public PropostasEsteira ConsultarEsteiraFGTSProposta(String pLoginUsuario, DateTime pDataInicio, DateTime pDataFim, string pTiposProposta, Int32 pNumeroProposta,
@@ -680,10 +680,10 @@ namespace IXTEREN.Consig.BLL
         {
             DispatcherProposta dspProposta = new DispatcherProposta();
 
-            int iQtdBoletos = dspProposta.ConsultarEsteiraFGTSQtdProposta(pLoginUsuario, pDataInicio, pDataFim, pTiposProposta, pNumeroProposta, pCPF, pNomeCliente, pCodigoMatriz, pCodigoPromotora, pCodigoGerente, pCodigoOperador, pCodigoLoja, pCodigoEmpregador, pSituacaoProposta, pFase, pEsteiraAtividade,
+            int iQtdPropostas = dspProposta.ConsultarEsteiraFGTSQtdProposta(pLoginUsuario, pDataInicio, pDataFim, pTiposProposta, pNumeroProposta, pCPF, pNomeCliente, pCodigoMatriz, pCodigoPromotora, pCodigoGerente, pCodigoOperador, pCodigoLoja, pCodigoEmpregador, pSituacaoProposta, pFase, pEsteiraAtividade,
                 pDataLimiteFormalizacao, pNumeroLote, pNomeUsu, out pValorFinanciado, out pValorLiquidoCliente);
 
-            return iQtdBoletos;
+            return iQtdPropostas;
         }
 
         /// <summary>

@@ -691,18 +691,18 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
 
             // These dates stay at DateTime.MinValue when the partner returns no instalments. In
             // that case result.Parcelas is never created, and the Prazo assignment below fails.
-            var dtaPrimeiroVenciemnto = DateTime.MinValue;
-            var dtaUltimoVenciemnto = DateTime.MinValue;
+            var dtaPrimeiroVencimento = DateTime.MinValue;
+            var dtaUltimoVencimento = DateTime.MinValue;
             for (var i = 0; i < simulacao.Parcelas.Count; i++)
             {
                 if (i == 0)
                 {
-                    dtaPrimeiroVenciemnto = Convert.ToDateTime(simulacao.Parcelas[i].DataVencimento);
+                    dtaPrimeiroVencimento = Convert.ToDateTime(simulacao.Parcelas[i].DataVencimento);
                     result.Parcelas = new PropostaParcelas();
                 }
                 if (i == simulacao.Parcelas.Count - 1)
                 {
-                    dtaUltimoVenciemnto = Convert.ToDateTime(simulacao.Parcelas[i].DataVencimento);
+                    dtaUltimoVencimento = Convert.ToDateTime(simulacao.Parcelas[i].DataVencimento);
                 }
                 result.Parcelas.Add(
                     new PropostaParcela()
@@ -715,8 +715,8 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
                     });
             }
             result.DataBase = Back.DML.DiaUtil.ProximoDiaUtil(DateTime.Now.Date);
-            result.DataPrimeiroVencimento = dtaPrimeiroVenciemnto;
-            result.DataUltimoVencimento = dtaUltimoVenciemnto;
+            result.DataPrimeiroVencimento = dtaPrimeiroVencimento;
+            result.DataUltimoVencimento = dtaUltimoVencimento;
             result.Prazo = result.Parcelas.Count;
             result.TaxaAP_AM = simulacao.Taxa.Ap.Mes;
             result.TaxaAP_AA = simulacao.Taxa.Ap.Ano;
@@ -765,8 +765,8 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
         private void SimularWsFuncaoSistema(TabelaFinanciamento tabFin, List<FuncaoFGTSRequestListaPeriodoSaque> saldoFgts, int quantidadeParcelas, double valorFinanciado,
             string cpf, DateTime dataNascimento, int codigoPromotora, Empregador empregador, int codigoOrgao, int codigoLoja, ref PropostaSimulacaoResultado result)
         {
-            var dtaPrimeiroVenciemnto = DateTime.MinValue;
-            var dtaUltimoVenciemnto = DateTime.MinValue;
+            var dtaPrimeiroVencimento = DateTime.MinValue;
+            var dtaUltimoVencimento = DateTime.MinValue;
             var simulacaoFGTSReqParcelas = new FuncaoFGTSRequestParcelas { ListaPeriodoSaque = new List<FuncaoFGTSRequestListaPeriodoSaque>() };
             for (var i = 0; i < saldoFgts.Count; i++)
             {
@@ -798,12 +798,12 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
             {
                 if (i == 0)
                 {
-                    dtaPrimeiroVenciemnto = Convert.ToDateTime(condCredito.Parcelas.ListaParcela[i].DataVencimento);
+                    dtaPrimeiroVencimento = Convert.ToDateTime(condCredito.Parcelas.ListaParcela[i].DataVencimento);
                     result.Parcelas = new PropostaParcelas();
                 }
                 if (i == condCredito.Parcelas.ListaParcela.Count - 1)
                 {
-                    dtaUltimoVenciemnto = Convert.ToDateTime(condCredito.Parcelas.ListaParcela[i].DataVencimento);
+                    dtaUltimoVencimento = Convert.ToDateTime(condCredito.Parcelas.ListaParcela[i].DataVencimento);
                 }
                 result.Parcelas.Add(
                     new PropostaParcela()
@@ -815,8 +815,8 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
             }
 
             result.DataBase = Back.DML.DiaUtil.ProximoDiaUtil(DateTime.Now.Date);
-            result.DataPrimeiroVencimento = dtaPrimeiroVenciemnto;
-            result.DataUltimoVencimento = dtaUltimoVenciemnto;
+            result.DataPrimeiroVencimento = dtaPrimeiroVencimento;
+            result.DataUltimoVencimento = dtaUltimoVencimento;
             result.Prazo = condCredito.QuantidadeParcelas;
             result.TaxaAP_AM = condCredito.TaxaAPAM;
             //MUDANÇA: A taxa cliente não deve acumular outras despesas agregadas na tabela inclusive para
@@ -899,18 +899,18 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
             LanlaLorSimulacao.ValidarSimulacaoProposta(TiposConsig.TipoProposta.Nova, cpf, string.Empty, dataNascimento, empregador, produto,
                 LanlaLorSimulacao.TipoValorMinimoOperacao.ValorFinanciado, simResult, pIDConsultaMargem: 0, pTabelaFinanciamento: tabFin);
 
-            var dtaPrimeiroVenciemnto = DateTime.MinValue;
-            var dtaUltimoVenciemnto = DateTime.MinValue;
+            var dtaPrimeiroVencimento = DateTime.MinValue;
+            var dtaUltimoVencimento = DateTime.MinValue;
             for (var i = 0; i < simResult.Parcelas.Count; i++)
             {
                 if (i == 0)
                 {
-                    dtaPrimeiroVenciemnto = Convert.ToDateTime(simResult.Parcelas[i].DataVencimento);
+                    dtaPrimeiroVencimento = Convert.ToDateTime(simResult.Parcelas[i].DataVencimento);
                     response.Parcelas = new PropostaParcelas();
                 }
                 if (i == simResult.Parcelas.Count - 1)
                 {
-                    dtaUltimoVenciemnto = Convert.ToDateTime(simResult.Parcelas[i].DataVencimento);
+                    dtaUltimoVencimento = Convert.ToDateTime(simResult.Parcelas[i].DataVencimento);
                 }
 
                 response.Parcelas.Add(
@@ -925,8 +925,8 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
             }
 
             response.DataBase = Back.DML.DiaUtil.ProximoDiaUtil(DateTime.Now.Date);
-            response.DataPrimeiroVencimento = dtaPrimeiroVenciemnto;
-            response.DataUltimoVencimento = dtaUltimoVenciemnto;
+            response.DataPrimeiroVencimento = dtaPrimeiroVencimento;
+            response.DataUltimoVencimento = dtaUltimoVencimento;
             response.Prazo = response.Parcelas.Count;
             response.TaxaAP_AM = simResult.Taxa.Ap.Mes;
             response.TaxaAP_AA = simResult.Taxa.Ap.Ano;
@@ -984,17 +984,17 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
             if (sim.Liberacoes != null)
             {
                 response.Liberacoes = new Liberacoes();
-                foreach (Liberacao i in sim.Liberacoes)
+                foreach (Liberacao liberacao in sim.Liberacoes)
                 {
-                    response.Liberacoes.Add(i);
+                    response.Liberacoes.Add(liberacao);
                 }
             }
             if (sim.Parcelas != null)
             {
                 response.Parcelas = new PropostaParcelas();
-                foreach (PropostaParcela i in sim.Parcelas)
+                foreach (PropostaParcela parcela in sim.Parcelas)
                 {
-                    response.Parcelas.Add(i);
+                    response.Parcelas.Add(parcela);
                 }
             }
             response.Prazo = sim.Prazo;
@@ -1229,24 +1229,24 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
             // FGTS instalment. A null or empty list creates the proposal with no instalments.
             if (parcelas != null && parcelas.Count > 0)
             {
-                foreach (var i in parcelas)
+                foreach (var parcela in parcelas)
                 {
                     boProposta.IncluirPropostaParcelas(
                         numeroProposta,
-                        Convert.ToInt32(i.NumeroParcela),
-                        i.ValorPrincipal,
-                        i.ValorJuros,
+                        Convert.ToInt32(parcela.NumeroParcela),
+                        parcela.ValorPrincipal,
+                        parcela.ValorJuros,
                         0,
                         simulacao.DataBase,
-                        Convert.ToDateTime(i.DataVencimento),
+                        Convert.ToDateTime(parcela.DataVencimento),
                         DateTime.Now.Date,
-                        Convert.ToDateTime(i.DataVencimento));
+                        Convert.ToDateTime(parcela.DataVencimento));
 
                     boProposta.IncluirPropostaFGTSParcelas(
                         numeroProposta,
-                        Convert.ToInt32(i.NumeroParcela),
-                        Convert.ToDateTime(i.DataVencimento),
-                        i.ValorParcela);
+                        Convert.ToInt32(parcela.NumeroParcela),
+                        Convert.ToDateTime(parcela.DataVencimento),
+                        parcela.ValorParcela);
                 }
             }
             return numeroProposta;

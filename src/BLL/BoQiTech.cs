@@ -87,7 +87,7 @@ namespace IXTEREN.Consig.BLL
         {
             DispatcherQiTech bd = new DispatcherQiTech(nomeAmbiente);
 
-            List<QiTechConsultaMargem> lQiQechConsultaMargem = bd.ConsultarMargemUsuario_ListaPaginada(pUsuario, pDataConsulta, pStatusConsulta, pCPF, pOrigem, pStartRow, pMaxRows);
+            List<QiTechConsultaMargem> lQiTechConsultaMargem = bd.ConsultarMargemUsuario_ListaPaginada(pUsuario, pDataConsulta, pStatusConsulta, pCPF, pOrigem, pStartRow, pMaxRows);
 
             List<ConsultaFGTS> lRetorno = new List<ConsultaFGTS>();
 
@@ -96,7 +96,7 @@ namespace IXTEREN.Consig.BLL
             // process restarts.
             var parametrosGerais = BoQiTech.parametrosGerais.Value;
 
-            foreach (QiTechConsultaMargem m in lQiQechConsultaMargem)
+            foreach (QiTechConsultaMargem m in lQiTechConsultaMargem)
             {
                 ConsultaFGTS con = new ConsultaFGTS
                 {

@@ -77,7 +77,7 @@ namespace IXTEREN.Consig.BLL
             return ObterRegrasAplicaveis(pDataAdmissao, pCapitalSocial, null)
                 .SelectMany(regra => regra.Criterios)
                 .Select(criterio => criterio.ParesIntervalosPrazos)
-                .SelectMany(prazo => prazo)
+                .SelectMany(pares => pares)
                 .Distinct();
         }
 
@@ -85,10 +85,10 @@ namespace IXTEREN.Consig.BLL
         {
             foreach (var intervalo in intervalos)
             {
-                var freqMin = intervalo.Item1;
-                var freqMax = intervalo.Item2;
+                var prazoMin = intervalo.Item1;
+                var prazoMax = intervalo.Item2;
                 // Both ends of a range are inclusive. Example: (12, 48) accepts 12 and 48.
-                if (freqMin <= prazo && freqMax >= prazo)
+                if (prazoMin <= prazo && prazoMax >= prazo)
                 {
                     return true;
                 }

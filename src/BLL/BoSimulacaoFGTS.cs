@@ -564,23 +564,23 @@ namespace IXTEREN.Consig.BLL
             IXTEREN.Calculos.DML.Cliente cliente = new IXTEREN.Calculos.DML.Cliente();
 
             CondicoesFinanciamento condicoesFinanciamento = new CondicoesFinanciamento();
-            DateTime date = DateTime.Now.Date;
-            DateTime date2 = DateTime.Now.Date;
+            DateTime dataPrimeiroVencimento = DateTime.Now.Date;
+            DateTime dataUltimoVencimento = DateTime.Now.Date;
 
             // Takes the first and last due dates. Both stay at today when ParcelasFGTS is empty.
             for (int i = 0; i < ParcelasFGTS.Count; i++)
             {
                 if (i == 0)
-                    date = ParcelasFGTS[i].DataVencimento;
+                    dataPrimeiroVencimento = ParcelasFGTS[i].DataVencimento;
 
                 if (i == ParcelasFGTS.Count - 1)
-                    date2 = ParcelasFGTS[i].DataVencimento;
+                    dataUltimoVencimento = ParcelasFGTS[i].DataVencimento;
             }
 
             condicoesFinanciamento.DataBase = DiaUtil.ProximoDiaUtil(DateTime.Now.Date);
             condicoesFinanciamento.Vencimento1oTipo = Tipo1oVencimento.PrimeiroDataBase;
-            condicoesFinanciamento.Vencimento1oData = date;
-            condicoesFinanciamento.VencimentoUltimoData = date2;
+            condicoesFinanciamento.Vencimento1oData = dataPrimeiroVencimento;
+            condicoesFinanciamento.VencimentoUltimoData = dataUltimoVencimento;
             condicoesFinanciamento.QuantidadeParcelas = Prazo;
             condicoesFinanciamento.ValorParcela = 0;
             condicoesFinanciamento.ValorFinanciado = 0;

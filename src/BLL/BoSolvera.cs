@@ -192,9 +192,7 @@ namespace IXTEREN.Consig.BLL
         {
             var regras = boRegraElegibilidade.ConsultarRegras_IDTabela(idTabFin);
             // CodMotorCredito 4 marks a rule as belonging to this engine. One such rule is enough.
-            var regraSolvera = regras.Any(r => r.CodMotorCredito == 4);
-
-            return regraSolvera;
+            return regras.Any(r => r.CodMotorCredito == 4);
         }
 
         private AutocontratacaoEnvelopeResponse? ConsultaCacheConsultaAutocontratacao(string pCpf, string pMatricula)
@@ -330,11 +328,11 @@ namespace IXTEREN.Consig.BLL
                     SairRegiaoCritica(uniqueLock);
                 }
             }
-            catch (AggregateException argEx)
+            catch (AggregateException aggEx)
             {
                 StringBuilder sbError = new StringBuilder();
                 sbError.AppendLine($"Ocorreram erros no processamento da consulta à Solvera. CPF: {pCpf}, Matrícula: {pMatricula}");
-                foreach (Exception ex in argEx.InnerExceptions)
+                foreach (Exception ex in aggEx.InnerExceptions)
                 {
                     sbError.AppendLine($"- {ex.Message}");
                 }

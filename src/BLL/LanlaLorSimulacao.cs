@@ -66,8 +66,7 @@ namespace IXTEREN.Consig.BLL
             Empregador empregador,
             DateTime? dataBase = null)
         {
-            var emprDataCorte = empregador;
-            return emprDataCorte.DataPrimeiroVencimentoCalculada(dataBase ?? DateTime.Now.Date);
+            return empregador.DataPrimeiroVencimentoCalculada(dataBase ?? DateTime.Now.Date);
         }
 
         public static DateTime RetornaData1Vcto(
