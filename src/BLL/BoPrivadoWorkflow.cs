@@ -140,7 +140,7 @@ namespace IXTEREN.Consig.BLL
             resultado.PermissionId = permissionId;
             resultado.Token = cpf;
             resultado.DataExpiracao = dataExpiracao;
-            resultado.Layout = ((Enum)layoutElegivel).ToDefaultValue();
+            resultado.Layout = layoutElegivel.ToDefaultValue();
             resultado.Autorizado = false;
             resultado.Pendente = layoutCelCoin;
 
@@ -222,7 +222,7 @@ namespace IXTEREN.Consig.BLL
             // record therefore masks any number of unavailable ones.
             resultado.Indisponivel = indisponivelEncontrado && !autorizadoEncontrado && !pendenteEncontrado;
             resultado.Autorizado = autorizadoEncontrado;
-            resultado.Layout = ((Enum)layoutElegivel).ToDefaultValue();
+            resultado.Layout = layoutElegivel.ToDefaultValue();
             autorizado = autorizadoEncontrado;
 
             if (layoutElegivel == LayoutConsignacao.ConsQiTechPrivado && autEncontrada != null)

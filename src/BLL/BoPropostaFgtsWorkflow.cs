@@ -655,7 +655,7 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
             {
                 person_type = "natural",
                 individual_document_number = Caracter.OnlyNr(cpf),
-                birth_date = Convert.ToDateTime(dataNascimento).ToString("yyyy-MM-dd")
+                birth_date = dataNascimento.ToString("yyyy-MM-dd")
             };
             request.financial.annual_interest_rate = Math.Round(TaxaCliente_AA / 100, 8);
             request.target_disbursed_amount = valorFinanciado;
@@ -697,18 +697,18 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
             {
                 if (i == 0)
                 {
-                    dtaPrimeiroVencimento = Convert.ToDateTime(simulacao.Parcelas[i].DataVencimento);
+                    dtaPrimeiroVencimento = simulacao.Parcelas[i].DataVencimento;
                     result.Parcelas = new PropostaParcelas();
                 }
                 if (i == simulacao.Parcelas.Count - 1)
                 {
-                    dtaUltimoVencimento = Convert.ToDateTime(simulacao.Parcelas[i].DataVencimento);
+                    dtaUltimoVencimento = simulacao.Parcelas[i].DataVencimento;
                 }
                 result.Parcelas.Add(
                     new PropostaParcela()
                     {
-                        NumeroParcela = Convert.ToInt32(simulacao.Parcelas[i].Numero),
-                        DataVencimento = Convert.ToDateTime(simulacao.Parcelas[i].DataVencimento),
+                        NumeroParcela = simulacao.Parcelas[i].Numero,
+                        DataVencimento = simulacao.Parcelas[i].DataVencimento,
                         ValorParcela = simulacao.Parcelas[i].ValorParcela,
                         ValorPrincipal = simulacao.Parcelas[i].PrincipalParcela,
                         ValorJuros = simulacao.Parcelas[i].JurosParcela
@@ -905,19 +905,19 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
             {
                 if (i == 0)
                 {
-                    dtaPrimeiroVencimento = Convert.ToDateTime(simResult.Parcelas[i].DataVencimento);
+                    dtaPrimeiroVencimento = simResult.Parcelas[i].DataVencimento;
                     response.Parcelas = new PropostaParcelas();
                 }
                 if (i == simResult.Parcelas.Count - 1)
                 {
-                    dtaUltimoVencimento = Convert.ToDateTime(simResult.Parcelas[i].DataVencimento);
+                    dtaUltimoVencimento = simResult.Parcelas[i].DataVencimento;
                 }
 
                 response.Parcelas.Add(
                     new PropostaParcela
                     {
-                        NumeroParcela = Convert.ToInt32(simResult.Parcelas[i].Numero),
-                        DataVencimento = Convert.ToDateTime(simResult.Parcelas[i].DataVencimento),
+                        NumeroParcela = simResult.Parcelas[i].Numero,
+                        DataVencimento = simResult.Parcelas[i].DataVencimento,
                         ValorParcela = simResult.Parcelas[i].ValorParcela,
                         ValorPrincipal = simResult.Parcelas[i].PrincipalParcela,
                         ValorJuros = simResult.Parcelas[i].JurosParcela
@@ -973,7 +973,7 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
             // Metodo para retornar resultado simulacao de proposta FGTS.
 
             // Chamar o novo ws criado para API do lanlaLor informando os parametros necessarios para a simulacao
-            FgtsWsSimulacaoResultado sim = _fgtsWs.SimularPropostaWsFgts(cpf, dataNascimento, tabFin.CodigoTabela, Convert.ToInt32(produto.CodigoProduto), quantidadeParcelas);
+            FgtsWsSimulacaoResultado sim = _fgtsWs.SimularPropostaWsFgts(cpf, dataNascimento, tabFin.CodigoTabela, produto.CodigoProduto, quantidadeParcelas);
 
             response.TaxaAP_AA = sim.TaxaAP_AA;
             response.TaxaAP_AM = sim.TaxaAP_AM;
@@ -1233,19 +1233,19 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
                 {
                     boProposta.IncluirPropostaParcelas(
                         numeroProposta,
-                        Convert.ToInt32(parcela.NumeroParcela),
+                        parcela.NumeroParcela,
                         parcela.ValorPrincipal,
                         parcela.ValorJuros,
                         0,
                         simulacao.DataBase,
-                        Convert.ToDateTime(parcela.DataVencimento),
+                        parcela.DataVencimento,
                         DateTime.Now.Date,
-                        Convert.ToDateTime(parcela.DataVencimento));
+                        parcela.DataVencimento);
 
                     boProposta.IncluirPropostaFGTSParcelas(
                         numeroProposta,
-                        Convert.ToInt32(parcela.NumeroParcela),
-                        Convert.ToDateTime(parcela.DataVencimento),
+                        parcela.NumeroParcela,
+                        parcela.DataVencimento,
                         parcela.ValorParcela);
                 }
             }

@@ -126,7 +126,7 @@ namespace IXTEREN.Consig.BLL
                 valorLiquidoTotal += valorLiquidoParcela;
             }
 
-            if (Convert.ToDouble(_valorSolicitado) > valorLiquidoTotal)
+            if (_valorSolicitado > valorLiquidoTotal)
             {
                 throw new AlertaSimulacaoException(
                     $"{Ambiente.CaptionValorSolicitado} não pode ser maior que Valor Disponível! Utilize a opção Valor Total Saque!");

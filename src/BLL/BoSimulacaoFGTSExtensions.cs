@@ -57,8 +57,8 @@ namespace IXTEREN.Consig.BLL
 
 				// The final disbursement amount takes precedence when the lender sends one.
 				// Otherwise the disbursed issue amount is used as the net value.
-				if (oFinancialSummary.final_disbursement_amount.HasValue) { oSimulacao.ValorLiquido = Convert.ToDouble(oFinancialSummary.final_disbursement_amount); }
-				else { oSimulacao.ValorLiquido = Convert.ToDouble(oFinancialSummary.disbursed_issue_amount); }
+				if (oFinancialSummary.final_disbursement_amount.HasValue) { oSimulacao.ValorLiquido = oFinancialSummary.final_disbursement_amount.Value; }
+				else { oSimulacao.ValorLiquido = oFinancialSummary.disbursed_issue_amount; }
 
 				// Gross means principal plus the pre-fixed interest total, not the financed
 				// amount. For example, an issue_amount of 1000.00 plus 250.00 of interest gives
@@ -152,7 +152,7 @@ namespace IXTEREN.Consig.BLL
 					// installment's due date.
 					oSimulacao.Parcelas.Add(new Parcela()
 					{
-						Numero = Convert.ToInt32(oParcela.installment_number),
+						Numero = oParcela.installment_number,
 						DataVencimento = Convert.ToDateTime(oParcela.due_date),
 						PrincipalParcela = Math.Round(oParcela.principal_amortization_amount, 2),
 						JurosParcela = Math.Round(oParcela.pre_fixed_amount, 2),
