@@ -71,10 +71,7 @@ namespace IXTEREN.Consig.BLL
         {
             DAL.DispatcherLogAPI dsp = new DAL.DispatcherLogAPI();
 
-            DataSet logApiExterna =
-                dsp.ConsultarLogApiExterna(pDataInicio, pDataFinal, pEndPoint, pNumeroProposta);
-
-            return logApiExterna;
+            return dsp.ConsultarLogApiExterna(pDataInicio, pDataFinal, pEndPoint, pNumeroProposta);
         }
 
         /// <summary>

@@ -481,36 +481,28 @@ namespace IXTEREN.Consig.BLL
         {
             DispatcherProposta dspProposta = new DispatcherProposta();
 
-            PropostaBloqueios prBloqueios = dspProposta.ConsultarBloqueioProposta(pNumeroProposta);
-
-            return prBloqueios;
+            return dspProposta.ConsultarBloqueioProposta(pNumeroProposta);
         }
 
         public PropostaBloqueios ConsultarBloqueioLista()
         {
             DispatcherProposta dspProposta = new DispatcherProposta();
 
-            PropostaBloqueios prBloqueios = dspProposta.ConsultarBloqueioLista();
-
-            return prBloqueios;
+            return dspProposta.ConsultarBloqueioLista();
         }
 
         public PropostaBeneficiario ConsultarBeneficiarioProposta(Int32 pNumeroProposta)
         {
             DispatcherProposta dspProposta = new DispatcherProposta();
 
-            PropostaBeneficiario prBeneficiario = dspProposta.ConsultarBeneficiarioProposta(pNumeroProposta);
-
-            return prBeneficiario;
+            return dspProposta.ConsultarBeneficiarioProposta(pNumeroProposta);
         }
 
         public PropostaBeneficiario ConsultarBeneficiarioProposta(string pIDExterno)
         {
             DispatcherProposta dspProposta = new DispatcherProposta();
 
-            PropostaBeneficiario prPropostaBeneficiario = dspProposta.ConsultarBeneficiarioProposta(pIDExterno);
-
-            return prPropostaBeneficiario;
+            return dspProposta.ConsultarBeneficiarioProposta(pIDExterno);
         }
 
         public PropostaDocumentos ConsultarDocumentosProposta(Int32 pNumeroProposta)
@@ -551,9 +543,7 @@ namespace IXTEREN.Consig.BLL
         {
             DispatcherProposta dspProposta = new DispatcherProposta();
 
-            PropostaDocumentos prDocumentos = dspProposta.ConsultarDocumentosProposta(pNumeroProposta, pTipoDocumento);
-
-            return prDocumentos;
+            return dspProposta.ConsultarDocumentosProposta(pNumeroProposta, pTipoDocumento);
         }
 
         /// <summary>
@@ -583,10 +573,8 @@ namespace IXTEREN.Consig.BLL
 
             // The dispatcher expects pTipoEsteira and pVisualizaClubeBeneficios last, in a
             // different order from this method's signature.
-            PropostasEsteira prEsteira = dspProposta.ConsultarEsteiraConsignadoProposta(pLoginUsuario, pDataInicio, pDataFim, pTiposProposta, pNumeroProposta, pCPF, pNomeCliente, pCodigoMatriz, pCodigoPromotora, pCodigoGerente, pCodigoOperador, pCodigoLoja, pCodigoEmpregador, pSituacaoProposta, pFase, pEsteiraAtividade, pDataVencimentoBoleto, pDataLimiteFormalizacao, pHistoricoLiberacao, pNumeroLote,
+            return dspProposta.ConsultarEsteiraConsignadoProposta(pLoginUsuario, pDataInicio, pDataFim, pTiposProposta, pNumeroProposta, pCPF, pNomeCliente, pCodigoMatriz, pCodigoPromotora, pCodigoGerente, pCodigoOperador, pCodigoLoja, pCodigoEmpregador, pSituacaoProposta, pFase, pEsteiraAtividade, pDataVencimentoBoleto, pDataLimiteFormalizacao, pHistoricoLiberacao, pNumeroLote,
                 pValorFinanciado, pValorLiquidoCliente, pStartRow, pMaxRows, pTipoEsteira, pVisualizaClubeBeneficios);
-
-            return prEsteira;
         }
 
         public PropostaEsteira ConsultarPropostaEsteira(Int32 pNumeroProposta)
@@ -622,10 +610,8 @@ namespace IXTEREN.Consig.BLL
 
             // Unlike the list query, pVisualizaClubeBeneficios is not forwarded here, so the count
             // and the page may be filtered differently.
-            int iQtdPropostas = dspProposta.ConsultarEsteiraConsignadoQtdProposta(pLoginUsuario, pDataInicio, pDataFim, pTiposProposta, pNumeroProposta, pCPF, pNomeCliente, pCodigoMatriz, pCodigoPromotora, pCodigoGerente, pCodigoOperador, pCodigoLoja, pCodigoEmpregador, pSituacaoProposta, pFase, pEsteiraAtividade, pDataVencimentoBoleto, pDataLimiteFormalizacao, pHistoricoLiberacao, pNumeroLote, pTipoEsteira,
+            return dspProposta.ConsultarEsteiraConsignadoQtdProposta(pLoginUsuario, pDataInicio, pDataFim, pTiposProposta, pNumeroProposta, pCPF, pNomeCliente, pCodigoMatriz, pCodigoPromotora, pCodigoGerente, pCodigoOperador, pCodigoLoja, pCodigoEmpregador, pSituacaoProposta, pFase, pEsteiraAtividade, pDataVencimentoBoleto, pDataLimiteFormalizacao, pHistoricoLiberacao, pNumeroLote, pTipoEsteira,
                 out pValorFinanciado, out pValorLiquidoCliente);
-
-            return iQtdPropostas;
         }
 
         public PropostasEsteira ConsultarEsteiraClubeBeneficiosProposta(String pLoginUsuario, DateTime pDataInicio, DateTime pDataFim, Int32 pNumeroProposta,
@@ -635,11 +621,9 @@ namespace IXTEREN.Consig.BLL
         {
             DispatcherProposta dspProposta = new DispatcherProposta();
 
-            PropostasEsteira prEsteira = dspProposta.ConsultarEsteiraClubeBeneficiosProposta(pLoginUsuario, pDataInicio, pDataFim, pNumeroProposta, pCPF,
+            return dspProposta.ConsultarEsteiraClubeBeneficiosProposta(pLoginUsuario, pDataInicio, pDataFim, pNumeroProposta, pCPF,
                          pNomeCliente, pCodigoMatriz, pCodigoPromotora, pCodigoGerente, pCodigoOperador, pCodigoLoja, pCodigoEmpregador,
                          pSituacaoProposta, pFase, pEsteiraAtividade, pCodClubeBeneficios, pStartRow, pMaxRows);
-
-            return prEsteira;
         }
 
         public int ConsultarEsteiraClubeBeneficiosQtdProposta(String pLoginUsuario, DateTime pDataInicio, DateTime pDataFim, Int32 pNumeroProposta,
@@ -649,11 +633,9 @@ namespace IXTEREN.Consig.BLL
         {
             DispatcherProposta dspProposta = new DispatcherProposta();
 
-            int iQtdPropostas = dspProposta.ConsultarEsteiraClubeBeneficiosQtdProposta(pLoginUsuario, pDataInicio, pDataFim, pNumeroProposta,
+            return dspProposta.ConsultarEsteiraClubeBeneficiosQtdProposta(pLoginUsuario, pDataInicio, pDataFim, pNumeroProposta,
                 pCPF, pNomeCliente, pCodigoMatriz, pCodigoPromotora, pCodigoGerente, pCodigoOperador,
                 pCodigoLoja, pCodigoEmpregador, pSituacaoProposta, pFase, pEsteiraAtividade, pCodClubeBeneficios);
-
-            return iQtdPropostas;
         }
 
         public PropostasEsteira ConsultarEsteiraFGTSProposta(String pLoginUsuario, DateTime pDataInicio, DateTime pDataFim, string pTiposProposta, Int32 pNumeroProposta,
@@ -664,12 +646,10 @@ namespace IXTEREN.Consig.BLL
         {
             DispatcherProposta dspProposta = new DispatcherProposta();
 
-            PropostasEsteira prEsteira = dspProposta.ConsultarEsteiraFGTSProposta(pLoginUsuario, pDataInicio, pDataFim, pTiposProposta, pNumeroProposta,
+            return dspProposta.ConsultarEsteiraFGTSProposta(pLoginUsuario, pDataInicio, pDataFim, pTiposProposta, pNumeroProposta,
                 pCPF, pNomeCliente, pCodigoMatriz, pCodigoPromotora, pCodigoGerente, pCodigoOperador, pCodigoLoja, pCodigoEmpregador,
                 pSituacaoProposta, pFase, pEsteiraAtividade, pDataLimiteFormalizacao, pNumeroLote, pNomeUsu,
                 pValorFinanciado, pValorLiquidoCliente, pStartRow, pMaxRows);
-
-            return prEsteira;
         }
 
         public int ConsultarEsteiraFGTSQtdProposta(String pLoginUsuario, DateTime pDataInicio, DateTime pDataFim, string pTiposProposta, Int32 pNumeroProposta,
@@ -680,10 +660,8 @@ namespace IXTEREN.Consig.BLL
         {
             DispatcherProposta dspProposta = new DispatcherProposta();
 
-            int iQtdPropostas = dspProposta.ConsultarEsteiraFGTSQtdProposta(pLoginUsuario, pDataInicio, pDataFim, pTiposProposta, pNumeroProposta, pCPF, pNomeCliente, pCodigoMatriz, pCodigoPromotora, pCodigoGerente, pCodigoOperador, pCodigoLoja, pCodigoEmpregador, pSituacaoProposta, pFase, pEsteiraAtividade,
+            return dspProposta.ConsultarEsteiraFGTSQtdProposta(pLoginUsuario, pDataInicio, pDataFim, pTiposProposta, pNumeroProposta, pCPF, pNomeCliente, pCodigoMatriz, pCodigoPromotora, pCodigoGerente, pCodigoOperador, pCodigoLoja, pCodigoEmpregador, pSituacaoProposta, pFase, pEsteiraAtividade,
                 pDataLimiteFormalizacao, pNumeroLote, pNomeUsu, out pValorFinanciado, out pValorLiquidoCliente);
-
-            return iQtdPropostas;
         }
 
         /// <summary>
@@ -698,18 +676,14 @@ namespace IXTEREN.Consig.BLL
         {
             DispatcherProposta dspProposta = new DispatcherProposta();
 
-            PropostasSituacao prSituacao = dspProposta.ConsultarSituacaoProposta(pNumeroProposta, pUltimaPosicao);
-
-            return prSituacao;
+            return dspProposta.ConsultarSituacaoProposta(pNumeroProposta, pUltimaPosicao);
         }
 
         public PropostasObservacao ConsultarObservacaoProposta(Int32 pNumeroProposta, Int32 pCodigoUsuario)
         {
             DispatcherProposta dspProposta = new DispatcherProposta();
 
-            PropostasObservacao prObservacao = dspProposta.ConsultarObservacaoProposta(pNumeroProposta, pCodigoUsuario);
-
-            return prObservacao;
+            return dspProposta.ConsultarObservacaoProposta(pNumeroProposta, pCodigoUsuario);
         }
 
         /// <summary>
@@ -731,9 +705,7 @@ namespace IXTEREN.Consig.BLL
         {
             DispatcherProposta dspProp = new DispatcherProposta();
 
-            Proposta prProposta = dspProp.ConsultarPropostaIDExterno(pIDExterno);
-
-            return prProposta;
+            return dspProp.ConsultarPropostaIDExterno(pIDExterno);
         }
 
         public Proposta ConsultarPropostaIDOriginador(string pIDOriginador, Int32 pCodigoPromotora)
@@ -747,18 +719,14 @@ namespace IXTEREN.Consig.BLL
         {
             DispatcherProposta dspProp = new DispatcherProposta();
 
-            Proposta prProposta = dspProp.ConsultarPropostaNrOper(pNumeroOperacao);
-
-            return prProposta;
+            return dspProp.ConsultarPropostaNrOper(pNumeroOperacao);
         }
 
         public Proposta ConsultarPropostaIDCCB(string pIDCCB)
         {
             DispatcherProposta dspProp = new DispatcherProposta();
 
-            Proposta prProposta = dspProp.ConsultarPropostaIDCCB(pIDCCB);
-
-            return prProposta;
+            return dspProp.ConsultarPropostaIDCCB(pIDCCB);
         }
 
         public Propostas ConsultarHistoricoProposta(Int32 pNumeroProposta, TipoMovimentoHistoricoProposta pTipoMovimentoHistorico)
@@ -780,9 +748,7 @@ namespace IXTEREN.Consig.BLL
         {
             DispatcherProposta dspProp = new DispatcherProposta();
 
-            Propostas prPropostas = dspProp.ConsultarPropostaEsteira(pCodigoEmpregador, pCPF, pNumeroBeneficio, pSituacaoProposta);
-
-            return prPropostas;
+            return dspProp.ConsultarPropostaEsteira(pCodigoEmpregador, pCPF, pNumeroBeneficio, pSituacaoProposta);
         }
 
         public Propostas ConsultarPropostasNaAtividade(Int32 pNumeroAtividade)
@@ -811,27 +777,21 @@ namespace IXTEREN.Consig.BLL
         {
             DispatcherProposta dspProposta = new DispatcherProposta();
 
-            Proposta prProposta = dspProposta.ConsultarProposta_Usuario(pNumeroProposta, pLoginUsuario);
-
-            return prProposta;
+            return dspProposta.ConsultarProposta_Usuario(pNumeroProposta, pLoginUsuario);
         }
 
         public PropostaParcelas ConsultarParcelas(Int32 pNumeroProposta)
         {
             DispatcherProposta dspProposta = new DispatcherProposta();
 
-            PropostaParcelas prPrcPgt = dspProposta.ConsultarParcelas(pNumeroProposta);
-
-            return prPrcPgt;
+            return dspProposta.ConsultarParcelas(pNumeroProposta);
         }
 
         public PropostaParcelas ConsultarFGTSParcelas(Int32 pNumeroProposta)
         {
             DispatcherProposta dspProposta = new DispatcherProposta();
 
-            PropostaParcelas prPrcPgt = dspProposta.ConsultarFGTSParcelas(pNumeroProposta);
-
-            return prPrcPgt;
+            return dspProposta.ConsultarFGTSParcelas(pNumeroProposta);
         }
 
         public void ExcluirPropostaParcela(int pNumeroProposta, Int32 pNumeroParcela)

@@ -1022,15 +1022,14 @@ double valorFinanciado, int quantidadeParcelas, bool simulacaoLote, TiposConsig.
             boSimulacaoFGTS.DefinirParcelasFGTS();
             // TC charging for this CPF is decided by the gateway before the local calculation
             // runs.
-            var bkSim = boSimulacaoFGTS.SimularPropostaFGTS(tabFin.Taxa, valorFinanciado, 
+            var sim = boSimulacaoFGTS.SimularPropostaFGTS(tabFin.Taxa, valorFinanciado, 
                 _lanlaLorSimulacaoGateway.DefineConsultaCobrancaTC(cpf), Funcionalidades.RegraProdutoOuTabFin);
             // A null result means the simulation failed.
-            if (bkSim == null)
+            if (sim == null)
             {
                 throw new MsgErroException("Erro ao simular proposta de FGTS");
             }
 
-            Calculos.DML.Simulacao sim = bkSim;
             {
                 simulacao.DataBase = sim.DataBase;
                 simulacao.Prazo = sim.QuantidadeParcelas;

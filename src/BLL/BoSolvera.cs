@@ -640,9 +640,7 @@ namespace IXTEREN.Consig.BLL
         public System.Data.DataSet GerarRelatorioSolveraDecide(DateTime pDataConsultaIni, DateTime pDataConsultaFim)
         {
             var da = new DAL.DispatcherSolvera();
-            var dataSetConsultasSolveraDecide = da.GerarRelatorioSolveraDecide(pDataConsultaIni, pDataConsultaFim);
-
-            return dataSetConsultasSolveraDecide;
+            return da.GerarRelatorioSolveraDecide(pDataConsultaIni, pDataConsultaFim);
         }
     }
 }
