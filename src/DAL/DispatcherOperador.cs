@@ -181,13 +181,8 @@ namespace IXTEREN.Consig.DAL
                 }
             }
 
-            object[] lDadosStatus = new object[1] { Convert.ToInt32(pOpe.Codigo) };
-            DataSet lDataSetStatus = AcessoTabelasJD.ObterRegistros(PROC_OPERADOR_CONSULTA_CODIGO, ref lDadosStatus);
-            String lAtivo = "S";
-            if (lDataSetStatus.Tables.Count > 0 && lDataSetStatus.Tables[0].Rows.Count > 0)
-            {
-                lAtivo = Convert.ToString(lDataSetStatus.Tables[0].Rows[0]["OPATIVO"]);
-            }
+            Operador lOperadorAtual = ConsultarOperador_Codigo(Convert.ToInt32(pOpe.Codigo));
+            String lAtivo = lOperadorAtual == null || lOperadorAtual.Ativo ? IXTEREN.Util.Constantes.CondicaoSim : IXTEREN.Util.Constantes.CondicaoNao;
 
             // CPF is not part of this array, so an update never changes it, and slot 18 carries
             // the operator's currently stored status, so an update keeps it.
