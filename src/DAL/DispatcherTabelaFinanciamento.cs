@@ -143,8 +143,8 @@ namespace IXTEREN.Consig.DAL
             {
                 listaTabelasFiltradas = new TabelasFinanciamento();
 
-                // ToDictionary throws if two rules share the same CodRegraElegibilidade, even
-                // though the dictionary is not read afterwards.
+                // Maps each passed rule to its own maximum term; ToDictionary throws if two rules
+                // share the same CodRegraElegibilidade.
                 var regras = regrasElegibilidade.ToDictionary(r => r.CodRegraElegibilidade, r => r.PrazoMaximo);
                 var _boRegraElegibilidade = new BoRegraElegibilidade();
 
@@ -161,10 +161,14 @@ namespace IXTEREN.Consig.DAL
                     }
                     else
                     {
-                        // Only the largest PrazoMaximo among the table's rules counts: with rules
-                        // of 24 and 48, a 36-month row stays and a 60-month row is dropped.
+                        // Only the table's rules that were passed in count, each with the passed
+                        // rule's PrazoMaximo, and the largest wins: with rules of 24 and 48, a
+                        // 36-month row stays and a 60-month row is dropped. When none of them was
+                        // passed, every row of the table is dropped.
                         var prazoMaximoDaTabela = regrasDaTabela
-                            .Select(r => r.PrazoMaximo)
+                            .Where(r => regras.ContainsKey(r.CodRegraElegibilidade))
+                            .Select(r => regras[r.CodRegraElegibilidade])
+                            .DefaultIfEmpty()
                             .Max();
 
                         // The limit is inclusive, so a term equal to the maximum is kept.

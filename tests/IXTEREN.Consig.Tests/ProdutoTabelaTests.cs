@@ -288,12 +288,16 @@ namespace IXTEREN.Consig.Tests
             int promotora = NovaPromotora(), produto = NovoProduto(), empregador = NovoEmpregador();
             string prom = promotora.ToString("D6");
             int nova = ConverterTipoProposta(TipoProposta.Nova);
-            int regra = NovaRegra(Unico("Regra F1"), 0, ("", "", "", "1-24"));
+            int regra = NovaRegra(Unico("Regra F1"), 0, ("0-0", "0-1000.00", "", "1-24"), ("0-0", "1000.01-9999.00", "", "1-36"));
+            int outra = NovaRegra(Unico("Regra F1b"), 0, ("0-0", "", "", "1-36"));
             int id = TabFinAtiva(Unico("F1R").Replace(" ", ""), empregador, promotora, produto, Faixas((1, 36, 1.8)), new List<int> { regra });
 
-            // The table's own rule caps the longest term at 24 once any rule is passed in.
-            var regras = new BoRegraElegibilidade().ConsultarRegras_IDTabela(id);
+            // The passed rule, kept only with the criteria that a margin of 500 meets, caps the longest term at 24;
+            // a table none of whose rules is passed offers nothing.
+            var regras = BoRegraElegibilidade.FiltrarRegrasElegibilidadeAplicaveis(new BoRegraElegibilidade().ConsultarRegras_IDTabela(id), new RegraElegibilidadeFiltro { ValorMargem = 500 });
             Assert.Equal(24, bo.ConsultarTabelasFinanciamentoConsignadoComElegibilidade(prom, empregador, nova, 0, LayoutConsignacao.Nenhuma, regras).Single().Prazo);
+            Assert.Empty(bo.ConsultarTabelasFinanciamentoConsignadoComElegibilidade(prom, empregador, nova, 0, LayoutConsignacao.Nenhuma,
+                new List<RegraElegibilidade> { new BoRegraElegibilidade().ConsultarRegraElegibilidade(outra) }));
             Assert.Equal(36, bo.ConsultarTabelasFinanciamentoConsignado(prom, empregador, nova, 0, LayoutConsignacao.Nenhuma).Single().Prazo);
 
             // A table with special links is offered only to what it lists.
