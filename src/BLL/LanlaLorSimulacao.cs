@@ -796,7 +796,8 @@ namespace IXTEREN.Consig.BLL
             double lValorMinimoOperacao;
             string lMensagemOutput;
 
-            if (Funcionalidades.RegraProdutoOuTabFin)
+            // Without a financing table, as on a club adhesion, the product's minimum applies.
+            if (Funcionalidades.RegraProdutoOuTabFin && pTabela != null)
                 ValidarConsultaTabFinOuProduto(pTabela, pProduto, out lValorMinimoOperacao, out _, out _, out lMensagemOutput);
             else
             {

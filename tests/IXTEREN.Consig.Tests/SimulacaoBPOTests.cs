@@ -289,6 +289,8 @@ namespace IXTEREN.Consig.Tests
                 Sigla.Cliente = Sigla.Clientes.Vetor;
                 var ex = Assert.Throws<InvalidOperationException>(Validar);
                 Assert.StartsWith("Valor Líquido é menor que o mínimo permitido para esta tabela de financiamento!", ex.Message);
+                // A club adhesion has no table, so the product's minimum applies.
+                LanlaLorSimulacao.ValidaAdesaoClubeBeneficios(Comum.NovoCpf(), simulacao, new ClubeBeneficios { CodigoProduto = produto.CodigoProduto }, DateTime.Today.AddYears(-30), false);
             }
             finally
             {
