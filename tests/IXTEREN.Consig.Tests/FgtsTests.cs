@@ -157,13 +157,16 @@ namespace IXTEREN.Consig.Tests
             return Math.Round(parcelas.Sum(p => p.Valor / Math.Pow(1 + taxaMensal / 100, (p.Vencimento - dataBase).TotalDays / 30.0)), 2);
         }
 
-        /// <summary>The values, in order, to the cent (a schedule's last instalment settles the rounded principal).</summary>
+        /// <summary>The values, in order, to the cent; the last to a few cents, as it settles the rounded principal carried to its date.</summary>
         private static void Proximos(double[] esperados, IEnumerable<double> valores)
         {
             var lista = valores.ToList();
             Assert.Equal(esperados.Length, lista.Count);
             for (int i = 0; i < esperados.Length; i++)
-                Assert.InRange(lista[i], esperados[i] - 0.011, esperados[i] + 0.011);
+            {
+                double tolerancia = i == esperados.Length - 1 ? 0.03 : 0.011;
+                Assert.InRange(lista[i], esperados[i] - tolerancia, esperados[i] + tolerancia);
+            }
         }
 
         [Fact]

@@ -167,9 +167,11 @@ namespace IXTEREN.Consig.Tests
             int empregador = NovoEmpregador();
             var produto = NovoProduto();
 
-            // Instalment and rate: the amount is derived from the instalment.
+            // Instalment and rate: the amount is derived from the instalment, as their present value (days / 30).
             var pelaParcela = Simular(empregador, produto, Tabela(TipoCalculoOperacao.VlrParc_E_Taxa), 0, 257.86, 24, 1.8);
-            Assert.InRange(pelaParcela.ValorFinanciado, 4950, 5050);
+            double meses = (pelaParcela.Vencimento1oData - pelaParcela.DataBase).TotalDays / 30.0;
+            double valorPresente = Enumerable.Range(0, 24).Sum(k => 257.86 / Math.Pow(1.018, meses + k));
+            Assert.InRange(pelaParcela.ValorFinanciado, valorPresente * 0.99, valorPresente * 1.01);
             var semParcela = Assert.Throws<InvalidOperationException>(() => Simular(empregador, produto, Tabela(TipoCalculoOperacao.VlrParc_E_Taxa), 5000, 0, 24, 1.8));
             Assert.Contains("Valor da Parcela e Taxa", semParcela.Message);
             Assert.Throws<InvalidOperationException>(() => Simular(empregador, produto, Tabela(TipoCalculoOperacao.Taxa_E_VlrSol_OU_VlrParc), 5000, 257.86, 24, 1.8));
